@@ -1,0 +1,10 @@
+namespace PELRIMEX
+{
+    /// <summary>
+    /// Lets a grid row object report the display units of one of its members.
+    /// </summary>
+    public interface IGridDataObject
+    {
+	string GetUnits(string member);
+    }
+}
