@@ -1,4 +1,4 @@
-namespace PELRIMEX
+namespace IDS
 {
     /// <summary>
     /// Grid whose cell choices may depend on the row as well as the column.

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-namespace PELRIMEX
+namespace IDS
 {
     /// <summary>
     /// Data source for an editable grid. Rows and columns are addressed by index, and colour and

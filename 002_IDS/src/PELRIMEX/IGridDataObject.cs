@@ -1,4 +1,4 @@
-namespace PELRIMEX
+namespace IDS
 {
     /// <summary>
     /// Lets a grid row object report the display units of one of its members.

@@ -1,4 +1,4 @@
-namespace PELRIMEX
+namespace IDS
 {
     /// <summary>
     /// Grid whose cells are read and written by row and column index. SetValue reports whether the

@@ -1,4 +1,4 @@
-namespace PELRIMEX
+namespace IDS
 {
     /// <summary>
     /// Grid in which each key owns its own rows, and row counts can differ per key and column.

@@ -3,22 +3,22 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml;
 
-namespace PELRIMEX
+namespace IDS
 {
     /// <summary>
     /// XmlTextWriter subclass that writes each value as one element and each list as a single
     /// ",,,"-joined string.
     /// </summary>
-    public class PELRIMEXXmlTextWriter : XmlTextWriter
+    public class IDSXmlTextWriter : XmlTextWriter
     {
         /// <summary>
         /// A null encoding makes XmlTextWriter write UTF-8 without an encoding attribute in the XML
         /// declaration.
         /// </summary>
-        public PELRIMEXXmlTextWriter(string filename) : base(filename, null)
+        public IDSXmlTextWriter(string filename) : base(filename, null)
         {
         }
-        public PELRIMEXXmlTextWriter(System.IO.Stream stream) : base(stream, null)
+        public IDSXmlTextWriter(System.IO.Stream stream) : base(stream, null)
         {
         }
 

@@ -5,13 +5,13 @@ using System.Xml;
 using System.Xml.XPath;
 using System.IO;
 
-namespace PELRIMEX
+namespace IDS
 {
     /// <summary>
     /// Reads values from an XPathNavigator that it moves around the document. Most lookups move to
     /// a child and then back to the parent, so the position is unchanged after the call.
     /// </summary>
-    public class PELRIMEXXmlNav
+    public class IDSXmlNav
     {
         XmlDocument doc;
 
@@ -23,7 +23,7 @@ namespace PELRIMEX
         /// </summary>
         private float version = float.MaxValue;
 
-        public PELRIMEXXmlNav(string filename)
+        public IDSXmlNav(string filename)
         {
             doc = new XmlDocument();
             doc.Load(filename);
@@ -33,7 +33,7 @@ namespace PELRIMEX
             _nav.MoveToRoot();
         }
 
-        public PELRIMEXXmlNav(Stream s)
+        public IDSXmlNav(Stream s)
         {
             doc = new XmlDocument();
             doc.Load(s);
@@ -47,7 +47,7 @@ namespace PELRIMEX
         /// Wraps an existing navigator without a document, so the caller's cursor is shared and
         /// moved.
         /// </summary>
-        public PELRIMEXXmlNav(XPathNavigator newnav)
+        public IDSXmlNav(XPathNavigator newnav)
         {
             _nav = newnav;
         }
@@ -234,7 +234,7 @@ namespace PELRIMEX
 
                 while (iter.MoveNext())
                 {
-                    PELRIMEXXmlNav nav = new PELRIMEXXmlNav(iter.Current);
+                    IDSXmlNav nav = new IDSXmlNav(iter.Current);
                     string key = nav.GetAttribute("Key");
                     // A null name reads the Value node's own text.
                     List<string> val = nav.GetElementValList<string>(null);
@@ -291,7 +291,7 @@ namespace PELRIMEX
             {
                 T[] temp = Array.ConvertAll<string, T>(strs, delegate(string s)
                 {
-                    return PELRIMEXXmlNav.StringToType<T>(s);
+                    return IDSXmlNav.StringToType<T>(s);
                 });
 
                 ret = new T[temp.Length];
@@ -317,7 +317,7 @@ namespace PELRIMEX
             else
                 ret = Array.ConvertAll<string, T>(strs, delegate(string s)
                 {
-                    return PELRIMEXXmlNav.StringToType<T>(s);
+                    return IDSXmlNav.StringToType<T>(s);
                 });
             return ret;
         }
@@ -357,7 +357,7 @@ namespace PELRIMEX
             XPathNodeIterator iter = this.Nav.Select(elementName);
             while (iter.MoveNext())
             {
-                PELRIMEXXmlNav nav = new PELRIMEXXmlNav(iter.Current);
+                IDSXmlNav nav = new IDSXmlNav(iter.Current);
                 list.Add(nav.GetValue());
             }
             return list;
@@ -369,7 +369,7 @@ namespace PELRIMEX
             XPathNodeIterator iter = this.Nav.Select(parentElement);
             while (iter.MoveNext())
             {
-                PELRIMEXXmlNav nav = new PELRIMEXXmlNav(iter.Current);
+                IDSXmlNav nav = new IDSXmlNav(iter.Current);
                 list.Add(nav.GetElementVal(elementName));
             }
             return list;
