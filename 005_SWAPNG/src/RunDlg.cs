@@ -307,7 +307,7 @@ namespace SWAP_NG
             }
 
             // Any mode text other than "Operations" means Planning.
-            proj.runMode = (cmbMode.Text == "Operations" ? SWAP_Project.RunMode.Operations : SWAP_Project.RunMode.Planning);
+            proj.runMode = (cmbMode.Text == "Operations" ? SWAP_Project.RunMode.Operational : SWAP_Project.RunMode.Planning);
 
             // Need to build node list:
             proj.BuildBottomNodeList();
@@ -981,7 +981,7 @@ namespace SWAP_NG
                 // entries, and nothing divides it.
                 for (int m = StartDate.Month; m <= EndDate.Month; m++)
                 {
-                    avgEt += td.GetValueDate(TimeData.YearTypeEnum.Any, year, m);
+                    avgEt += td.GetValueDate(TimeData.YearTypeEnum.CALENDAR, year, m);
                 }
             }
 
@@ -1101,7 +1101,7 @@ namespace SWAP_NG
                 // Example: Operations with 2 inflow, 1 tail and 1 return-flow node puts inflows at
                 // rows 0-5, the tail at 6-8, the return flow at 9 and streams from row 10.
                 // RowCount, GetRowName and GetBGColor follow the same layout.
-                int stringCount = proj.runMode == SWAP_Project.RunMode.Operations ? InFlowTypeString.GetLength(0) : 1;
+                int stringCount = proj.runMode == SWAP_Project.RunMode.Operational ? InFlowTypeString.GetLength(0) : 1;
 
                 int availableListCount = proj.InflowNodes.Count + proj.TailInflowNodes.Count;
                 int rfNoSystemFlow = proj.ReturnFlowNodesNoOutflow.Count;
@@ -1132,7 +1132,7 @@ namespace SWAP_NG
                     }
 
                     // Get return flow data
-                    FlowTypeEnum returnInt = (FlowTypeEnum)(proj.runMode == SWAP_Project.RunMode.Operations ? (irow % stringCount) : 1);
+                    FlowTypeEnum returnInt = (FlowTypeEnum)(proj.runMode == SWAP_Project.RunMode.Operational ? (irow % stringCount) : 1);
 
                     // In Operations the row's position within its node picks Available, Demand or
                     // Excess. In Planning inflow rows read as Demand, and rows from InflowCnt *
@@ -1503,7 +1503,7 @@ namespace SWAP_NG
                     {
                         if (currentSystemID < 0)
                         {
-                            if (proj.runMode == SWAP_Project.RunMode.Operations)
+                            if (proj.runMode == SWAP_Project.RunMode.Operational)
                                 baseCount += ((proj.InflowNodes.Count + proj.TailInflowNodes.Count) * InFlowTypeString.GetLength(0)) + proj.ReturnFlowNodesNoOutflow.Count;
                             else
                                 baseCount += proj.InflowNodes.Count + proj.TailInflowNodes.Count + proj.ReturnFlowNodesNoOutflow.Count;
@@ -1661,14 +1661,14 @@ namespace SWAP_NG
 
                             if (rfNode == null)
                             {
-                                if (proj.runMode == SWAP_Project.RunMode.Operations)
+                                if (proj.runMode == SWAP_Project.RunMode.Operational)
                                     return InFlowTypeString[offset] + " in " + proj.InflowNodes[r / stringCount].NodeData.name;
                                 else
                                     return "Required Inflow in " + proj.InflowNodes[r / stringCount].NodeData.name;
                             }
                             else
                             {
-                                if (proj.runMode == SWAP_Project.RunMode.Operations)
+                                if (proj.runMode == SWAP_Project.RunMode.Operational)
                                     return ReturnFlowTypeString[offset] + " in " + proj.InflowNodes[r / stringCount].NodeData.name;
                                 else
                                     return "Return Flow in " + proj.InflowNodes[r / stringCount].NodeData.name;
@@ -1678,7 +1678,7 @@ namespace SWAP_NG
                         {
                             TailNode tn = proj.TailInflowNodes[(r - proj.InflowNodes.Count * stringCount) / stringCount];
                             int offset = r % stringCount;
-                            if (proj.runMode == SWAP_Project.RunMode.Operations)
+                            if (proj.runMode == SWAP_Project.RunMode.Operational)
                                 return ReturnFlowTypeString[offset] + " in " + tn.NodeData.name;
                             else
                                 return "Return Flow in " + tn.NodeData.name;
@@ -1787,7 +1787,7 @@ namespace SWAP_NG
         {
             if (c < resultsList.Count)
             {
-                if (resultsList[c] != SWAP_Project.RunReturnCode.Success)
+                if (resultsList[c] != SWAP_Project.RunReturnCode.OK)
                     return Color.Red;
 
                 NodeContainer.Node currNode = GetNodeFromRow(r);

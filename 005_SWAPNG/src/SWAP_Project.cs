@@ -26,7 +26,7 @@ namespace SWAP_NG
     /// The NodeList is also saved with the project.
     /// </summary>
     [Serializable]
-    public class SWAP_Project
+    public class SWAP_Project : INodeContainerParent
     {
         public enum CIRMode { CIR, ET }
         public enum RunMode { Operational, Planning }
@@ -1053,7 +1053,7 @@ namespace SWAP_NG
                         Node traverseNode = container.GetNodeFromID(traverseIDs[0]);
                         traverseIDs.RemoveAt(0);
                         StreamNode sn = traverseNode as StreamNode;
-                        if (traverseNode is ReturnFlowNode || (sn != null && (sn.Data.streamType == StreamData.StreamTypeEnum.Main || sn.NodeData.IsTopOfSystem)))
+                        if (traverseNode is ReturnFlowNode || (sn != null && (sn.Data.streamType == StreamData.StreamTypes.CANAL || sn.NodeData.IsTopOfSystem)))
                         {
                             traverseNode.NodeData.TopOfSystemID = 0;
                             traverseNode.IsVisible = true;
@@ -1073,7 +1073,7 @@ namespace SWAP_NG
         /// </summary>
         /// <param name="n">The node to delete</param>
         /// <returns></returns>
-        internal bool DeleteNode(Node n)
+        public bool DeleteNode(Node n)
         {
             lm.DeleteNodeConnections(n);
             nodeTrashList.Add(n);
@@ -1477,7 +1477,7 @@ namespace SWAP_NG
                     foundStream = self.container.GetNodeFromID(id) as StreamNode;
                     if (foundStream != null)
                     {
-                        if (foundStream.Data.streamType == StreamData.StreamTypeEnum.Main)
+                        if (foundStream.Data.streamType == StreamData.StreamTypes.CANAL)
                         {
                             if (lastNode != null)
                             {
@@ -1675,6 +1675,134 @@ namespace SWAP_NG
         {
             lm.LinksList.Add(link);
         }
+
+        #region INodeContainerParent
+        public object Project { get { return this; } }
+        public LinkManager LM { get { return lm; } }
+        public List<Node> DeletedNodeList { get { return nodeTrashList; } }
+        [NonSerialized]
+        string statusText;
+        public string StatusText { get { return statusText; } set { statusText = value; } }
+        public void SetDirty() { Dirty = true; }
+        public Node GetNode(int x, int y, Size size) { return null; }
+        public Link GetLink(int x, int y) { return null; }
+        public Cursor GetCursor() { return Cursors.Default; }
+        public void ResetMode() { }
+        public void GetUpstreamOrderOfNodes(ref Node fromNode, ref Node toNode) { }
+
+        /// <summary>
+        /// Connects fromNode downstream to toNode; stream to stream gets a canal link
+        /// (StreamLinkData), anything else a plain NodeLink.
+        /// </summary>
+        public bool ConnectNodes(Node fromNode, Node toNode)
+        {
+            fromNode.AddDownstreamConnection(toNode);
+            if (lm.GetLink(fromNode, toNode) == null)
+            {
+                if (fromNode is StreamNode && toNode is StreamNode)
+                    SetLink(new StreamLinkData(fromNode, toNode));
+                else
+                    SetLink(new NodeLink(fromNode, toNode));
+            }
+            ResetShortcuts();
+            return true;
+        }
+
+        /// <summary>
+        /// Builds the next link saved under the LinkManager element and removes that element, so
+        /// the next call reads the following one; null when none is left.
+        /// </summary>
+        public Link MakeLink(IDSXmlNav nav)
+        {
+            Link l = null;
+            string element = null;
+            if (nav.HasChild("StreamLinkData"))
+            {
+                element = "StreamLinkData";
+                l = new StreamLinkData();
+                l.LoadState(nav);
+            }
+            else if (nav.HasChild("NodeLink"))
+            {
+                element = "NodeLink";
+                l = NodeLink.Make(nav, container);
+            }
+            else if (nav.HasChild("Link"))
+            {
+                element = "Link";
+                l = Link.Make(nav);
+            }
+            if (element != null && nav.MoveToChild(element))
+                nav.Nav.DeleteSelf();
+            return l;
+        }
+        public Node LoadStateForNode(IDSXmlNav nav) { return MakeNode(nav); }
+        public Link LoadStateForLink(IDSXmlNav nav) { return MakeLink(nav); }
+
+        public Pen GetPen(Node downNode, Node upNode)
+        {
+            Color color; float width; System.Drawing.Drawing2D.DashStyle dash; bool curves;
+            GetLinkStyle(downNode, upNode, out color, out width, out dash, out curves);
+            Pen p = new Pen(color, width);
+            p.DashStyle = dash;
+            return p;
+        }
+        public float GetPenThickness(Node downNode, Node upNode)
+        {
+            Color color; float width; System.Drawing.Drawing2D.DashStyle dash; bool curves;
+            GetLinkStyle(downNode, upNode, out color, out width, out dash, out curves);
+            return width;
+        }
+        public bool GetUseCurvesForLink(Node downNode, Node upNode)
+        {
+            Color color; float width; System.Drawing.Drawing2D.DashStyle dash; bool curves;
+            GetLinkStyle(downNode, upNode, out color, out width, out dash, out curves);
+            return curves;
+        }
+        /// <summary>
+        /// The four link kinds of customizeData: return flow, inflow, demand, stream.
+        /// </summary>
+        void GetLinkStyle(Node downNode, Node upNode, out Color color, out float width, out System.Drawing.Drawing2D.DashStyle dash, out bool curves)
+        {
+            Customize c = customizeData;
+            if (upNode is ReturnFlowNode || downNode is ReturnFlowNode)
+            { color = c.returnflowColor; width = c.returnflowWidth; dash = c.returnflowDash; curves = c.returnflowUseCurves; }
+            else if (upNode is InflowNode)
+            { color = c.inflowColor; width = c.inflowWidth; dash = c.inflowDash; curves = c.inflowUseCurves; }
+            else if (upNode is DemandNode || downNode is DemandNode)
+            { color = c.demandColor; width = c.demandWidth; dash = c.demandDash; curves = c.demandUseCurves; }
+            else
+            { color = c.streamColor; width = c.streamWidth; dash = c.streamDash; curves = c.streamUseCurves; }
+        }
+
+        public void ScrollTo(Point zoomPosition)
+        {
+            ScrollableControl host = container.Parent as ScrollableControl;
+            if (host != null)
+                host.AutoScrollPosition = zoomPosition;
+        }
+        public Point GetScrollPosition()
+        {
+            ScrollableControl host = container.Parent as ScrollableControl;
+            if (host == null)
+                return Point.Empty;
+            return new Point(-host.AutoScrollPosition.X, -host.AutoScrollPosition.Y);
+        }
+
+        public string GetToolTipText(object selObject)
+        {
+            LabelNode ln = selObject as LabelNode;
+            if (ln != null)
+                return ln.Label;
+            Node n = selObject as Node;
+            if (n != null)
+                return n.NodeData.name;
+            NodeLink l = selObject as NodeLink;
+            if (l != null && l.upStreamNode != null && l.downStreamNode != null)
+                return l.GetLinkTitle();
+            return "";
+        }
+        #endregion
 
         internal void RenameCropsInDemand(List<string>[] cropChanges)
         {

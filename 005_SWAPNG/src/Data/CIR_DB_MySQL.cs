@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using References;
 
 namespace SWAP_NG.Data
 {
@@ -594,7 +593,7 @@ namespace SWAP_NG.Data
 
             if (reader != null && reader.HasRows)
             {
-                retVal = new IDS.TimeData(IDS.TimeData.TimeEnum.Daily, IDS.YearlyData.ItemAggEnum.None);
+                retVal = new IDS.TimeData(IDS.TimeData.TimeEnum.DAILY, IDS.YearlyData.ItemAggEnum.TOTAL);
                 retVal.SetPeriod(startYear, endYear);
 
                 while (reader.Read())
@@ -672,7 +671,7 @@ namespace SWAP_NG.Data
                     for (int i = 0; i <= yearsPresent.GetUpperBound(0); i++)
                         yearsPresent[i] = false;
 
-                    retVal = new IDS.TimeData(IDS.TimeData.TimeEnum.Daily, IDS.YearlyData.ItemAggEnum.None);
+                    retVal = new IDS.TimeData(IDS.TimeData.TimeEnum.DAILY, IDS.YearlyData.ItemAggEnum.TOTAL);
                     retVal.SetPeriod(startYear, endYear);
 
                     while (reader.Read())

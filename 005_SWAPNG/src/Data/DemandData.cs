@@ -60,7 +60,7 @@ namespace SWAP_NG.Data
                         }
                         else
                         {
-                            precipTD = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Average);
+                            precipTD = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.AVERAGE);
                             precipTD.LoadState(nav);
                         }
                         nav.MoveToParent();
@@ -106,7 +106,7 @@ namespace SWAP_NG.Data
 
         }
 
-        TimeData precipTD = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Average);
+        TimeData precipTD = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.AVERAGE);
 
         int defaultStartYear = -1;
         int defaultEndYear = -1;
@@ -226,7 +226,7 @@ namespace SWAP_NG.Data
                     for (int i = 0; i < fieldList.Count; i++)
                     {
                         if (whichField < 0 || i == whichField)
-                            if (fieldList[i].cir_data.GetValueDate(TimeData.YearTypeEnum.CalYear, y) > 0)
+                            if (fieldList[i].cir_data.GetValueDate(TimeData.YearTypeEnum.CALENDAR, y) > 0)
                                 acreFt += fieldList[i].acres[y][1];
                     }
 
@@ -261,7 +261,7 @@ namespace SWAP_NG.Data
         // was causing problems for all other (Singh, SCS) CIR calculation methods.
         {
 
-            TimeData total = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Average);
+            TimeData total = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.AVERAGE);
             total.SetPeriod(StartYear, EndYear);
             if (StartYear > 0)
             {
@@ -323,7 +323,7 @@ namespace SWAP_NG.Data
 
         public TimeData GetTotalRAM(Units units, int whichField)
         {
-            TimeData tmp = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Sum);
+            TimeData tmp = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
             tmp.SetPeriod(StartYear, EndYear);
             if (StartYear > 0)
             {
@@ -378,7 +378,7 @@ namespace SWAP_NG.Data
 
         public TimeData GetTotalTAM()
         {
-            TimeData total = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Sum);
+            TimeData total = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
             total.SetPeriod(StartYear, EndYear);
 
             foreach (FieldData fd in fieldList)
@@ -569,10 +569,10 @@ namespace SWAP_NG.Data
             public float[] awc = new float[6];
             public bool hasGW = false;
 
-            public TimeData acres = new TimeData(TimeData.TimeEnum.Yearly, YearlyData.ItemAggEnum.Max);
-            public TimeData cir_data = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Average);
-            public TimeData RAM_max = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Sum);
-            public TimeData RAM_scheduled = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Sum);
+            public TimeData acres = new TimeData(TimeData.TimeEnum.YEARLY, YearlyData.ItemAggEnum.AVERAGE);
+            public TimeData cir_data = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.AVERAGE);
+            public TimeData RAM_max = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
+            public TimeData RAM_scheduled = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
 
             public float MAD;
 
@@ -582,8 +582,8 @@ namespace SWAP_NG.Data
 
             public FieldData()
             {
-                RAM_max.AggType = YearlyData.ItemAggEnum.Sum;
-                cir_data.AggType = YearlyData.ItemAggEnum.Average;
+                RAM_max.AggType = YearlyData.ItemAggEnum.TOTAL;
+                cir_data.AggType = YearlyData.ItemAggEnum.AVERAGE;
             }
 
             #endregion
@@ -831,7 +831,7 @@ namespace SWAP_NG.Data
             foreach (FieldData fd in fieldList)
             {
                 // A fresh series for each schedule run drops the results of earlier runs.
-                fd.RAM_scheduled = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Sum);
+                fd.RAM_scheduled = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
                 fd.RAM_scheduled.SetPeriod(startYear, endYear);
                 fd.RAM_scheduled.Fill(0, startYear, endYear, false);
                 fd.SetStartingRAM(startingRamFrac, startYear, endYear);
@@ -1032,7 +1032,7 @@ namespace SWAP_NG.Data
             {
                 // Precip is rebuilt from nothing on every update, so each call replaces the stored
                 // precip instead of adding to it.
-                precipTD = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Average);
+                precipTD = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.AVERAGE);
                 precipTD.SetPeriod(StartYear, EndYear);
 
                 // Clear out any old CIRs.
@@ -1281,7 +1281,7 @@ namespace SWAP_NG.Data
                         // isEmpty is true when any field has acreage in the range. The result is
                         // true only when there is acreage but almost no crop water demand.
                         if (fd.acres[year][1] > 0) isEmpty = true;
-                        totalyearly += fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CalYear, year);
+                        totalyearly += fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CALENDAR, year);
                     }
                 return (isEmpty && totalyearly <= 0.000001);
             }
@@ -1297,7 +1297,7 @@ namespace SWAP_NG.Data
                 foreach (FieldData fd in fieldList)
                 {
                     if (fd.acres[year][1] > 0) isEmpty = true;
-                    totalyearly += fd.RAM_max.GetValueDate(TimeData.YearTypeEnum.CalYear, year);
+                    totalyearly += fd.RAM_max.GetValueDate(TimeData.YearTypeEnum.CALENDAR, year);
                 }
 
             return (isEmpty && totalyearly <= 0.000001);
@@ -1311,7 +1311,7 @@ namespace SWAP_NG.Data
                 {
                     if (fd.acres[year][1] > 0)
                     {
-                        float tmp = fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CalYear, year);
+                        float tmp = fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CALENDAR, year);
                         // Any year with acreage and almost no crop water demand is enough to
                         // return true.
                         if (tmp < 0.0001) return true;
@@ -1329,7 +1329,7 @@ namespace SWAP_NG.Data
                 {
                     if (fd.acres[year][1] > 0)
                     {
-                        float tmp = fd.RAM_max.GetValueDate(TimeData.YearTypeEnum.CalYear, year);
+                        float tmp = fd.RAM_max.GetValueDate(TimeData.YearTypeEnum.CALENDAR, year);
                         if (tmp < 0.0001) return true;
                     }
                 }
@@ -1393,7 +1393,7 @@ namespace SWAP_NG.Data
                         precip = precipTD.Clone() as TimeData;
                         for (int y = startyear; y <= endyear; y++)
                         {
-                            if (fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CalYear, y) > 0)
+                            if (fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CALENDAR, y) > 0)
                                 precip.Transform(y, fd.acres[y][1] / 12);
                             else
                                 precip.Transform(y, 0f);
@@ -1410,10 +1410,10 @@ namespace SWAP_NG.Data
                             {
                                 for (int m = startmon; m <= endmon; m++)
                                 {
-                                    v = fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CalYear, i, m);
+                                    v = fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CALENDAR, i, m);
                                     if (mode == SWAP_Project.CIRMode.ET)
                                     {
-                                        v += precip.GetValueDate(TimeData.YearTypeEnum.CalYear, i, m);
+                                        v += precip.GetValueDate(TimeData.YearTypeEnum.CALENDAR, i, m);
                                     }
 
                                     if (fd.acres[i][1] > 0)
@@ -1427,7 +1427,7 @@ namespace SWAP_NG.Data
                             }
                             else
                             {
-                                v = fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CalYear, i);
+                                v = fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CALENDAR, i);
                                 if (fd.acres[i][1] > 0)
                                 {
                                     if (units == Units.Inches) v = v / fd.acres[i][1] * 12;

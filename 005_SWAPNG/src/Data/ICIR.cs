@@ -309,7 +309,7 @@ namespace SWAP_NG.Data
             TimeData eff_precip_td = null;
             if (!useDBForWeather)
             {
-                precip_td = new TimeData(TimeData.TimeEnum.DAY, YearlyData.ItemAggEnum.PRECIP);
+                precip_td = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
             }
             for (string line = sr.ReadLine(); line != null; line = sr.ReadLine())
             {
@@ -463,7 +463,7 @@ namespace SWAP_NG.Data
                 StartTransaction();
                 AddET(GetLocID(loc, sourceType), cropList.ToArray(), dateList.ToArray(), etList.ToArray());
                 TimeData precipHistTD = LoadPrecip(loc, sourceType, 1.0f, yearlist[0], yearlist[yearlist.Count - 1]);
-                TimeData effPrecipProjTD = new TimeData(TimeData.TimeEnum.DAY, YearlyData.ItemAggEnum.PRECIP);
+                TimeData effPrecipProjTD = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
                 effPrecipProjTD.SetPeriod(projstartyear, projstartyear);       
                 if (precipHistTD != null)
                 {
@@ -487,7 +487,7 @@ namespace SWAP_NG.Data
             int n = 0;
             switch (mode)
             {
-                case (TimeData.ForecastEnum.AVERAGE):
+                case (TimeData.ForecastEnum.FORECAST_AVERAGE):
                     n = 0;
                     foreach (int year in yearlist)
                     {
@@ -516,7 +516,7 @@ namespace SWAP_NG.Data
                         value = 0;
                     }
                     break;
-                case (TimeData.ForecastEnum.ROTATING):
+                case (TimeData.ForecastEnum.FORECAST_HISTORICAL):
                     int start = yearlist[0];
                     int end = yearlist[1];
                     int startOffset = (proj_date.Year - projstartyear) % (end - start);
@@ -532,7 +532,7 @@ namespace SWAP_NG.Data
                         value = 0;
                     }
                     break;
-                case (TimeData.ForecastEnum.STAIRSTEP):
+                case (TimeData.ForecastEnum.FORECAST_GIVEN_YEAR):
                     hist_year = yearlist[0];
                     DateTime histDate = new DateTime(hist_year, proj_date.Month, proj_date.Day);
                     v = histTD[histDate];
@@ -654,8 +654,8 @@ namespace SWAP_NG.Data
                 List<String> cropList = new List<String>();
                 List<float> etList = new List<float>();
                 List<DateTime> dateList = new List<DateTime>();
-                TimeData td = new TimeData(TimeData.TimeEnum.DAY, YearlyData.ItemAggEnum.PRECIP);
-                TimeData eff_td = new TimeData(TimeData.TimeEnum.DAY, YearlyData.ItemAggEnum.PRECIP);
+                TimeData td = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
+                TimeData eff_td = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
                 
                 line = sr.ReadLine();
                 split = line.Split(splitChars, StringSplitOptions.RemoveEmptyEntries);

@@ -611,7 +611,7 @@ namespace SWAP_NG.Data
             // Null when no rows match, so callers must check for null before using the result.
             if (dr1.HasRows)
             {
-                etTD = new IDS.TimeData(TimeData.TimeEnum.daily, YearlyData.ItemAggEnum.sum);
+                etTD = new IDS.TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
                 etTD.SetPeriod(startYear, endYear);
                 while (dr1.Read())
                 {
@@ -676,7 +676,7 @@ namespace SWAP_NG.Data
                     IDS.TimeData etTD = null;
                     if (dr1.HasRows)
                     {
-                        etTD = new IDS.TimeData(TimeData.TimeEnum.daily, YearlyData.ItemAggEnum.sum);
+                        etTD = new IDS.TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
                         etTD.SetPeriod(startYear, endYear);
                         while (dr1.Read())
                         {

@@ -42,8 +42,8 @@ namespace SWAP_NG.Data
 
         public InflowData()
         {
-            tdArray[0] = new TimeData(TimeData.TimeEnum.FlowAcreFeet, YearlyData.ItemAggEnum.add);
-            tdArray[1] = new TimeData(TimeData.TimeEnum.FlowAcreFeet, YearlyData.ItemAggEnum.add);
+            tdArray[0] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
+            tdArray[1] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
         }
 
         public override void SaveState(IDSXmlTextWriter writer)
@@ -92,7 +92,7 @@ namespace SWAP_NG.Data
         public virtual void SetPeriodOfRecord(int startYear, int endYear)
         {
             // for InflowData, only update the Outflow array. The Inflow array is set when the SWAP file is read
-            tdArray[1] = new TimeData(TimeData.TimeEnum.FlowAcreFeet, YearlyData.ItemAggEnum.add);
+            tdArray[1] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
             tdArray[1].SetPeriod(startYear, endYear);
             tdArray[1].Fill(0, startYear, endYear);
         }

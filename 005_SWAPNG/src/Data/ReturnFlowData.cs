@@ -89,7 +89,7 @@ namespace SWAP_NG.Data
             // Unlike the base class, both the gage and outflow series are reset and zero-filled.
             for (int i = 0; i < (int)InflowDataEnum.NumInflowDataEnum; ++i)
             {
-                tdArray[i] = new TimeData(TimeData.TimeEnum.FlowAcreFeet, YearlyData.ItemAggEnum.add);
+                tdArray[i] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
                 tdArray[i].SetPeriod(startYear, endYear);
                 tdArray[i].Fill(0, startYear, endYear);
             }

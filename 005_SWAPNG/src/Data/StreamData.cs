@@ -108,10 +108,10 @@ namespace SWAP_NG.Data
         {
             for (int i = 0; i < (int)StreamDataEnum.Count; i++)
             {
-                yd[i] = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Average);
+                yd[i] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.AVERAGE);
             }
             yd_input = new TimeData[(int)StreamInputDataEnum.Count];
-            yd_input[(int)StreamInputDataEnum.CurrentCond] = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Average);
+            yd_input[(int)StreamInputDataEnum.CurrentCond] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.AVERAGE);
         }
 
         public TimeData ETData
@@ -386,7 +386,7 @@ namespace SWAP_NG.Data
                 // and discarded so the reader stays in step.
                 if (nav.Version <= 1.05f) //yets storage before yd_input
                 {
-                    TimeData t = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Sum);
+                    TimeData t = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
                     if (!t.LoadState(nav))
                         return false;
                 }
@@ -1112,7 +1112,7 @@ namespace SWAP_NG.Data
             ResetDemandData();
             for (int i = 0; i < (int)StreamDataEnum.Count; i++)
             {
-                yd[i] = new TimeData(TimeData.TimeEnum.Daily, YearlyData.ItemAggEnum.Average);
+                yd[i] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.AVERAGE);
             }
             IsDoneWithRotation = true;
             IsIn2ndRotation = false;

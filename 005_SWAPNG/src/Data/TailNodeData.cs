@@ -17,15 +17,15 @@ namespace SWAP_NG.Data
         public ReturnFlowData returnFlowData = new ReturnFlowData();
 
         // Computed during optimization
-        public TimeData yd_computedOutflow = new TimeData(TimeData.TimeEnum.FlowAcreFeet, YearlyData.ItemAggEnum.add);
-        public TimeData yd_requestedInflow = new TimeData(TimeData.TimeEnum.FlowAcreFeet, YearlyData.ItemAggEnum.add);
+        public TimeData yd_computedOutflow = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
+        public TimeData yd_requestedInflow = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
 
         public TailNodeData()
         {
             // Rebuilt here even though the field initializer already made the array, so the
             // MinOutflow entry is always present.
             yd_tailnode = new TimeData[(int)TailNodeDataEnum.Count];
-            yd_tailnode[(int)TailNodeDataEnum.MinOutflow] = new TimeData(TimeData.TimeEnum.FlowAcreFeet, YearlyData.ItemAggEnum.add);
+            yd_tailnode[(int)TailNodeDataEnum.MinOutflow] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
         }
 
         public override void SetInitialPeriod(int startYear, int endYear)
@@ -103,11 +103,11 @@ namespace SWAP_NG.Data
         /// </summary>
         public void InitializeSchedule(int startYear, int endYear)
         {
-            yd_computedOutflow = new TimeData(TimeData.TimeEnum.FlowAcreFeet, YearlyData.ItemAggEnum.add);
+            yd_computedOutflow = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
             yd_computedOutflow.SetPeriod(startYear, endYear);
             yd_computedOutflow.Fill(0, startYear, endYear);
 
-            yd_requestedInflow = new TimeData(TimeData.TimeEnum.FlowAcreFeet, YearlyData.ItemAggEnum.add);
+            yd_requestedInflow = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
             yd_requestedInflow.SetPeriod(startYear, endYear);
             yd_requestedInflow.Fill(0, startYear, endYear);
 

@@ -500,23 +500,23 @@ namespace SWAP_NG.Editors
             grdLocation.DataChoicesBasedOnRow = true;
             // Column 0 is registered as driving the row-based choices of the other columns.
             grdLocation.ColsThatAffectOtherCols.Add(0);
-            grdLocation.DataSource = demandConfig.demandComponents[(int)SWAP_Project.DemandType.CIR];
+            grdLocation.DataSource = demandConfig.demandComponents[(int)DemandDBConfig.Components.Location];
 
             // Setup Soil AWC database
             grdSoil.DataChoicesBasedOnRow = true;
             grdSoil.ColsThatAffectOtherCols.Add(0);
-            grdSoil.DataSource = demandConfig.demandComponents[(int)SWAP_Project.DemandType.SoilAWC];
+            grdSoil.DataSource = demandConfig.demandComponents[(int)DemandDBConfig.Components.Soil];
 
             txtSoilNRCSDir.Text = demandConfig.soilNRCSDir;
 
             // Setup Irr. Acreage database
             grdIrrAcres.DataChoicesBasedOnRow = true;
             grdIrrAcres.ColsThatAffectOtherCols.Add(0);
-            grdIrrAcres.DataSource = demandConfig.demandComponents[(int)SWAP_Project.DemandType.IrrAcres];
+            grdIrrAcres.DataSource = demandConfig.demandComponents[(int)DemandDBConfig.Components.IrrigatedAcres];
 
-            txtLocationDB.Text = demandConfig.demandComponents[(int)SWAP_Project.DemandType.CIR].database;
-            txtSoilDB.Text = demandConfig.demandComponents[(int)SWAP_Project.DemandType.SoilAWC].database;
-            txtIrrAcresDB.Text = demandConfig.demandComponents[(int)SWAP_Project.DemandType.IrrAcres].database;
+            txtLocationDB.Text = demandConfig.demandComponents[(int)DemandDBConfig.Components.Location].database;
+            txtSoilDB.Text = demandConfig.demandComponents[(int)DemandDBConfig.Components.Soil].database;
+            txtIrrAcresDB.Text = demandConfig.demandComponents[(int)DemandDBConfig.Components.IrrigatedAcres].database;
         }
 
         private void bLocDB_Click(object sender, EventArgs e)
@@ -530,7 +530,7 @@ namespace SWAP_NG.Editors
                 // The text box and the config are both updated here, so UpdateUI's colouring
                 // matches the stored path. Cancelling the dialog leaves both unchanged.
                 txtLocationDB.Text = ofd.FileName;
-                demandConfig.demandComponents[(int)SWAP_Project.DemandType.CIR].SetDB(ofd.FileName);
+                demandConfig.demandComponents[(int)DemandDBConfig.Components.Location].SetDB(ofd.FileName);
                 grdLocation.BuildColumns();
                 grdLocation.BuildGrid();
                 UpdateUI();
@@ -545,7 +545,7 @@ namespace SWAP_NG.Editors
             if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 txtSoilDB.Text = ofd.FileName;
-                demandConfig.demandComponents[(int)SWAP_Project.DemandType.SoilAWC].SetDB(ofd.FileName);
+                demandConfig.demandComponents[(int)DemandDBConfig.Components.Soil].SetDB(ofd.FileName);
                 grdSoil.BuildColumns();
                 grdSoil.BuildGrid();
                 UpdateUI();
@@ -563,7 +563,7 @@ namespace SWAP_NG.Editors
                 // The chosen file has its tables checked before SetDB points the component at it
                 // and the grid is rebuilt from it.
                 SWAP_Project.self.CheckCreateIrrAcresTables(ofd.FileName);
-                demandConfig.demandComponents[(int)SWAP_Project.DemandType.IrrAcres].SetDB(ofd.FileName);
+                demandConfig.demandComponents[(int)DemandDBConfig.Components.IrrigatedAcres].SetDB(ofd.FileName);
                 grdIrrAcres.BuildColumns();
                 grdIrrAcres.BuildGrid();
                 UpdateUI();
@@ -595,12 +595,12 @@ namespace SWAP_NG.Editors
         {
             // Needs at least one irrigated-acreage component with two extra fields, or the
             // indexing throws.
-            SWAP_Project.self.BuildIrrAcresDB(demandConfig.demandComponents[(int)SWAP_Project.DemandType.IrrAcres].database,
-                demandConfig.demandComponents[(int)SWAP_Project.DemandType.IrrAcres].compList[0].table,
-                demandConfig.demandComponents[(int)SWAP_Project.DemandType.IrrAcres].compList[0].SAField,
-                demandConfig.demandComponents[(int)SWAP_Project.DemandType.IrrAcres].compList[0].extraFields[0],
-                demandConfig.demandComponents[(int)SWAP_Project.DemandType.IrrAcres].compList[0].extraFields[1],
-                demandConfig.demandComponents[(int)SWAP_Project.DemandType.IrrAcres].compList[0].resultField);
+            SWAP_Project.self.BuildIrrAcresDB(demandConfig.demandComponents[(int)DemandDBConfig.Components.IrrigatedAcres].database,
+                demandConfig.demandComponents[(int)DemandDBConfig.Components.IrrigatedAcres].compList[0].table,
+                demandConfig.demandComponents[(int)DemandDBConfig.Components.IrrigatedAcres].compList[0].SAField,
+                demandConfig.demandComponents[(int)DemandDBConfig.Components.IrrigatedAcres].compList[0].extraFields[0],
+                demandConfig.demandComponents[(int)DemandDBConfig.Components.IrrigatedAcres].compList[0].extraFields[1],
+                demandConfig.demandComponents[(int)DemandDBConfig.Components.IrrigatedAcres].compList[0].resultField);
         }
 
         private void bAddLocations_Click(object sender, EventArgs e)

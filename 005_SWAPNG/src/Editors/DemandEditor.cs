@@ -5,10 +5,8 @@ using SWAP_NG.Data;
 using ZedGraph;
 using IDS;
 using System.Data;
-using GLPKwrapper;
 
 using Excel = Microsoft.Office.Interop.Excel;
-using WaitCursor;
 
 namespace SWAP_NG.Editors
 {
@@ -29,8 +27,8 @@ namespace SWAP_NG.Editors
 
         private object missing = System.Reflection.Missing.Value;
 
-        private TimeData etData = new TimeData(TimeData.TimeEnum.TIME_DAILY, YearlyData.ItemAggEnum.AGG_AVERAGE);
-        private TimeData ramData = new TimeData(TimeData.TimeEnum.TIME_DAILY, YearlyData.ItemAggEnum.AGG_AVERAGE);
+        private TimeData etData = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.AVERAGE);
+        private TimeData ramData = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.AVERAGE);
         
         #endregion
 
@@ -480,12 +478,12 @@ namespace SWAP_NG.Editors
                 // Recalc and update the et dataset
                 RecalcETData();
 
-                tdc.UpdateTable(GetTimeInterval(), TimeData.YearTypeEnum.YEAR_TYPE_CALENDAR, ref etData, 2);
+                tdc.UpdateTable(GetTimeInterval(), TimeData.YearTypeEnum.CALENDAR, ref etData, 2);
             }
             else if (cmbDemandMode.Text == "RAM Capacity")
             {
                 RecalcSoilData();
-                tdc.UpdateTable(GetTimeInterval(), TimeData.YearTypeEnum.YEAR_TYPE_CALENDAR, ref ramData, 2);
+                tdc.UpdateTable(GetTimeInterval(), TimeData.YearTypeEnum.CALENDAR, ref ramData, 2);
             }
         }
 
@@ -493,21 +491,21 @@ namespace SWAP_NG.Editors
         {
             if (rbDaily.Checked)
             {
-                return TimeData.TimeEnum.TIME_DAILY;
+                return TimeData.TimeEnum.DAILY;
             }
             else if (rbMonthly.Checked)
             {
-                return TimeData.TimeEnum.TIME_MONTHLY;
+                return TimeData.TimeEnum.MONTHLY;
             }
             else if (rbYearly.Checked)
             {
                 // The Yearly option aggregates by water year; TIME_CY is returned only when no
                 // option is checked.
-                return TimeData.TimeEnum.TIME_WY;
+                return TimeData.TimeEnum.YEARLY;
             }
             else
             {
-                return TimeData.TimeEnum.TIME_CY;
+                return TimeData.TimeEnum.YEARLY;
             }
         }
         

@@ -192,7 +192,7 @@ namespace SWAP_NG.Editors {
               if (yr != lastYear) {
                 lastYear = yr;
                 if (counterCFS > 0) { monthlyCFS = monthlyCFS / counterCFS; }
-                inflowData[InflowData.InflowDataEnum.Gage].SetValueDate(TimeData.YearTypeEnum.Calendar, monthlyCFS, startYr, mo, lastYear);
+                inflowData[InflowData.InflowDataEnum.Gage].SetValueDate(TimeData.YearTypeEnum.CALENDAR, monthlyCFS, startYr, mo, lastYear);
                 monthlyCFS = 0f;
                 counterCFS = 0;
               }
@@ -215,7 +215,7 @@ namespace SWAP_NG.Editors {
     private void UpdateInflowTable() {
       // (re)load the inflow data grid
       TimeData gage = inflowData[InflowData.InflowDataEnum.Gage];
-      tdc.UpdateTable(rbFlowDeliveryDaily.Checked ? TimeData.TimeEnum.Daily : TimeData.TimeEnum.Monthly, TimeData.YearTypeEnum.Calendar, ref gage, 2);
+      tdc.UpdateTable(rbFlowDeliveryDaily.Checked ? TimeData.TimeEnum.DAILY : TimeData.TimeEnum.MONTHLY, TimeData.YearTypeEnum.CALENDAR, ref gage, 2);
     }
 
     private void bSelSS_Click(object sender, EventArgs e) {

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using IDS;
 using NodeContainer;
+using SWAP_NG.Data;
 using SWAP_NG.Editors;
 
 

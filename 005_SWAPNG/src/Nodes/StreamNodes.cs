@@ -27,7 +27,7 @@ namespace SWAP_NG.Nodes
 		{
 			get
 			{ 
-				return nodeData as StreamData; 
+				return NodeData as StreamData; 
 			}
 		}
 
@@ -43,15 +43,15 @@ namespace SWAP_NG.Nodes
 
 		public override bool EditNode()
 		{
-			StreamData sd = nodeData as StreamData;
+			StreamData sd = NodeData as StreamData;
 			SWAP_Project project = Node.nodeContainer.ContainerNetwork.Project as SWAP_Project;
 			StreamEditor ste = new StreamEditor(this, sd);
 			if (ste.ShowDialog() == DialogResult.OK)
 			{
 				// The dialog's result replaces the node data only on OK; on cancel the existing
 				// data stays untouched.
-				nodeData = ste.SD;
-				dirty = true;
+				NodeData = ste.SD;
+				Dirty = true;
 				SetStreamImage();
 				// System IDs are reset after the image change because the edit may alter which
 				// nodes belong to which system.
@@ -140,7 +140,7 @@ namespace SWAP_NG.Nodes
 			{
 				// The toggle box sits just outside the node's top-left corner, offset by wid on
 				// both axes.
-				PointF pt = new PointF(nodeRect.Left - StreamNode.wid, (float)(nodeRect.Top - wid));
+				PointF pt = new PointF(NodeRect.Left - StreamNode.wid, (float)(NodeRect.Top - wid));
 				// When the system is displayed the box shows a minus sign; otherwise a plus sign,
 				// the extra vertical stroke.
 				if (this.IsSystemDisplayed)
@@ -163,7 +163,7 @@ namespace SWAP_NG.Nodes
 					p = new Pen(Color.Red, 3.0f);
 				}
 
-				Rectangle r = nodeRect;
+				Rectangle r = NodeRect;
 				// Inflated by 2 pixels so the 3-pixel ring clears the node image.
 				r.Inflate(new Size(2, 2));
 				g.DrawEllipse(p, r);
@@ -176,7 +176,7 @@ namespace SWAP_NG.Nodes
 			{
 				// The hit box is the square drawn in Draw: centred wid left of and above the node
 				// corner, so it spans 2*wid on each side from Left - 2*wid, Top - 2*wid.
-				Point pt = new Point(nodeRect.Left - wid * 2, nodeRect.Top - wid * 2);
+				Point pt = new Point(NodeRect.Left - wid * 2, NodeRect.Top - wid * 2);
 				Rectangle r = new Rectangle(pt.X, pt.Y, wid * 2, wid * 2);
 				return r.Contains(x, y);
 			}
@@ -224,7 +224,7 @@ namespace SWAP_NG.Nodes
 		{
 			get
 			{ 
-				return nodeData as TailNodeData; 
+				return NodeData as TailNodeData; 
 			}
 		}
 
@@ -244,8 +244,8 @@ namespace SWAP_NG.Nodes
 			TailNodeEditor tne = new TailNodeEditor(TNData as TailNodeData);
 			if (tne.ShowDialog() == DialogResult.OK)
 			{
-				nodeData = tne.TND;
-				this.dirty = true;
+				NodeData = tne.TND;
+				this.Dirty = true;
 				return true;
 			}
 			return false;
@@ -306,7 +306,7 @@ namespace SWAP_NG.Nodes
         {
             get
             {
-                return nodeData as ReturnFlowData;
+                return NodeData as ReturnFlowData;
             }
         }
 
@@ -322,13 +322,13 @@ namespace SWAP_NG.Nodes
 
         public override bool EditNode()
         {
-            ReturnFlowEditor rfe = new ReturnFlowEditor(nodeData as ReturnFlowData);
+            ReturnFlowEditor rfe = new ReturnFlowEditor(NodeData as ReturnFlowData);
             if (rfe.ShowDialog() == DialogResult.OK)
             {
                 // A deep copy is stored so later changes made through the editor's object do not
                 // reach the node's data.
-                nodeData = rfe.returnFlowData.DeepCopy();
-                this.dirty = true;
+                NodeData = rfe.returnFlowData.DeepCopy();
+                this.Dirty = true;
                 return true;
             }
             return false;
