@@ -67,8 +67,8 @@ namespace NodeContainer
             ExecuteCommand(cmd, true);
         }
         /// <summary>
-        /// Unlike the list overload, this does not clear the redo stack, and with addToUndoStack
-        /// false the command runs but can never be undone.
+        /// Like the list overload, a command put on the undo stack clears the redo stack; with
+        /// addToUndoStack false the command runs but can never be undone.
         /// </summary>
         public void ExecuteCommand(IUndoCommand cmd, bool addToUndoStack)
         {
@@ -77,6 +77,7 @@ namespace NodeContainer
 
             if (addToUndoStack)
             {
+                redoCommandStack.Clear();
                 commandStack.Insert(0, gcmd);
             }
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -84,8 +83,8 @@ namespace NodeContainer
         /// </summary>
         public Image GetImage(string image_source)
         {
-            Stream s = GetType().Assembly.GetManifestResourceStream("NodeContainer.Images." + image_source + ".png")
-                ?? GetType().Assembly.GetManifestResourceStream("NodeContainer.Images.blank.png");
+            Stream s = typeof(ContainerDA).Assembly.GetManifestResourceStream("NodeContainer.Images." + image_source + ".png")
+                ?? typeof(ContainerDA).Assembly.GetManifestResourceStream("NodeContainer.Images.blank.png");
             return Image.FromStream(s);
         }
 

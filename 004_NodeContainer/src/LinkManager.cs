@@ -130,6 +130,7 @@ namespace NodeContainer
         {
             int index;
             Link l = GetLinkAtPoint(p, out index);
+            UnselectLink();
             if (l != null)
             {
                 // Grouped is read before Select, because Select makes Grouped true through
@@ -145,8 +146,7 @@ namespace NodeContainer
             {
                 UngroupAllButSelected();
             }
-            // Assigned after ungrouping, so UngroupAllButSelected compares against the previous
-            // selection.
+            // Assigned after ungrouping; UnselectLink has already cleared the previous selection.
             SelectedLink = l;
         }
         public void UngroupAllButSelected()

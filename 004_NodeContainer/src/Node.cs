@@ -485,7 +485,7 @@ namespace NodeContainer
 
         void delete_Click(object sender, EventArgs e)
         {
-            nodeContainer.ContainerNetwork.DeleteNode(this);
+            nodeContainer.ExecuteCommand(new DeleteNodeCommand(this.ID));
         }
 
         /// <summary>
