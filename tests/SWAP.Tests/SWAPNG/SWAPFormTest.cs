@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using NodeContainer;
+using NUnit.Framework;
+using SWAP_NG.Data;
+using SWAP_NG.Nodes;
+
+namespace SWAP_NG
+{
+    /// <summary>
+    /// The main window as the program starts it, and network edits with undo/redo through its
+    /// ContainerDA and SWAP_Project. Needs a display (xvfb-run).
+    /// </summary>
+    [TestFixture]
+    public class SWAPFormTest
+    {
+        SWAPForm form;
+
+        [SetUp]
+        public void SetUp()
+        {
+            SWAP_Project.self = new SWAP_Project();
+            form = new SWAPForm();
+            form.Show();
+        }
+
+        [TearDown]
+        public void TearDown()
+        {
+            form.Close();
+        }
+
+        StreamNode AddCanal()
+        {
+            foreach (ToolStripItem item in form.toolStrip.Items)
+                if (item.Text == "Canal")
+                    item.PerformClick();
+            return (StreamNode)SWAP_Project.self.NodeList[SWAP_Project.self.NodeList.Count - 1];
+        }
+
+        [Test]
+        public void StartCreatesProjectContainerAndMenu()
+        {
+            Assert.AreSame(form.container, SWAP_Project.self.container);
+            Assert.AreSame(SWAP_Project.self, form.container.ContainerNetwork);
+            Assert.AreSame(form, SWAP_Project.self.parentForm);
+            Assert.IsNotNull(SWAP_Project.self.lm);
+            Assert.AreEqual("&File", form.menuStrip.Items[0].Text);
+            Assert.AreEqual("&Edit", form.menuStrip.Items[1].Text);
+            Assert.AreEqual(0, SWAP_Project.self.NodeList.Count);
+        }
+
+        [Test]
+        public void ConnectUndoRedo()
+        {
+            StreamNode a = AddCanal();
+            StreamNode b = AddCanal();
+            Assert.AreEqual(2, SWAP_Project.self.NodeList.Count);
+            Assert.AreEqual(StreamData.StreamTypes.CANAL, a.Data.streamType);
+
+            form.container.ExecuteCommand(new ConnectNodesCommand(a, b));
+            Assert.IsInstanceOf<StreamLinkData>(SWAP_Project.self.lm.GetLink(a, b));
+            Assert.Contains(b.ID, a.NodeData.downstreamNodes);
+
+            form.container.Undo();
+            Assert.IsNull(SWAP_Project.self.lm.GetLink(a, b));
+            Assert.IsFalse(a.NodeData.downstreamNodes.Contains(b.ID));
+
+            form.container.Redo();
+            Assert.IsNotNull(SWAP_Project.self.lm.GetLink(a, b));
+            Assert.Contains(b.ID, a.NodeData.downstreamNodes);
+        }
+
+        [Test]
+        public void MoveUndo()
+        {
+            StreamNode a = AddCanal();
+            Rectangle start = a.NodeRect;
+            Rectangle moved = new Rectangle(start.X + 100, start.Y + 50, start.Width, start.Height);
+            form.container.ExecuteCommand(new MoveNodeCommand(a.ID, start, moved));
+            Assert.AreEqual(moved, a.NodeRect);
+            form.container.Undo();
+            Assert.AreEqual(start, a.NodeRect);
+        }
+
+        [Test]
+        public void DeleteUndo()
+        {
+            StreamNode a = AddCanal();
+            StreamNode b = AddCanal();
+            form.container.ExecuteCommand(new ConnectNodesCommand(a, b));
+
+            form.container.ExecuteCommand(new DeleteNodeCommand(b.ID));
+            Assert.IsFalse(SWAP_Project.self.NodeList.Contains(b));
+            Assert.IsNull(SWAP_Project.self.lm.GetLink(a, b));
+
+            form.container.Undo();
+            Assert.IsTrue(SWAP_Project.self.NodeList.Contains(b));
+            Assert.IsNotNull(SWAP_Project.self.lm.GetLink(a, b));
+            Assert.Contains(b.ID, a.NodeData.downstreamNodes);
+        }
+        [Test]
+        public void SaveOpenKeepsCanalLinkAndCrops()
+        {
+            StreamNode a = AddCanal();
+            StreamNode b = AddCanal();
+            form.container.ExecuteCommand(new ConnectNodesCommand(a, b));
+            ((StreamLinkData)SWAP_Project.self.lm.GetLink(a, b)).inflowMax = 12.5f;
+            SWAP_Project.self.cropData.AddCropList(new List<string> { "Alfalfa" });
+            string fname = Path.GetTempFileName();
+            Assert.IsTrue(SWAP_Project.self.SaveFile(fname));
+
+            // File > New, then open, as the Open menu does
+            form.fileMenu.DropDownItems[0].PerformClick();
+            Assert.AreEqual(0, SWAP_Project.self.NodeList.Count);
+            Assert.IsTrue(SWAP_Project.self.OpenFile(fname));
+            File.Delete(fname);
+
+            Assert.AreEqual(2, SWAP_Project.self.NodeList.Count);
+            Assert.AreEqual(1, SWAP_Project.self.lm.LinksList.Count);
+            StreamLinkData l = SWAP_Project.self.lm.LinksList[0] as StreamLinkData;
+            Assert.AreEqual(12.5f, l.inflowMax);
+            Assert.AreSame(form.container.GetNodeFromID(a.ID), l.upStreamNode);
+            Assert.AreSame(form.container.GetNodeFromID(b.ID), l.downStreamNode);
+            Assert.AreEqual(new List<string> { "Alfalfa" }, SWAP_Project.self.cropData.GetCropNames());
+        }
+    }
+}
