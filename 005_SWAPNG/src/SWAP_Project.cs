@@ -1686,7 +1686,7 @@ namespace SWAP_NG
         public void SetDirty() { Dirty = true; }
         public Node GetNode(int x, int y, Size size) { return null; }
         public Link GetLink(int x, int y) { return null; }
-        public Cursor GetCursor() { return Cursors.Default; }
+        public Cursor GetCursor() { return container != null && container.ConnectMode ? Cursors.Cross : Cursors.Default; }
         public void ResetMode() { }
         public void GetUpstreamOrderOfNodes(ref Node fromNode, ref Node toNode) { }
 
