@@ -14,7 +14,6 @@ namespace IDS
 	public class DatatableGridData : IObjectGridData
 	{
 		protected DataTable dt;
-		protected IDB DB;
 		private Dictionary<string, string> units;
 		private Dictionary<string, Type> choices;
 		public DatatableGridData(DataTable dt, Dictionary<string,string> theunits, Dictionary<string,Type> thechoices)

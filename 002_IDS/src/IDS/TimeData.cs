@@ -865,6 +865,12 @@ namespace IDS
 			}
 		}
 
+		// Fills every value in the period, missing or not
+		public void Fill(float initVal, int startYear, int endYear)
+		{
+			Fill(initVal, startYear, endYear, false);
+		}
+
 		public void Fill()
 		{
 			foreach (YearlyData yd in this.yearlyData)
