@@ -413,19 +413,22 @@ namespace SourceGrid
             }
         }
 
-        /// <summary>Ends editing; the value is committed when focus leaves the editor (its
-        /// Validating handlers may keep the focus there, then this returns false).</summary>
+        /// <summary>Ends editing. A commit first runs the editor control's Validating handlers,
+        /// which may keep the edit open (then this returns false).</summary>
         private bool EndEdit(bool cancel)
         {
             if (editor == null) return true;
             if (cancel)
+            {
                 editor.ShowValue(GetCell(editPos) is ICell cell ? cell.Value : null);
-            EditorControlBase ed = editor;
-            if (cancel) editor = null;
+                editor.Control.Visible = false;
+                editor = null;
+            }
+            else if (!ValidateChildren())
+                return false;
+            else if (editor != null)
+                Commit();
             Focus();
-            if (ed.Control.ContainsFocus) { editor = ed; return false; }
-            if (editor != null) Commit();
-            ed.Control.Visible = false;
             return true;
         }
 

@@ -163,12 +163,6 @@ namespace IDS
                     graph.GraphPane.Chart.Fill = new Fill(Color.White, Color.LightBlue, 90f);
 
                     graph.AxisChange();
-                    // Used only for the rescale calls below, then disposed.
-                    Graphics g = graph.CreateGraphics();
-                    graph.GraphPane.XAxis.ResetAutoScale(graph.GraphPane, g); 
-                    graph.GraphPane.YAxis.ResetAutoScale(graph.GraphPane, g); 
-                    graph.GraphPane.Y2Axis.ResetAutoScale(graph.GraphPane, g);   
-                    g.Dispose();
                     this.Refresh();
                 }
                 this.Invalidate();

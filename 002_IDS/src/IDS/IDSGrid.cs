@@ -221,7 +221,7 @@ namespace IDS
 					int col = nColumns + 1;
 					Type type = DataSource.GetDataType(0);
 
-					this[row, col] = new SourceGrid.Cells.Cell(Math.Round(total, Precision), type);
+					this[row, col] = new SourceGrid.Cells.Cell(Precision >= 0 ? Math.Round(total, Precision) : total, type);
 					this[row, col].Editor = null;
 					this[row, col].AddController(new IDSGridController());
 					if (ToolTipOption)
