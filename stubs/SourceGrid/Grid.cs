@@ -30,7 +30,7 @@ namespace SourceGrid
         public void Clear() { grid.Redim(rows ? 0 : grid.RowsCount, rows ? grid.ColumnsCount : 0); }
 
         /// <summary>Sizes the rows or columns to their contents.</summary>
-        public void AutoSize(bool useRowHeight) { grid.AutoSize(!rows, rows); }
+        public void AutoSize(bool useRowHeight) { grid.SizeToContents(!rows, rows); }
     }
 
     public abstract class GridVirtual : UserControl
@@ -109,9 +109,9 @@ namespace SourceGrid
             return result;
         }
 
-        public void AutoSizeCells() { AutoSize(true, true); }
+        public void AutoSizeCells() { SizeToContents(true, true); }
 
-        internal void AutoSize(bool columns, bool rows)
+        internal void SizeToContents(bool columns, bool rows)
         {
             for (int c = 0; c < ColumnsCount && columns; c++)
                 colW[c] = 20;
@@ -146,7 +146,7 @@ namespace SourceGrid
             int viewW = ClientSize.Width, viewH = ClientSize.Height;
             bool needV = totalH > viewH;
             if (needV) viewW -= vbar.Width;
-            bool needH = !autoStretch && totalW > viewW;
+            bool needH = totalW > viewW;
             if (needH) viewH -= hbar.Height;
             if (needH && !needV && totalH > viewH) { needV = true; viewW -= vbar.Width; }
             int extra = autoStretch ? Math.Max(0, viewW - totalW) : 0;
@@ -197,14 +197,21 @@ namespace SourceGrid
         private Position HitTest(Point pt)
         {
             if (!ViewRect.Contains(pt)) return Position.Empty;
-            int row = -1, col = -1;
-            for (int r = 0; r < RowsCount && row < 0; r++)
-                if (r < fixedRows ? pt.Y < rowY[r + 1] : pt.Y + vbar.Value >= rowY[r] && pt.Y + vbar.Value < rowY[r + 1] && pt.Y >= rowY[Math.Min(fixedRows, RowsCount)])
-                    row = r;
-            for (int c = 0; c < ColumnsCount && col < 0; c++)
-                if (c < fixedColumns ? pt.X < colX[c + 1] : pt.X + hbar.Value >= colX[c] && pt.X + hbar.Value < colX[c + 1] && pt.X >= colX[Math.Min(fixedColumns, ColumnsCount)])
-                    col = c;
+            int row = Find(rowY, fixedRows, pt.Y, vbar.Value), col = Find(colX, fixedColumns, pt.X, hbar.Value);
             return row < 0 || col < 0 ? Position.Empty : new Position(row, col);
+        }
+
+        /// <summary>The row or column (given by its start positions) at a coordinate.</summary>
+        private static int Find(int[] starts, int fixedCount, int at, int scroll)
+        {
+            int n = starts.Length - 1, fixedEnd = starts[Math.Min(fixedCount, n)];
+            for (int i = 0; i < n; i++)
+            {
+                int x = i < fixedCount ? at : at + scroll;
+                if (x >= starts[i] && x < starts[i + 1] && (i < fixedCount || at >= fixedEnd))
+                    return i;
+            }
+            return -1;
         }
 
         /// <summary>Scrolls so that a scrolling cell is in view.</summary>
