@@ -299,7 +299,7 @@ namespace SourceGrid
         {
             base.OnMouseDown(e);
             if (!EndEdit(false)) return;
-            Focus();
+            Select();
             Position p = HitTest(e.Location);
             if (e.Button == MouseButtons.Left && !p.IsEmpty())
                 SelectTo(p, ModifierKeys == Keys.Shift, ModifierKeys == Keys.Control);
@@ -380,7 +380,7 @@ namespace SourceGrid
         {
             base.OnKeyPress(e);
             if (e.Handled || char.IsControl(e.KeyChar) || !BeginEdit(Selection.ActivePosition)) return;
-            Control box = editor.Control is DevAge.Windows.Forms.TextBoxUITypeEditor ui ? ui.TextBox : editor.Control;
+            Control box = TextPart(editor.Control);
             box.Text = e.KeyChar.ToString();
             if (box is TextBoxBase tb) tb.SelectionStart = 1;
             e.Handled = true;
@@ -397,18 +397,21 @@ namespace SourceGrid
             editor = ed;
             editPos = p;
             Control ctl = ed.Control;
-            if (ctl.Parent != this)
-            {
-                Controls.Add(ctl);
-                ctl.KeyDown += EditorKeyDown;
-                ctl.Validated += (s, e) => { if (editor != null && editor.Control == s) Commit(); };
-            }
             ctl.Bounds = CellRect(p);
             ed.ShowValue(cell.Value);
             ctl.Visible = true;
+            Controls.Add(ctl);
             ctl.BringToFront();
-            ctl.Select();
+            TextPart(ctl).KeyDown += EditorKeyDown;
+            ctl.Validated += EditorValidated;
+            TextPart(ctl).Select();
             return true;
+        }
+
+        /// <summary>The control that takes the keys: the text box of a TextBoxUITypeEditor.</summary>
+        private static Control TextPart(Control ctl)
+        {
+            return ctl is DevAge.Windows.Forms.TextBoxUITypeEditor ui ? ui.TextBox : ctl;
         }
 
         private void EditorKeyDown(object sender, KeyEventArgs e)
@@ -420,6 +423,12 @@ namespace SourceGrid
             }
         }
 
+        /// <summary>Focus has left the editor and its Validating handlers passed.</summary>
+        private void EditorValidated(object sender, EventArgs e)
+        {
+            if (editor != null) Commit();
+        }
+
         /// <summary>Ends editing. A commit first runs the editor control's Validating handlers,
         /// which may keep the edit open (then this returns false).</summary>
         private bool EndEdit(bool cancel)
@@ -428,25 +437,34 @@ namespace SourceGrid
             if (cancel)
             {
                 editor.ShowValue(GetCell(editPos) is ICell cell ? cell.Value : null);
-                editor.Control.Visible = false;
-                editor = null;
+                Close();
             }
             else if (!ValidateChildren())
                 return false;
             else if (editor != null)
                 Commit();
-            Focus();
+            Select();
             return true;
         }
 
         private void Commit()
         {
             EditorControlBase ed = editor;
-            editor = null;
-            ed.Control.Visible = false;
+            Close();
             if (GetCell(editPos) is ICellVirtual cell && cell.Editor == ed)
                 ed.SetCellValue(new CellContext(this, editPos, cell), ed.EditedValue);
             Invalidate();
+        }
+
+        /// <summary>Takes the editor control off the grid.</summary>
+        private void Close()
+        {
+            Control ctl = editor.Control;
+            editor = null;
+            TextPart(ctl).KeyDown -= EditorKeyDown;
+            ctl.Validated -= EditorValidated;
+            ctl.Visible = false;
+            Controls.Remove(ctl);
         }
         #endregion
     }
