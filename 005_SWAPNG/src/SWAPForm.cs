@@ -24,12 +24,12 @@ namespace SWAP_NG
     /// Main window: the network canvas (a ContainerDA in a scrolling panel) of SWAP_Project.self,
     /// with the File and Edit menus and a toolbar that adds nodes and opens the canal connections.
     /// </summary>
-    public class SWAPForm : Form
+    public partial class SWAPForm : Form
     {
         public ContainerDA container;
         public Panel scrollPanel;
         public MenuStrip menuStrip;
-        public ToolStripMenuItem fileMenu, editMenu;
+        public ToolStripMenuItem fileMenu, editMenu, networkMenu, dataMenu, demandsMenu, scheduleMenu;
         public ToolStrip toolStrip;
         public ToolStripButton tsbConnect;
         public ToolStripButton tsbStreamConnectionsSummary;
@@ -60,7 +60,18 @@ namespace SWAP_NG
             editMenu = new ToolStripMenuItem("&Edit");
             editMenu.DropDownItems.Add("&Undo", null, delegate { container.Undo(); });
             editMenu.DropDownItems.Add("&Redo", null, delegate { container.Redo(); });
-            menuStrip.Items.AddRange(new ToolStripItem[] { fileMenu, editMenu });
+            networkMenu = new ToolStripMenuItem("&Network");
+            dataMenu = new ToolStripMenuItem("&Data");
+            demandsMenu = new ToolStripMenuItem("De&mands");
+            scheduleMenu = new ToolStripMenuItem("&Schedule");
+            InitNetworkMenu();
+            InitAccessMenu();
+            InitMySqlMenu();
+            InitETToolboxMenu();
+            InitIDSCUMenu();
+            InitDemandsMenu();
+            InitScheduleMenu();
+            menuStrip.Items.AddRange(new ToolStripItem[] { fileMenu, editMenu, networkMenu, dataMenu, demandsMenu, scheduleMenu });
 
             toolStrip = new ToolStrip();
             toolStrip.Items.Add("Canal", null, delegate { AddStream(new StreamNode(container, NewNodeRect(), "stream_canal"), StreamData.StreamTypes.CANAL); });
@@ -86,6 +97,15 @@ namespace SWAP_NG
             ClientSize = new Size(1000, 700);
             Text = "SWAP";
         }
+
+        // Each menu's entries are added in the SWAPForm.<area>.cs file that implements its method.
+        partial void InitNetworkMenu();
+        partial void InitAccessMenu();
+        partial void InitMySqlMenu();
+        partial void InitETToolboxMenu();
+        partial void InitIDSCUMenu();
+        partial void InitDemandsMenu();
+        partial void InitScheduleMenu();
 
         /// <summary>
         /// Makes p the project on the canvas.
