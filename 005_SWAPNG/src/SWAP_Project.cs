@@ -1908,7 +1908,7 @@ namespace SWAP_NG
         {
             SortedDictionary<string, string> ret = new SortedDictionary<string, string>();
 
-            HttpWebRequest req = (HttpWebRequest)System.Net.WebRequest.Create(@"http://www.usbr.gov/pmts/rivers/awards/Nm2/rg/PROD/wx/txt/archive/2007/");
+            HttpWebRequest req = (HttpWebRequest)System.Net.WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["USBRUrl"] + "rg/PROD/wx/txt/archive/2007/");
             StreamReader m = null;
             try
             {
@@ -1927,7 +1927,7 @@ namespace SWAP_NG
                 if (fileMat.Success)
                 {
                     string ettFile = fileMat.Groups[1].Value;
-                    HttpWebRequest filereq = (HttpWebRequest)System.Net.WebRequest.Create(@"http://www.usbr.gov/pmts/rivers/awards/Nm2/rg/PROD/wx/txt/archive/2007/" + ettFile);
+                    HttpWebRequest filereq = (HttpWebRequest)System.Net.WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["USBRUrl"] + "rg/PROD/wx/txt/archive/2007/" + ettFile);
                     StreamReader sr = null;
                     try
                     {

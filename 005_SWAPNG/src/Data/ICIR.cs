@@ -200,7 +200,7 @@ namespace SWAP_NG.Data
 
             if (!String.IsNullOrEmpty(reach))
             {
-                for (year_down = StartDate.Year; year_down <= EndDate.Year; year_down++)
+                for (year_down = (year_proc > 0 ? year_proc : StartDate.Year); year_down <= (year_proc > 0 ? year_proc : EndDate.Year); year_down++)
                 {
                     if (((year_proc <= 0) || (year_down == year_proc)))
                     {
@@ -209,7 +209,7 @@ namespace SWAP_NG.Data
                         progData.message = String.Format("Downloading Reach {0} Year {1}...", reach, year_down);
                         if (bw != null) bw.ReportProgress(0, progData);
                         System.Net.HttpWebRequest req = (System.Net.HttpWebRequest)(System.Net.HttpWebRequest.Create(
-                            String.Format("http://ettool-data.example/ettool/{0}/REA{1}.ettool", year_down, reach)));
+                            String.Format(System.Configuration.ConfigurationManager.AppSettings["ETToolboxUrl"] + "ettool/{0}/REA{1}.ettool", year_down, reach)));
                         if (bw != null) bw.ReportProgress(0, progData);
                         StreamReader sr = null;
                         try
@@ -224,6 +224,7 @@ namespace SWAP_NG.Data
                         StreamWriter writer = new StreamWriter(tempFilename);
                         writer.Write(sr.ReadToEnd());
                         writer.Close();
+                        sr.Close();
                         progData.message = String.Format("Reading Reach {0} Year {1}...", reach, year_down);
                         if (bw != null) bw.ReportProgress(0, progData);
 
@@ -240,15 +241,16 @@ namespace SWAP_NG.Data
                 for (int i = 1; i <= nreaches; i++)
                 {
                     System.Net.HttpWebRequest req = (System.Net.HttpWebRequest)(System.Net.HttpWebRequest.Create(
-                        "http://ettool-data.example/qpe/REA" + i + ".ettool"));
+                        System.Configuration.ConfigurationManager.AppSettings["ETToolboxUrl"] + "qpe/REA" + i + ".ettool"));
                     StreamReader sr2 = new StreamReader(req.GetResponse().GetResponseStream());
-                    StreamWriter sw = new StreamWriter(Path.GetTempPath() + "\\req.txt");
+                    StreamWriter sw = new StreamWriter(Path.Combine(Path.GetTempPath(), "req.txt"));
                     sw.Write(sr2.ReadToEnd());
                     sw.Close();
-                    sr2 = new StreamReader(Path.GetTempPath() + "\\req.txt");
+                    sr2.Close();
+                    sr2 = new StreamReader(Path.Combine(Path.GetTempPath(), "req.txt"));
                     int nlines = IDS.StreamUtils.CountLines(sr2);
                     ReadReach(sr2, nlines, progData, bw, ett_data);
-                    progData.message = "Reach " + (i + 1) + " Completed.";
+                    progData.message = "Reach " + i + " Completed.";
                     if (bw != null) bw.ReportProgress(i * 100 / nreaches, progData);
                     sr2.Close();
                 }
@@ -534,9 +536,16 @@ namespace SWAP_NG.Data
                     break;
                 case (TimeData.ForecastEnum.FORECAST_GIVEN_YEAR):
                     hist_year = yearlist[0];
-                    DateTime histDate = new DateTime(hist_year, proj_date.Month, proj_date.Day);
-                    v = histTD[histDate];
-                    value = v;
+                    try
+                    {
+                        DateTime histDate = new DateTime(hist_year, proj_date.Month, proj_date.Day);
+                        v = histTD[histDate];
+                        value = v;
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        value = 0;
+                    }
                     break;
             }
             return value;
@@ -678,7 +687,8 @@ namespace SWAP_NG.Data
                     try
                     {
                         datetime = new DateTime(year, month, day);
-                        float refet = float.Parse(split[1 + fe]);
+                        // Forecast rows hold ET only, no precipitation.
+                        float refet = fe == 0 ? float.Parse(split[1]) : 0;
                         if (td.StartYear < 0)
                         {
                             td.SetPeriod(year, year);

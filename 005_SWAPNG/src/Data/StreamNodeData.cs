@@ -102,6 +102,9 @@ namespace SWAP_NG.Data
             public int ireach;
             public string message;
             public string pathname;
+
+            // What a ProgressDlg shows for it.
+            public override string ToString() { return message; }
         }
     }
 
