@@ -78,6 +78,8 @@ namespace SWAP_NG
                 List<int> years = new List<int>();
                 foreach (string s in txtYears.Text.Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries))
                     years.Add(int.Parse(s));
+                // BuildProjectedET reads the years from the first to the last listed.
+                years.Sort();
                 if (db != null)
                     db.sourceType = cmbSource.Text;
                 BuildProjectedET(projModes[cmbMode.SelectedIndex], years, (int)nudStart.Value);
