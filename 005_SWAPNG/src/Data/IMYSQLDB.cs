@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using MySql.Data.MySqlClient;
 
@@ -41,11 +42,12 @@ namespace SWAP_NG.Data
             // Closes an open connection so new credentials or a new name take effect.
             if (mysqlCon.State == ConnectionState.Open)
                 mysqlCon.Close();
-            mysqlCon.ConnectionString = "Data Source=db.example;Database=et_toolbox;connection timeout=10;";
+            // Server and the reader's password come from the program's configuration file.
+            mysqlCon.ConnectionString = "Data Source=" + ConfigurationManager.AppSettings["MySqlServer"] + ";Database=et_toolbox;connection timeout=10;";
             // With no password, the read-only account is used; any password switches to the editor
             // account.
             if (String.IsNullOrEmpty(passwd))
-                mysqlCon.ConnectionString += ";User Id=reader;Password=YOUR_PASSWORD";
+                mysqlCon.ConnectionString += ";User Id=reader;Password=" + ConfigurationManager.AppSettings["MySqlReaderPassword"];
             else
             {
                 mysqlCon.ConnectionString += ";User ID=editor";
