@@ -2268,11 +2268,16 @@ namespace SWAP_NG
                         try
                         {
                             db.Password = textEntry.txtEntry.Text;
+                            // Open swallows a refused login and leaves the connection closed.
+                            if (!db.IsOpen())
+                                throw new Exception("Login refused.");
                         }
                         catch (Exception)
                         {
                             MessageBox.Show("Unable to open database.  Make sure the passord is correct.",
                             "User swap_edit failed to log in.", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            // The failed Open blocked further opens; reconnect as the reader.
+                            db.CanOpen = true;
                             db.Password = null;
                             return false;
                         }
