@@ -706,7 +706,7 @@ namespace SWAP_NG.Data
 
         public override void StorePrecip(string location, string source, IDS.TimeData total_td, IDS.TimeData eff_td)
         {
-            uint loc_id = this.GetLocID(location, source);
+            uint loc_id = this.CheckAddLocation(location, source);
             StorePrecip(loc_id, total_td, eff_td);
         }
 
@@ -1025,10 +1025,11 @@ namespace SWAP_NG.Data
             {
                 cmd.CommandText = "DELETE FROM ET WHERE year(theDate) < " + startYear;
             }
-            // This command text replaces the start-year delete above, so when both limits apply
-            // only rows after endYear are removed.
             if (endYear < histEndDate.Value.Year)
             {
+                // Runs the start-year delete before the text is replaced.
+                if (cmd.CommandText.Length > 0)
+                    cmd.ExecuteNonQuery();
                 cmd.CommandText = "DELETE FROM ET WHERE year(theDate) > " + endYear;
                 this.DeleteProjectedET();
             }
@@ -1067,8 +1068,9 @@ namespace SWAP_NG.Data
                 }
                 if (endYear < histEndDate.Value.Year)
                 {
-                    // As in the other overload, this replaces the start-year delete when both
-                    // limits apply.
+                    // Runs the start-year delete before the text is replaced.
+                    if (cmd.CommandText.Length > 0)
+                        cmd.ExecuteNonQuery();
                     cmd.CommandText = "DELETE FROM ET WHERE `location id` = " + loc_id + " AND year(theDate) > " + endYear;
                 }
                 if (projEndDate.HasValue)
