@@ -34,17 +34,19 @@ namespace SWAP_NG.Data
         }
 
         /// <summary>
-        /// Crops from the database replace those of the same name; the others are added.
+        /// Crops from the database replace those of the same name; the others are added. A crop
+        /// the MySQL store lists from its ET table alone has only a name (no root depth) and
+        /// replaces none.
         /// </summary>
         public void UpdateCrops(ICropDB db)
         {
             foreach (CropItem dbItem in db.GetCropList())
             {
                 int i = cropList.FindIndex(delegate(CropItem c) { return c.name == dbItem.name; });
-                if (i >= 0)
-                    cropList[i] = dbItem;
-                else
+                if (i < 0)
                     cropList.Add(dbItem);
+                else if (dbItem.maxdepth > 0)
+                    cropList[i] = dbItem;
             }
         }
 

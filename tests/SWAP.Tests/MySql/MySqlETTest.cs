@@ -182,7 +182,13 @@ namespace SWAP_NG
         [Test]
         public void CropEditorLoadsAndSavesMySqlCrops()
         {
+            // a crop of the ET table, with values in the project only
             string crop = "Test " + locA.Substring(7);
+            editor.StartTransaction();
+            editor.StoreTimeData(locA, Source, crop, Daily(2001, 2001));
+            editor.EndTransaction();
+            CropData.CropItem item = new CropData.CropItem(crop, 1.5f, 4f, 70, 45f);
+            SWAP_Project.self.cropData.cropList.Add(item);
             CropEditor ce = new CropEditor(SWAP_Project.self);
             ce.Show();
             ComboBox cmb = (ComboBox)ce.Controls.Find("cmbDatabasePath", true)[0];
@@ -193,19 +199,23 @@ namespace SWAP_NG
                 using (new DialogAnswerer("editor-pw"))
                     cmb.SelectedIndex = 0;
                 saved = CropRows();
-                SWAP_Project.self.cropData.cropList.Add(new CropData.CropItem(crop, 1.5f, 4f, 70, 45f));
+                Assert.Contains(item, SWAP_Project.self.cropData.cropList);
+                item.mad = 55f;
                 using (new DialogAnswerer("editor-pw"))
                     ((Button)ce.Controls.Find("bCropSaveToDB", true)[0]).PerformClick();
 
                 CropData loaded = new CropData();
                 loaded.UpdateCrops(SWAP_Project.self.CropData_DB);
                 CropData.CropItem ci = loaded.cropList.Find(delegate(CropData.CropItem c) { return c.name == crop; });
-                Assert.AreEqual(new object[] { 1.5f, 4f, 70, 45f }, new object[] { ci.initdepth, ci.maxdepth, ci.fullcover, ci.mad });
+                Assert.AreEqual(new object[] { 1.5f, 4f, 70, 55f }, new object[] { ci.initdepth, ci.maxdepth, ci.fullcover, ci.mad });
             }
             finally
             {
                 if (saved != null)
+                {
+                    ((IMYSQLDB)SWAP_Project.self.CropData_DB.db).Password = "editor-pw";
                     SWAP_Project.self.CropData_DB.StoreCrops(saved);
+                }
                 ce.Dispose();
             }
         }
