@@ -159,10 +159,12 @@ namespace SWAP_NG.Data
             foreach (FieldData fd in fieldList)
             {
                 _origendyear = fd.cir_data.EndYear;
+                int _origstartyear = fd.cir_data.StartYear;
                 fd.SetPeriod(startYear, endYear);
-                // Years added past the old end get zero acreage, so extending the period does not
+                // Years added at either end get zero acreage, so extending the period does not
                 // carry in stray values.
                 fd.acres.Fill(0, _origendyear, endYear, true);
+                fd.acres.Fill(0, startYear, _origstartyear - 1, true);
             }
 
             precipTD.SetPeriod(startYear, endYear);
@@ -850,8 +852,8 @@ namespace SWAP_NG.Data
         public object GetValue(int irow, int icol)
         {
             // Rows cover only surface-water fields. Groundwater fields are not shown in this grid.
-            int ifield = GetFieldFromSurface(irow);
             if (irow >= this.RowCount) return null;
+            int ifield = GetFieldFromSurface(irow);
 
             // hard coded column 0 as the crop type.
             if (icol == 0) return fieldList[ifield].cropType;
@@ -948,10 +950,9 @@ namespace SWAP_NG.Data
 
         public bool DeleteRow(int r)
         {
-            int ifield = GetFieldFromSurface(r);
             if (r < RowCount && r >= 0)
             {
-                fieldList.RemoveAt(ifield);
+                fieldList.RemoveAt(GetFieldFromSurface(r));
                 return true;
             }
             return false;
@@ -1428,6 +1429,8 @@ namespace SWAP_NG.Data
                             else
                             {
                                 v = fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CALENDAR, i);
+                                if (mode == SWAP_Project.CIRMode.ET)
+                                    v += precip.GetValueDate(TimeData.YearTypeEnum.CALENDAR, i);
                                 if (fd.acres[i][1] > 0)
                                 {
                                     if (units == Units.Inches) v = v / fd.acres[i][1] * 12;
