@@ -53,7 +53,7 @@ namespace SWAP_NG
             {
                 progDlg.Hide();
                 if (success)
-                    ShowErrors(errors, nodes, "CIR recalculated for every demand.");
+                    ShowErrors(errors, nodes, null);
             });
         }
 
@@ -100,13 +100,15 @@ namespace SWAP_NG
         }
 
         /// <summary>
-        /// The messages go into the ErrorNavForm, where double-clicking one opens its node's editor.
+        /// The messages go into the ErrorNavForm, where double-clicking one opens its node's editor;
+        /// noneText, if any, is shown when there are none.
         /// </summary>
         void ShowErrors(List<string> messages, List<Node> nodes, string noneText)
         {
             if (messages.Count == 0)
             {
-                MessageBox.Show(this, noneText, "Demands");
+                if (noneText != null)
+                    MessageBox.Show(this, noneText, "Demands");
                 return;
             }
             ErrorNavForm errorForm = new ErrorNavForm();

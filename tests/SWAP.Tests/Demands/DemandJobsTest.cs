@@ -95,8 +95,8 @@ namespace SWAP_NG
         }
 
         /// <summary>
-        /// The report, as written before the project hands it to the desktop's viewer (none is
-        /// installed here).
+        /// The report, as written before the project hands it to the desktop's viewer (which
+        /// Mono does not start here, README).
         /// </summary>
         string[] Report(Action<string> write)
         {
