@@ -54,6 +54,8 @@ namespace SWAP_NG
         [OptionalField()]
         public IDSCU_Data idscuData = new SWAP_NG.Data.IDSCU_Data();
         [OptionalField()]
+        public IDSCU_CropConversion idscuCropConversion = new SWAP_NG.Data.IDSCU_CropConversion();
+        [OptionalField()]
         public ETT_Data ettData = new SWAP_NG.Data.ETT_Data();
         [OptionalField()]
         public DemandDBConfig demandDB = new SWAP_NG.Data.DemandDBConfig();
@@ -147,6 +149,8 @@ namespace SWAP_NG
         {
             if (this.idscuData == null)
                 this.idscuData = new SWAP_NG.Data.IDSCU_Data();
+            if (this.idscuCropConversion == null)
+                this.idscuCropConversion = new SWAP_NG.Data.IDSCU_CropConversion();
             if (this.ettData == null)
                 this.ettData = new SWAP_NG.Data.ETT_Data();
             this.bottomNodes = new List<StreamNode>();
@@ -1893,7 +1897,7 @@ namespace SWAP_NG
                         if (!idscuReader.AssignWeightToStation(modelingAreaName, weatherStation, 1))
                             MessageBox.Show("Could not find weather station " + weatherStation);
                     }
-                    idscuReader.SaveScenario(dirpath + "\\" + dn.NodeData.name + ".cmn");
+                    idscuReader.SaveScenario(Path.Combine(dirpath, dn.NodeData.name + ".cmn"));
                 }
             }
             return true;
@@ -2108,6 +2112,7 @@ namespace SWAP_NG
             if (CropData_DB != null)
                 CropData_DB.SaveState(writer);
             idscuData.SaveState(writer);
+            idscuCropConversion.SaveState(writer);
             writer.WriteEndElement();
             writer.WriteStartElement("NodeList");
             foreach (Node n in NodeList)
@@ -2150,6 +2155,7 @@ namespace SWAP_NG
                 CropData_DB = SWAP_NG.Data.ICropDB.Make(nav);
                 if (!idscuData.LoadState(nav))
                     return false;
+                idscuCropConversion.LoadState(nav);
                 nav.MoveToParent();
                 NodeList.Clear();
                 if (nav.MoveToChild("NodeList"))

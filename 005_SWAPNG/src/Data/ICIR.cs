@@ -285,6 +285,15 @@ namespace SWAP_NG.Data
 
         public List<string> LoadIDSCU(bool useDBForWeather, string loc, StreamReader sr, bool namesOnly)
         {
+            return LoadIDSCU(useDBForWeather, loc, sr, namesOnly, null);
+        }
+
+        /// <summary>
+        /// cropConversion (IDSCU crop name to project crop name, as in IDSCU_CropConversion) names
+        /// the crops the ET is stored under; crops it lacks keep their IDSCU name.
+        /// </summary>
+        public List<string> LoadIDSCU(bool useDBForWeather, string loc, StreamReader sr, bool namesOnly, IDictionary<string, string> cropConversion)
+        {
             List<string> cropList = new List<string>();
             uint loc_id = 0;
             if (!namesOnly)
@@ -318,6 +327,8 @@ namespace SWAP_NG.Data
                 {
                     area = float.Parse(m.Groups[1].ToString());
                     crop = m.Groups[2].ToString();
+                    if (cropConversion != null && cropConversion.ContainsKey(crop))
+                        crop = cropConversion[crop];
                     year = int.Parse(m.Groups[3].ToString());
                     if (start_datetime == DateTime.MinValue)
                     {
@@ -755,7 +766,7 @@ namespace SWAP_NG.Data
         }
         public void DeleteET(String loc, String source, String crop, int year)
         {
-            uint loc_id = GetLocID(loc, sourceType);
+            uint loc_id = GetLocID(loc, source);
             if (loc_id > 0)
             {
                 DeleteET(loc_id, crop, year);

@@ -805,9 +805,6 @@ namespace SWAP_NG.Data
 
         public override void EndTransaction()
         {
-            // Closes the shared connection. Later calls need the connection to be reopened before
-            // use.
-            OLEDB.transCmd.Connection.Close();
             OLEDB.transCmd = null;
         }
 

@@ -425,6 +425,37 @@ namespace SWAP_NG.Data
         }
 
         #endregion
+
+        internal void SaveState(IDSXmlTextWriter writer)
+        {
+            writer.WriteStartElement("IDSCU_CropConversion");
+            foreach (KeyValuePair<string, string> kv in idscuCropList)
+            {
+                writer.WriteStartElement("Crop");
+                writer.SetElementVal("IDSCU_Name", kv.Key);
+                writer.SetElementVal("Name", kv.Value);
+                writer.WriteEndElement();
+            }
+            writer.WriteEndElement();
+        }
+
+        /// <summary>
+        /// Like IDSCU_Data.LoadState: the list is replaced only when the element exists.
+        /// </summary>
+        internal bool LoadState(IDSXmlNav nav)
+        {
+            if (nav.MoveToChild("IDSCU_CropConversion"))
+            {
+                idscuCropList.Clear();
+                List<string> keys = nav.GetAllElementValues("Crop", "IDSCU_Name");
+                List<string> names = nav.GetAllElementValues("Crop", "Name");
+                for (int i = 0; i < keys.Count; i++)
+                    idscuCropList[keys[i]] = names[i];
+                nav.MoveToParent();
+                return true;
+            }
+            return false;
+        }
     }
 
 }
