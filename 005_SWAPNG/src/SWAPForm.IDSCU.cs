@@ -32,9 +32,9 @@ namespace SWAP_NG
             dlg.ClientSize = new Size(460, 170);
             Label lFolder = new Label();
             lFolder.Text = "Folder:";
-            lFolder.SetBounds(12, 15, 90, 20);
+            lFolder.SetBounds(12, 15, 100, 20);
             TextBox tbFolder = new TextBox();
-            tbFolder.SetBounds(105, 12, 260, 20);
+            tbFolder.SetBounds(115, 12, 250, 20);
             Button bBrowse = new Button();
             bBrowse.Text = "Browse...";
             bBrowse.SetBounds(372, 10, 76, 24);
@@ -47,9 +47,9 @@ namespace SWAP_NG
             };
             Label lStation = new Label();
             lStation.Text = "Weather station:";
-            lStation.SetBounds(12, 45, 90, 20);
+            lStation.SetBounds(12, 45, 100, 20);
             TextBox tbStation = new TextBox();
-            tbStation.SetBounds(105, 42, 260, 20);
+            tbStation.SetBounds(115, 42, 250, 20);
             CheckBox cbStationFromDB = new CheckBox();
             cbStationFromDB.Text = "Take each demand's station from the ET database";
             cbStationFromDB.SetBounds(12, 70, 430, 22);
