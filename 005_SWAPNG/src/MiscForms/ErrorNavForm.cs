@@ -13,7 +13,7 @@ namespace SWAP_NG.MiscForms
     {
         List<Node> nodes = new List<Node>();
 
-        private ListBox lbErrors;
+        public ListBox lbErrors;
 
         public ErrorNavForm()
         {
