@@ -212,6 +212,8 @@ namespace SWAP_NG
             bw.WorkerSupportsCancellation = true;
             bw.DoWork += new DoWorkEventHandler(bw_DoWork);
 
+            outputDayChooser.tbOutput.ValueChanged += new EventHandler(tbOutput_ValueChanged);
+
             // ProgressDlg drives the worker. bw_DoWork receives the argument array passed to
             // progDlg.Run.
             progDlg = new ProgressDlg(bw);
@@ -321,7 +323,8 @@ namespace SWAP_NG
 
         /// <summary>
         /// Called by progDlg after the worker stops. On success it fills the day-chooser summary,
-        /// refreshes the system list and opens the chooser. The grid is rebound either way.
+        /// refreshes the system list and opens the chooser. The grid is rebound either way; after
+        /// a successful run finishedDelegate is raised.
         /// </summary>
         private void RunFinished(bool success)
         {
@@ -329,9 +332,8 @@ namespace SWAP_NG
 
             outputDayChooser.Clear();
 
-            // The total is summed over set 0's irrigations, and each set's average divides that
-            // same total by its own count. Example: set 0 lengths of 5, 4 and 6 give 15; a set
-            // with 3 irrigations then shows 5.0 days.
+            // Set 0's total decides whether any summary is written. Each set's average divides its
+            // own total by its own count. Example: lengths of 5, 4 and 6 show 5.0 days.
             int irrTotalDays = 0;
             if (success)
             {
@@ -357,7 +359,10 @@ namespace SWAP_NG
                             outputDayChooser.NewLine();
                         }
 
-                        float avgDays = (float)Math.Round((float)irrTotalDays / irrDate[setID].Count, 1);
+                        int setDays = 0;
+                        foreach (int len in irrLength[setID])
+                            setDays += len;
+                        float avgDays = (float)Math.Round((float)setDays / Math.Max(irrDate[setID].Count, 1), 1);
 
                         outputDayChooser.AddOutput(systemName + ": Average irrigation duration is ", false);
                         outputDayChooser.AddOutput(avgDays.ToString(), true);
@@ -405,6 +410,9 @@ namespace SWAP_NG
 
             // Rebinding makes the grid reread rows, columns and values.
             grdRun.DataSource = this;
+
+            if (success && finishedDelegate != null)
+                finishedDelegate();
         }
 
         /// <summary>
@@ -470,10 +478,10 @@ namespace SWAP_NG
         {
             if (Visible)
             {
-                proj.CheckForWarnings();
-
                 if (proj.GetStartYear() > 0)
                 {
+                    proj.CheckForWarnings();
+
                     // Get some info so we can reset the UI
                     int currYear = cmbYear.SelectedItem == null ? 0 : (int)cmbYear.SelectedItem;
                     // The list is rebuilt only when its count or first year differs. The previous
@@ -513,6 +521,10 @@ namespace SWAP_NG
         /// </summary>
         private void cmbViewMode_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // The unit and precision changes below rebuild the grid, so its columns must already
+            // be the new view's (Seasonal Totals has other columns than the day views).
+            grdRun.BuildColumns();
+
             if (cmbViewMode.SelectedIndex < (int)RunDataEnum.STATS)
             {
                 grdRun.RunningTotal = cmbViewMode.SelectedIndex == (int)RunDataEnum.FLOW_RUNNING_TOTAL;
@@ -575,6 +587,7 @@ namespace SWAP_NG
             {
                 ErrorNavForm errorForm = new ErrorNavForm();
                 errorForm.SetLists(messages, nodeErrors);
+                errorForm.lbErrors.DoubleClick += new EventHandler(navFormErrorList_DoubleClick);
                 errorForm.Show();
                 errorForm.Focus();
             }
@@ -1034,13 +1047,11 @@ namespace SWAP_NG
         }
 
         /// <summary>
-        /// The chooser's slider value is a day offset from StartDate; tbOutput_ValueChanged turns
-        /// it into proj.OutputDay.
+        /// The chooser's slider value is a day offset from StartDate; tbOutput_ValueChanged, attached
+        /// once in the constructor, turns it into proj.OutputDay.
         /// </summary>
         private void bOutputByDay_Click(object sender, EventArgs e)
         {
-            outputDayChooser.tbOutput.ValueChanged += new EventHandler(tbOutput_ValueChanged);
-
             outputDayChooser.Configure(StartDate, EndDate);
             outputDayChooser.Show();
             outputDayChooser.Focus();
@@ -1195,13 +1206,15 @@ namespace SWAP_NG
             }
             else
             {
-                StreamNode sn = proj.StreamNodes[irow];
+                // Bottom-flow rows count bottom nodes, not streams, and use no stream.
+                bool bottom = cmbViewMode.SelectedIndex == (int)RunDataEnum.FLOW_AT_BOTTOM;
+                StreamNode sn = bottom ? null : proj.StreamNodes[irow];
                 if (displayedStreamIDs.Count > 0)
                 {
                     sn = proj.container.GetNodeFromID(displayedStreamIDs[irow]) as StreamNode;
                 }
 
-                float maxRam = sn.Data.GetRAM_Capacity(d);
+                float maxRam = bottom ? 0 : sn.Data.GetRAM_Capacity(d);
 
                 switch ((RunDataEnum)cmbViewMode.SelectedIndex)
                 {
@@ -1316,9 +1329,10 @@ namespace SWAP_NG
 
                             // The Net row is the third row of its bottom node, so irow - 2 is that
                             // node's In_Channel_Total row. Net adds it to the return-flow part
-                            // summed above.
+                            // summed above; that row comes already converted, so only this part
+                            // is converted here.
                             if (flowType == BottomFlowTypeEnum.Net)
-                                f += (float)GetValue(irow - 2, icol);
+                                return ApplyUnitsConversion(f) + (float)GetValue(irow - 2, icol);
                         }
                         break;
                     case RunDataEnum.FLOW_TO_IRR:
@@ -1461,7 +1475,7 @@ namespace SWAP_NG
 
         /// <summary>
         /// Only Current Conditions is editable. The node is found by the text in grid column 0, at
-        /// grid row irow + 1 because row 0 is the header.
+        /// grid row irow + 1 because row 0 is the header, less any system prefix.
         /// </summary>
         public bool SetValue(int irow, int icol, object val)
         {
@@ -1470,8 +1484,7 @@ namespace SWAP_NG
                 DateTime d = StartDate;
                 d = d.AddDays(icol);
 
-                string valCasted = (string)grdRun[irow + 1, 0].Value;
-                StreamNode sn = (SWAP_Project.self.GetNodeFromName(valCasted, typeof(StreamNode))) as StreamNode;
+                StreamNode sn = GetNodeFromRow(irow) as StreamNode;
 
                 sn.Data.SetParamInput(StreamData.StreamInputDataEnum.CurrentCond, (float)val, d);
             }
@@ -1779,15 +1792,16 @@ namespace SWAP_NG
         }
 
         /// <summary>
-        /// c indexes resultsList, which holds one result per day. Red marks a day whose run result
-        /// is not Success, or a day on which the node's IrrigationOverride flag is set; the flag is
-        /// stored as a float, hence the 0.5 test.
+        /// c is a day offset from StartDate; resultsList holds one result per day of the year.
+        /// Red marks a day whose run result is not OK, or a day on which the node's
+        /// IrrigationOverride flag is set; the flag is stored as a float, hence the 0.5 test.
         /// </summary>
         public Color GetFGColor(int r, int c)
         {
-            if (c < resultsList.Count)
+            int day = StartDate.AddDays(c).DayOfYear - 1;
+            if (day < resultsList.Count)
             {
-                if (resultsList[c] != SWAP_Project.RunReturnCode.OK)
+                if (resultsList[day] != SWAP_Project.RunReturnCode.OK)
                     return Color.Red;
 
                 NodeContainer.Node currNode = GetNodeFromRow(r);

@@ -442,12 +442,12 @@ namespace SWAP_NG.Data
             get
             {
                 // IrrCapPerc has no stored series. It is computed as today's flow as a percent of
-                // the lesser of the max and feasible flows, and writes to it are ignored. Reading
-                // it needs feasibleFlowToIrrigation to hold a value.
+                // the lesser of the max and feasible flows, and writes to it are ignored. A feasible
+                // flow not yet calculated (null) sets no limit.
                 if (streamParam == StreamDataEnum.IrrCapPerc)
                 {
                     float flow = yd[(int)StreamDataEnum.FlowToIrrigation][d];
-                    float maxFlow = Math.Min(GetMaxFlowToIrrigation(d),feasibleFlowToIrrigation.Value);
+                    float maxFlow = Math.Min(GetMaxFlowToIrrigation(d),feasibleFlowToIrrigation.GetValueOrDefault(float.MaxValue));
                     if (flow > 0 && maxFlow > 0)
                     {
                         return (float)(flow/(maxFlow) * 100.0);
