@@ -50,11 +50,15 @@ namespace SWAP_NG
             lStation.SetBounds(12, 45, 100, 20);
             TextBox tbStation = new TextBox();
             tbStation.SetBounds(115, 42, 250, 20);
+            Button bStations = new Button();
+            bStations.Text = "List...";
+            bStations.SetBounds(372, 40, 76, 24);
+            bStations.Click += delegate { ChooseWeatherStation(delegate(string code) { tbStation.Text = code; }); };
             CheckBox cbStationFromDB = new CheckBox();
             cbStationFromDB.Text = "Take each demand's station from the ET database";
             cbStationFromDB.SetBounds(12, 70, 430, 22);
             cbStationFromDB.Enabled = SWAP_Project.self.ET_DB != null;
-            cbStationFromDB.CheckedChanged += delegate { tbStation.Enabled = !cbStationFromDB.Checked; };
+            cbStationFromDB.CheckedChanged += delegate { tbStation.Enabled = bStations.Enabled = !cbStationFromDB.Checked; };
             CheckBox cbAllCrops = new CheckBox();
             cbAllCrops.Text = "Calculate for all crops";
             cbAllCrops.SetBounds(12, 95, 430, 22);
@@ -66,7 +70,7 @@ namespace SWAP_NG
             bCancel.Text = "Cancel";
             bCancel.DialogResult = DialogResult.Cancel;
             bCancel.SetBounds(372, 132, 76, 26);
-            dlg.Controls.AddRange(new Control[] { lFolder, tbFolder, bBrowse, lStation, tbStation, cbStationFromDB, cbAllCrops, bOK, bCancel });
+            dlg.Controls.AddRange(new Control[] { lFolder, tbFolder, bBrowse, lStation, tbStation, bStations, cbStationFromDB, cbAllCrops, bOK, bCancel });
             dlg.AcceptButton = bOK;
             dlg.CancelButton = bCancel;
             if (dlg.ShowDialog(this) == DialogResult.OK)
