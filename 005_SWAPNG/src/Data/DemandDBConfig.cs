@@ -104,7 +104,7 @@ namespace SWAP_NG.Data
                 if (dNode != null)
                 {
                     // a CIR db key has been assigned?
-                    if (CIR_ht.ContainsKey(dNode.NodeData.name))
+                    if (CIR_ht.ContainsKey(dNode.NodeData.name) && CIR_ht[dNode.NodeData.name].Count > 0)
                     {
                         // this will replace any user changes
                         DemandData dData = dNode.NodeData as DemandData;
@@ -248,7 +248,7 @@ namespace SWAP_NG.Data
                 SWAP_NG.Nodes.DemandNode dNode = node as SWAP_NG.Nodes.DemandNode;
                 if (dNode != null)
                 {
-                    if (Soil_ht.ContainsKey(dNode.NodeData.name))
+                    if (Soil_ht.ContainsKey(dNode.NodeData.name) && Soil_ht[dNode.NodeData.name].Count > 0)
                     {
                         DemandData dData = dNode.NodeData as DemandData;
 
@@ -287,9 +287,7 @@ namespace SWAP_NG.Data
                                     // MUKEY is selected by a fixed name here, matching the
                                     // resultFieldFixed value set in the constructor.
                                     string mukey = (string)dbReader["MUKEY"];
-                                    // The area column is always read as Shape_Area, whatever field
-                                    // name extraFields holds.
-                                    double weight = (double)dbReader["Shape_Area"];
+                                    double weight = (double)dbReader[comp.extraFields[0]];
 
                                     // now go find this key.
                                     foreach (OleDbConnection soilConn in soilConns)
@@ -506,7 +504,7 @@ namespace SWAP_NG.Data
             {
                 SWAP_NG.Nodes.DemandNode dNode = node as SWAP_NG.Nodes.DemandNode;
                 // Only demand nodes that have irrigated-acre keys are queried.
-                if (dNode != null && IrrAcres_ht.ContainsKey(dNode.NodeData.name))
+                if (dNode != null && IrrAcres_ht.ContainsKey(dNode.NodeData.name) && IrrAcres_ht[dNode.NodeData.name].Count > 0)
                 {
                     DemandData dData = dNode.NodeData as DemandData;
                     foreach (DB_comp.Comp comp in demandComponents[(int)Components.IrrigatedAcres].compList)

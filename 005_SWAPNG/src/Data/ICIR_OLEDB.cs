@@ -805,9 +805,6 @@ namespace SWAP_NG.Data
 
         public override void EndTransaction()
         {
-            // Closes the shared connection. Later calls need the connection to be reopened before
-            // use.
-            OLEDB.transCmd.Connection.Close();
             OLEDB.transCmd = null;
         }
 
@@ -867,21 +864,19 @@ namespace SWAP_NG.Data
             GetHistoricalPOR(out coveredStart, out coveredEnd);
             GetProjectedPOR(out projStart, out projEnd);
             if (startYear > (coveredStart.Value.Year))
+            {
                 cmd.CommandText = "DELETE FROM [ET] WHERE year(theDate) < " + startYear;
+                cmd.ExecuteNonQuery();
+            }
             if (endYear < coveredEnd.Value.Year)
             {
                 cmd.CommandText = "DELETE FROM [ET] WHERE year(theDate) > " + endYear;
-                // DeleteProjectedET uses the same shared command, so CommandText after it is the
-                // Projected Data delete, and the ET delete above is never executed.
+                cmd.ExecuteNonQuery();
                 DeleteProjectedET();
             }
             if (projEnd.HasValue)
                 if (endYear < projEnd.Value.Year)
                     DeleteProjectedET();
-            // Because the command is shared, CommandText keeps text from earlier calls, so this
-            // check does not show that a delete was set here.
-            if (cmd.CommandText.Length > 0)
-                cmd.ExecuteNonQuery();
         }
 
         public override void SetPeriod(string loc_name, int startYear, int endYear)
@@ -893,25 +888,31 @@ namespace SWAP_NG.Data
                 DateTime? coveredStart, coveredEnd, projStart, projEnd;
                 GetHistoricalPOR(out coveredStart, out coveredEnd);
                 GetProjectedPOR(out projStart, out projEnd);
-                // A later assignment replaces an earlier one, so when both bounds apply, only the
-                // end-year delete runs.
                 if (startYear > (coveredStart.Value.Year))
+                {
                     cmd.CommandText = "DELETE FROM [ET] WHERE [location id] = " + loc_id + " AND year(theDate) < " + startYear;
+                    cmd.ExecuteNonQuery();
+                }
                 if (endYear < coveredEnd.Value.Year)
+                {
                     cmd.CommandText = "DELETE FROM [ET] WHERE [location id] = " + loc_id + " AND year(theDate) > " + endYear;
+                    cmd.ExecuteNonQuery();
+                }
                 if (projEnd.HasValue)
                     if (endYear < projEnd.Value.Year)
                         DeleteProjectedET();
-                if (cmd.CommandText.Length > 0)
-                    cmd.ExecuteNonQuery();
                 // This returns the same shared command, not a new one.
                 cmd = getDBCommand();
                 if (startYear > (coveredStart.Value.Year))
+                {
                     cmd.CommandText = "DELETE FROM [Precip] WHERE [location id] = " + loc_id + " AND year(theDate) < " + startYear;
-                if (endYear < coveredEnd.Value.Year)
-                    cmd.CommandText = "DELETE FROM [Precip] WHERE [location id] = " + loc_id + " AND year(theDate) > " + endYear;
-                if (cmd.CommandText.Length > 0)
                     cmd.ExecuteNonQuery();
+                }
+                if (endYear < coveredEnd.Value.Year)
+                {
+                    cmd.CommandText = "DELETE FROM [Precip] WHERE [location id] = " + loc_id + " AND year(theDate) > " + endYear;
+                    cmd.ExecuteNonQuery();
+                }
             }
         }
     }
