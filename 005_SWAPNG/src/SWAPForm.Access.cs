@@ -119,12 +119,29 @@ namespace SWAP_NG
             });
         }
 
+        // The crop editor and the demand database calculators hide on close and are reused while
+        // the project stays the same; they are shown modeless (a modal form that hides instead of
+        // closing leaves the main window disabled under Mono).
+        CropEditor cropEditor;
+        DemandDBEditor demandDBEditor;
+        SWAP_Project cropEditorProject, demandDBEditorProject;
+
         void miCropEditor_Click(object sender, EventArgs e)
         {
-            CropEditor editor = new CropEditor(SWAP_Project.self);
-            editor.ShowDialog(this);
-            RenameCrops(editor.cropChangeData);
-            editor.Dispose();
+            if (cropEditor == null || cropEditorProject != SWAP_Project.self)
+            {
+                if (cropEditor != null)
+                    cropEditor.Dispose();
+                CropEditor editor = new CropEditor(SWAP_Project.self);
+                editor.VisibleChanged += delegate
+                {
+                    if (!editor.Visible)
+                        RenameCrops(editor.cropChangeData);
+                };
+                cropEditor = editor;
+                cropEditorProject = SWAP_Project.self;
+            }
+            cropEditor.Show(this);
         }
 
         /// <summary>
@@ -145,11 +162,16 @@ namespace SWAP_NG
             DemandDBConfig config = SWAP_Project.self.demandDB;
             config.demandChoices = SWAP_Project.self.GetDemandNames();
             config.UpdateChoices();
-            DemandDBEditor editor = new DemandDBEditor();
-            editor.SetData(config);
-            editor.ShowDialog(this);
-            editor.Dispose();
-            SWAP_Project.self.SetDirty();
+            if (demandDBEditor == null || demandDBEditorProject != SWAP_Project.self)
+            {
+                if (demandDBEditor != null)
+                    demandDBEditor.Dispose();
+                demandDBEditor = new DemandDBEditor();
+                demandDBEditor.SetData(config);
+                demandDBEditor.VisibleChanged += delegate { SWAP_Project.self.SetDirty(); };
+                demandDBEditorProject = SWAP_Project.self;
+            }
+            demandDBEditor.Show(this);
         }
     }
 }

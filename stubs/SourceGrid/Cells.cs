@@ -231,7 +231,7 @@ namespace SourceGrid.Cells.Editors
 
         internal override void ShowValue(object value)
         {
-            Control.SelectedIndex = Control.Items.IndexOf(value);
+            Control.SelectedIndex = value == null ? -1 : Control.Items.IndexOf(value);
             if (Control.SelectedIndex < 0 && Control.DropDownStyle != ComboBoxStyle.DropDownList)
                 Control.Text = ToText(value);
         }
