@@ -84,7 +84,7 @@ namespace SWAP_NG
             List<int> yearList = new List<int>();
             for (int y = first; y <= last; y++)
                 yearList.Add(y);
-            CopyETToAccess(sfd.FileName, SWAP_Project.self.GetLocationListFromDemands(), yearList, null);
+            CopyETToAccess(sfd.FileName, SWAP_Project.self.GetLocationListFromDemands(), yearList);
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace SWAP_NG
         /// years into the Access database at path, on a BackgroundWorker. A new database starts as
         /// an empty file (Access databases are SQLite files here, see README).
         /// </summary>
-        public void CopyETToAccess(string path, List<string> locations, List<int> years, Action<bool> finished)
+        void CopyETToAccess(string path, List<string> locations, List<int> years)
         {
             if (!File.Exists(path))
                 File.Create(path).Close();
@@ -112,9 +112,7 @@ namespace SWAP_NG
                 dlg.Hide();
                 if (copy != null)
                     copy.OLEDB.accessCon.Close();
-                if (finished != null)
-                    finished(success);
-                else if (success)
+                if (success)
                     MessageBox.Show("ET data copied to " + path);
             });
         }
