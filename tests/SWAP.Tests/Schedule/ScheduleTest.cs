@@ -31,6 +31,7 @@ namespace SWAP_NG
         [SetUp]
         public void SetUp()
         {
+            TearDown(); // forms left open by other fixtures would be taken for this run's
             SWAP_Project.self = new SWAP_Project();
             form = new SWAPForm();
             form.Show();
