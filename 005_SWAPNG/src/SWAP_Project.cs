@@ -2646,6 +2646,8 @@ namespace SWAP_NG
             }
             UpdatePeriodOfRecordDependencies();
             OutputDay = new DateTime();
+            using (Graphics g = container.CreateGraphics())
+                FixLabelBorders(g);
             return true;
         }
         public bool SaveFile(string fname)
