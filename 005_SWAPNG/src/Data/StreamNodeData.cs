@@ -178,19 +178,19 @@ namespace SWAP_NG.Data
                 // same member SaveState wrote.
                 streamDash = (System.Drawing.Drawing2D.DashStyle)nav.GetElementValInt("StreamDashStyle");
                 streamUseCurves = nav.GetElementValBool("StreamUseCurves");
-                streamWidth = nav.GetElementValInt("StreamWidth");
+                streamWidth = nav.GetElementValFloat("StreamWidth");
                 demandColor = System.Drawing.Color.FromArgb(nav.GetElementValInt("DemandColor"));
                 demandDash = (System.Drawing.Drawing2D.DashStyle)nav.GetElementValInt("DemandDashStyle");
                 demandUseCurves = nav.GetElementValBool("DemandUseCurves");
-                demandWidth = nav.GetElementValInt("DemandWidth");
+                demandWidth = nav.GetElementValFloat("DemandWidth");
                 inflowColor = System.Drawing.Color.FromArgb(nav.GetElementValInt("InflowColor"));
                 inflowDash = (System.Drawing.Drawing2D.DashStyle)nav.GetElementValInt("InflowDashStyle");
                 inflowUseCurves = nav.GetElementValBool("InflowUseCurves");
-                inflowWidth = nav.GetElementValInt("InflowWidth");
+                inflowWidth = nav.GetElementValFloat("InflowWidth");
                 returnflowColor = System.Drawing.Color.FromArgb(nav.GetElementValInt("ReturnflowColor"));
                 returnflowDash = (System.Drawing.Drawing2D.DashStyle)nav.GetElementValInt("ReturnflowDashStyle");
                 returnflowUseCurves = nav.GetElementValBool("ReturnflowUseCurves");
-                returnflowWidth = nav.GetElementValInt("ReturnflowWidth");
+                returnflowWidth = nav.GetElementValFloat("ReturnflowWidth");
                 // The navigator goes back to the parent so the caller keeps reading at the level
                 // it started from.
                 nav.MoveToParent();
