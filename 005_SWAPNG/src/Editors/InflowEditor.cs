@@ -180,22 +180,28 @@ namespace SWAP_NG.Editors {
             monthMap["nov"] = 10;
             monthMap["dec"] = 11;
             int lastYear = -1;
+            int lastMo = -1;
             float monthlyCFS = 0f;
             int counterCFS = 0;
             ln = sw.ReadLine();
-            while (ln != null) {
-              string[] st = ln.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            // One pass more than there are rows (ln null) writes the last month too.
+            while (true) {
+              string[] st = ln == null ? null : ln.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
               // Each row holds month name, year, and then the flow in the fifth field. A month
               // name not in monthMap throws KeyNotFoundException.
-              int mo = monthMap[st[0].ToLower()];
-              int yr = int.Parse(st[1]);
-              if (yr != lastYear) {
-                lastYear = yr;
+              int mo = ln == null ? -1 : monthMap[st[0].ToLower()];
+              int yr = ln == null ? -1 : int.Parse(st[1]);
+              if (yr != lastYear || mo != lastMo) {
+                // The average of the month just ended goes to each of its days.
                 if (counterCFS > 0) { monthlyCFS = monthlyCFS / counterCFS; }
-                inflowData[InflowData.InflowDataEnum.Gage].SetValueDate(TimeData.YearTypeEnum.CALENDAR, monthlyCFS, startYr, mo, lastYear);
+                for (int d = 1; lastYear > 0 && d <= DateTime.DaysInMonth(lastYear, lastMo + 1); d++)
+                  inflowData[InflowData.InflowDataEnum.Gage].SetValueDate(TimeData.YearTypeEnum.CALENDAR, monthlyCFS, lastYear, lastMo + 1, d);
+                lastYear = yr;
+                lastMo = mo;
                 monthlyCFS = 0f;
                 counterCFS = 0;
               }
+              if (ln == null) { break; }
               // A non-numeric flow is left out of the average rather than counted as zero.
               try {
                 float cfs = float.Parse(st[4]);
@@ -240,7 +246,7 @@ namespace SWAP_NG.Editors {
     /// </summary>
     private void bOK_Click(object sender, EventArgs e) {
       inflowData.name = txtName.Text;
-      inflowData.inflowWorksheet = cmbWorksheets.SelectedText;
+      inflowData.inflowWorksheet = cmbWorksheets.Text;
       inflowData.inflowSpreadsheet = txtSS.Text;
       inflowData.startYear = Convert.ToInt32(txtStartYear.Text);
       inflowData.endYear = Convert.ToInt32(txtEndYear.Text);
