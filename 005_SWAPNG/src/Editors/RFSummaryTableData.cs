@@ -40,17 +40,16 @@ namespace SWAP_NG.Editors
 
         public object GetValue(int irow, int icol)
         {
-            // The column index is cast straight to StreamData.fields and its name is used as the
-            // member name, so column order follows the enum order and each enum name must match a
-            // member of Data.
-            return IDS.Eval.GetVal(this.returnFlowNodes[irow].Data, ((StreamData.fields)icol).ToString());
+            // Column c is day c + 1 of each node's return-flow percentages; past a node's last
+            // day the cell is empty.
+            ReturnFlowData d = this.returnFlowNodes[irow].Data;
+            return icol < d.ColumnCount ? d.GetValue(0, icol) : null;
         }
 
         public bool SetValue(int irow, int icol, object val)
         {
-            IDS.Eval.SetVal(this.returnFlowNodes[irow].Data, ((StreamData.fields)icol).ToString(), val);
-            // Always reports success; any failure has to surface as an exception from SetVal.
-            return true;
+            ReturnFlowData d = this.returnFlowNodes[irow].Data;
+            return icol < d.ColumnCount && d.SetValue(0, icol, val);
         }
 
         public int RowCount
@@ -60,14 +59,13 @@ namespace SWAP_NG.Editors
 
         public int ColumnCount
         {
-            // One column per StreamData.fields value; GetValue and GetDataType rely on indices
-            // 0..Count-1 mapping onto those values.
-            get { return (System.Enum.GetValues(typeof(StreamData.fields)).GetLength(0)); }
+            // One column per day of the node with the most days.
+            get { return this.returnFlowNodes.Count == 0 ? 0 : this.returnFlowNodes.Max(n => n.Data.ColumnCount); }
         }
 
         public System.Type GetDataType(int c)
         {
-            return IDS.Eval.GetType(typeof(StreamData), ((StreamData.fields)c).ToString());
+            return typeof(float);
         }
 
         public void Add()
@@ -77,8 +75,7 @@ namespace SWAP_NG.Editors
 
         public string GetColumnName(int c)
         {
-            // get description from Enum.
-            return (((StreamData.fields)c) as Enum).GetDescription();
+            return "Day " + (c + 1);
         }
 
         public object GetRowName(int r)
