@@ -81,11 +81,12 @@ namespace SWAP_NG.Editors
             this.bCancel.Text = "Cancel";
             this.bCancel.DialogResult = DialogResult.Cancel;
             this.bCancel.Location = new Point(393, 398);
+            // sized before the anchored controls join, so they keep their places
+            this.ClientSize = new Size(480, 432);
             this.Controls.AddRange(new Control[] { this.label1, this.txtName, this.label2, this.txtRiparianET, this.label3,
                 this.grdMinOutflow, this.bOK, this.bCancel });
             this.AcceptButton = this.bOK;
             this.CancelButton = this.bCancel;
-            this.ClientSize = new Size(480, 432);
             this.Text = "Tail Node Properties";
         }
     }

@@ -212,6 +212,7 @@ namespace SWAP_NG
             {
                 ((TextBox)Get(f, "txtName")).Text = "Tail";
                 ((TextBox)Get(f, "txtRiparianET")).Text = "2.5";
+                Assert.IsTrue(f.ClientRectangle.Contains(((Button)Get(f, "bOK")).Bounds));
                 Click(f, "bOK");
             });
             DoubleClick(n);
@@ -235,6 +236,7 @@ namespace SWAP_NG
             {
                 ((NumericUpDown)Get(f, "nudDays")).Value = 2;
                 Edit((IDSGrid)Get(f, "grdReturnFlow"), 1, 1, "70");
+                Assert.IsTrue(f.ClientRectangle.Contains(((Button)Get(f, "bOK")).Bounds));
                 Click(f, "bOK");
             });
             DoubleClick(n);
