@@ -358,6 +358,12 @@ namespace NodeContainer
             Node n = network == null ? null : NodeAt(e.Location, out mode);
             if (n != null && n.EditNode())
                 Changed();
+            else if (n == null && network != null && LM.SelectedLink != null)
+            {
+                // a double-click on a link puts a vertex there, which can then be dragged
+                LM.SelectedLink.AddVertex(e.Location);
+                Changed();
+            }
         }
 
         /// <summary>

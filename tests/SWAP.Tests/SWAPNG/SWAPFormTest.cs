@@ -126,5 +126,37 @@ namespace SWAP_NG
             Assert.AreSame(form.container.GetNodeFromID(b.ID), l.downStreamNode);
             Assert.AreEqual(new List<string> { "Alfalfa" }, SWAP_Project.self.cropData.GetCropNames());
         }
+        void Mouse(string handler, PointF p)
+        {
+            typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(form.container, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)p.X, (int)p.Y, 0) });
+        }
+
+        [Test]
+        public void LinkVertexAddMoveUndoRedo()
+        {
+            StreamNode a = AddCanal();
+            StreamNode b = AddCanal();
+            form.container.ExecuteCommand(new MoveNodeCommand(b.ID, b.NodeRect, new Rectangle(400, 300, 32, 32)));
+            form.container.ExecuteCommand(new ConnectNodesCommand(a, b));
+            Link l = SWAP_Project.self.lm.GetLink(a, b);
+            PointF mid = new PointF((l.vertexList[0].X + l.vertexList[1].X) / 2, (l.vertexList[0].Y + l.vertexList[1].Y) / 2);
+
+            // click the link, double-click to put a vertex there, then drag the vertex
+            Mouse("OnMouseDown", mid);
+            Mouse("OnMouseUp", mid);
+            Mouse("OnMouseDoubleClick", mid);
+            Assert.AreEqual(3, l.vertexList.Count);
+            PointF v = l.vertexList[1];
+            Mouse("OnMouseDown", v);
+            Mouse("OnMouseMove", new PointF(v.X + 30, v.Y + 20));
+            Mouse("OnMouseUp", new PointF(v.X + 30, v.Y + 20));
+            Assert.AreEqual(new PointF(v.X + 30, v.Y + 20), l.vertexList[1]);
+
+            form.container.Undo();
+            Assert.AreEqual(v, l.vertexList[1]);
+            form.container.Redo();
+            Assert.AreEqual(new PointF(v.X + 30, v.Y + 20), l.vertexList[1]);
+        }
     }
 }
