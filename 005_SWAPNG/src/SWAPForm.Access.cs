@@ -48,17 +48,7 @@ namespace SWAP_NG
             }
             if (!cir.IsOK())
                 cir.CreateTables();
-            SWAP_Project.self.ET_DB = cir;
-            SWAP_Project.self.SetDirty();
-
-            BackgroundWorker bw = new BackgroundWorker();
-            bw.WorkerReportsProgress = true;
-            bw.WorkerSupportsCancellation = true;
-            bw.DoWork += delegate(object s, DoWorkEventArgs args) { cir.BuildCache(bw); };
-            cir.bw = bw;
-            ProgressDlg dlg = new ProgressDlg(bw);
-            dlg.Text = "Loading ET Database";
-            dlg.Run(null, delegate(bool success) { dlg.Hide(); });
+            UseETDatabase(cir);
         }
 
         void miCopyETToAccess_Click(object sender, EventArgs e)

@@ -8,9 +8,6 @@ using SWAP_NG.Data;
 using SWAP_NG.Miscellaneous;
 using SWAP_NG.MiscForms;
 
-// The tests reach SWAP_Project's internal jobs (AddAcreageData) as this menu does.
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("SWAP.Tests")]
-
 namespace SWAP_NG
 {
     /// <summary>

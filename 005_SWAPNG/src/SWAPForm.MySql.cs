@@ -33,14 +33,14 @@ namespace SWAP_NG
             SWAP_Project.self.SetPasswordIfNeeded(cir.DB);
             if (!cir.IsOK())
                 cir.CreateTables();
-            UseMySqlETDatabase(cir);
+            UseETDatabase(cir);
         }
 
         /// <summary>
         /// Makes cir the project's ET source and loads its source, crop and period lists on
         /// ET_DB.bw (RecalculateDemandCIR waits for it).
         /// </summary>
-        public void UseMySqlETDatabase(CIR_DB_MySQL cir)
+        public void UseETDatabase(ICIR cir)
         {
             SWAP_Project.self.ET_DB = cir;
             SWAP_Project.self.SetDirty();

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using IDS;
 using SWAP_NG.Editors;
 
-// The tests (tests/SWAP.Tests) reach internal members such as GLPK_test.
+// The tests (tests/SWAP.Tests) reach internal members such as GLPK_test and AddAcreageData.
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("SWAP.Tests")]
 
 namespace SWAP_NG
@@ -56,15 +56,7 @@ namespace SWAP_NG
                 return;
             }
             SWAP_Project.self.CalculateMaximumFeasibleFarmDelivery();
-            Form dlg = new Form();
-            dlg.Text = "Streams";
-            dlg.ClientSize = new Size(700, 400);
-            IDSGrid grid = new IDSGrid();
-            grid.Dock = DockStyle.Fill;
-            dlg.Controls.Add(grid);
-            grid.DataSource = new StreamSummaryTableData(SWAP_Project.self.StreamNodes);
-            dlg.ShowDialog(this);
-            container.Invalidate();
+            miStreamSummary_Click(sender, e);
         }
     }
 }

@@ -183,16 +183,7 @@ namespace SWAP_NG
                 if (l is StreamLinkData)
                     links.Add((StreamLinkData)l);
             }
-            Form dlg = new Form();
-            dlg.Text = "Canal Connections";
-            dlg.ClientSize = new Size(600, 400);
-            IDSGrid grid = new IDSGrid();
-            grid.Dock = DockStyle.Fill;
-            dlg.Controls.Add(grid);
-            grid.DataSource = new StreamLinkTableData(links);
-            dlg.ShowDialog(this);
-            SWAP_Project.self.SetDirty();
-            container.Invalidate();
+            ShowSummary("Canal Connections", new StreamLinkTableData(links));
         }
     }
 }

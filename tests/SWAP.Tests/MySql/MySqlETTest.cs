@@ -118,7 +118,7 @@ namespace SWAP_NG
             SWAPForm form = new SWAPForm();
             CIR_DB_MySQL cir = new CIR_DB_MySQL();
             Assert.IsTrue(cir.db.Open());
-            form.UseMySqlETDatabase(cir);
+            form.UseETDatabase(cir);
             SWAP_Project proj = SWAP_Project.self;
             proj.cropData.cropList.Add(new CropData.CropItem("Alfalfa", 1f, 5f, 60, 50f));
             foreach (ToolStripItem item in form.toolStrip.Items)

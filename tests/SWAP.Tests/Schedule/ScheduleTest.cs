@@ -357,7 +357,7 @@ namespace SWAP_NG
         public void MaximumFeasibleFarmDelivery()
         {
             object shown = null;
-            WhenShown(f => f.Text == "Streams", f =>
+            WhenShown(f => f.Text == "Stream Summary", f =>
             {
                 IDSGrid grid = f.Controls.OfType<IDSGrid>().Single();
                 shown = grid[1 + net.proj.StreamNodes.IndexOf(net.latA), 4].Value;
