@@ -86,20 +86,14 @@ namespace SWAP_NG
         {
             if (!File.Exists(path))
                 File.Create(path).Close();
-            BackgroundWorker bw = new BackgroundWorker();
-            bw.WorkerReportsProgress = true;
-            bw.WorkerSupportsCancellation = true;
             CIR_DB_OLEDB copy = null;
-            bw.DoWork += delegate(object s, DoWorkEventArgs args)
+            RunJob("Copying ET Database", delegate(object s, DoWorkEventArgs args)
             {
+                BackgroundWorker bw = (BackgroundWorker)s;
                 copy = SWAP_Project.self.SaveToDatabase(bw, path, locations, years);
                 args.Cancel = bw.CancellationPending;
-            };
-            ProgressDlg dlg = new ProgressDlg(bw);
-            dlg.Text = "Copying ET Database";
-            dlg.Run(null, delegate(bool success)
+            }, delegate(bool success)
             {
-                dlg.Hide();
                 if (copy != null)
                     copy.OLEDB.accessCon.Close();
                 if (success)

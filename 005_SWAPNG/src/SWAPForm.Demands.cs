@@ -38,17 +38,13 @@ namespace SWAP_NG
         /// </summary>
         void miRecalculateCIR_Click(object sender, EventArgs e)
         {
-            BackgroundWorker bw = new BackgroundWorker();
-            bw.WorkerReportsProgress = true;
-            bw.WorkerSupportsCancellation = true;
             List<string> errors = null;
             List<Node> nodes = null;
-            bw.DoWork += delegate { SWAP_Project.self.RecalculateDemandCIR(bw, out errors, out nodes); };
-            ProgressDlg progDlg = new ProgressDlg(bw);
-            progDlg.Text = "Recalculate CIR";
-            progDlg.Run(null, delegate(bool success)
+            RunJob("Recalculate CIR", delegate(object s, DoWorkEventArgs args)
             {
-                progDlg.Hide();
+                SWAP_Project.self.RecalculateDemandCIR((BackgroundWorker)s, out errors, out nodes);
+            }, delegate(bool success)
+            {
                 if (success)
                     ShowErrors(errors, nodes, null);
             });

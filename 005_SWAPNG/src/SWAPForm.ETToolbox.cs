@@ -130,7 +130,7 @@ namespace SWAP_NG
         public void ChooseWeatherStation(Action<string> chosen)
         {
             SortedDictionary<string, string> codes = null;
-            RunJob(delegate(object sender, DoWorkEventArgs e)
+            RunJob(null, delegate(object sender, DoWorkEventArgs e)
             {
                 (sender as BackgroundWorker).ReportProgress(0, "Loading weather stations");
                 codes = SWAP_Project.self.LoadETTWeatherCodes();
@@ -164,30 +164,13 @@ namespace SWAP_NG
                 MessageBox.Show("There is no ET defined.  Please choose an ET database first.");
                 return null;
             }
-            BackgroundWorker worker = RunJob(delegate(object sender, DoWorkEventArgs e)
+            BackgroundWorker worker = RunJob(null, delegate(object sender, DoWorkEventArgs e)
             {
                 job(db, sender as BackgroundWorker, e);
                 db.ClearCache();
             }, null);
             db.bw = worker;
             return worker;
-        }
-
-        BackgroundWorker RunJob(DoWorkEventHandler work, Action<bool> finished)
-        {
-            BackgroundWorker bw = new BackgroundWorker();
-            bw.WorkerReportsProgress = true;
-            bw.WorkerSupportsCancellation = true;
-            bw.DoWork += work;
-            ProgressDlg progDlg = new ProgressDlg(bw);
-            progDlg.Run(null, delegate(bool success)
-            {
-                progDlg.Hide();
-                progDlg.Dispose();
-                if (finished != null)
-                    finished(success);
-            });
-            return bw;
         }
 
         static ComboBox ReachCombo()

@@ -86,19 +86,12 @@ namespace SWAP_NG
         {
             List<string> errors = new List<string>();
             List<Node> errorNodes = new List<Node>();
-            BackgroundWorker bw = new BackgroundWorker();
-            bw.WorkerReportsProgress = true;
-            bw.WorkerSupportsCancellation = true;
-            bw.DoWork += delegate(object sender, DoWorkEventArgs e)
+            return RunJob("Create IDSCU Datasets", delegate(object sender, DoWorkEventArgs e)
             {
-                bool done = SWAP_Project.self.CreateIDSCUDatasets(bw, dirpath, new IDSCUReader.IDSCUData(), wsname, nexradDB, calcForAllCrops, ref errors, ref errorNodes);
+                bool done = SWAP_Project.self.CreateIDSCUDatasets((BackgroundWorker)sender, dirpath, new IDSCUReader.IDSCUData(), wsname, nexradDB, calcForAllCrops, ref errors, ref errorNodes);
                 e.Result = done ? 0 : 1;
-            };
-            ProgressDlg progDlg = new ProgressDlg(bw);
-            progDlg.Text = "Create IDSCU Datasets";
-            progDlg.Run(null, delegate(bool success)
+            }, delegate(bool success)
             {
-                progDlg.Dispose();
                 if (errors.Count > 0)
                 {
                     ErrorNavForm errorForm = new ErrorNavForm();
@@ -106,7 +99,6 @@ namespace SWAP_NG
                     errorForm.Show(this);
                 }
             });
-            return bw;
         }
 
         /// <summary>

@@ -45,14 +45,7 @@ namespace SWAP_NG
             SWAP_Project.self.ET_DB = cir;
             SWAP_Project.self.SetDirty();
 
-            BackgroundWorker bw = new BackgroundWorker();
-            bw.WorkerReportsProgress = true;
-            bw.WorkerSupportsCancellation = true;
-            bw.DoWork += delegate(object s, DoWorkEventArgs args) { cir.BuildCache(bw); };
-            cir.bw = bw;
-            ProgressDlg dlg = new ProgressDlg(bw);
-            dlg.Text = "Loading ET Database";
-            dlg.Run(null, delegate(bool success) { dlg.Hide(); });
+            cir.bw = RunJob("Loading ET Database", delegate(object s, DoWorkEventArgs args) { cir.BuildCache((BackgroundWorker)s); }, null);
         }
     }
 }

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using IDS;
 using NodeContainer;
 using SWAP_NG.Data;
 using SWAP_NG.Editors;
+using SWAP_NG.Miscellaneous;
 using SWAP_NG.Nodes;
 
 namespace SWAP_NG
@@ -106,6 +108,29 @@ namespace SWAP_NG
         partial void InitIDSCUMenu();
         partial void InitDemandsMenu();
         partial void InitScheduleMenu();
+
+        /// <summary>
+        /// Runs work on a BackgroundWorker behind the progress dialog (titled title, if given),
+        /// then calls finished with whether it succeeded.
+        /// </summary>
+        BackgroundWorker RunJob(string title, DoWorkEventHandler work, Action<bool> finished)
+        {
+            BackgroundWorker bw = new BackgroundWorker();
+            bw.WorkerReportsProgress = true;
+            bw.WorkerSupportsCancellation = true;
+            bw.DoWork += work;
+            ProgressDlg progDlg = new ProgressDlg(bw);
+            if (title != null)
+                progDlg.Text = title;
+            progDlg.Run(null, delegate(bool success)
+            {
+                progDlg.Hide();
+                progDlg.Dispose();
+                if (finished != null)
+                    finished(success);
+            });
+            return bw;
+        }
 
         /// <summary>
         /// Makes p the project on the canvas.
