@@ -52,7 +52,6 @@ namespace SWAP_NG.Editors
                 if (!float.TryParse(txtVals[i].Text, out vals[i]))
                 {
                     MessageBox.Show(valLabels[i] + " is not a number.");
-                    DialogResult = DialogResult.None;
                     return;
                 }
             }
@@ -64,6 +63,7 @@ namespace SWAP_NG.Editors
             SD.IsIndependent = cbIndependent.Checked;
             for (int i = 0; i < 7; i++)
                 SD.weeklyIrrigSchedule[i] = cbDays[i].Checked;
+            DialogResult = DialogResult.OK;
         }
 
         private void InitializeComponent()
@@ -105,7 +105,6 @@ namespace SWAP_NG.Editors
             y += 34;
             this.bOK = new Button();
             this.bOK.Text = "OK";
-            this.bOK.DialogResult = DialogResult.OK;
             this.bOK.Location = new Point(232, y);
             this.bOK.Click += new EventHandler(this.bOK_Click);
             this.bCancel = new Button();

@@ -40,10 +40,10 @@ namespace SWAP_NG.Editors
             if (!float.TryParse(txtRiparianET.Text, out TND.riparianET))
             {
                 MessageBox.Show("Riparian ET is not a number.");
-                DialogResult = DialogResult.None;
                 return;
             }
             TND.name = txtName.Text;
+            DialogResult = DialogResult.OK;
         }
 
         private void InitializeComponent()
@@ -74,7 +74,6 @@ namespace SWAP_NG.Editors
             this.grdMinOutflow.Size = new Size(456, 300);
             this.bOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.bOK.Text = "OK";
-            this.bOK.DialogResult = DialogResult.OK;
             this.bOK.Location = new Point(312, 398);
             this.bOK.Click += new EventHandler(this.bOK_Click);
             this.bCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;

@@ -79,7 +79,7 @@ namespace SWAP_NG.Access
         /// <summary>
         /// Answers the next message box (Mono's MessageBox is a form of the application).
         /// </summary>
-        static void AnswerMessageBox(DialogResult answer)
+        internal static void AnswerMessageBox(DialogResult answer)
         {
             Timer t = new Timer();
             t.Interval = 100;

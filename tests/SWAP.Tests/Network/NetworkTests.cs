@@ -187,12 +187,21 @@ namespace SWAP_NG
                 ((TextBox)Get(f, "txtName")).Text = "Acequia Madre";
                 ((ComboBox)Get(f, "cmbType")).SelectedIndex = 2;
                 ((TextBox[])Get(f, "txtVals"))[4].Text = "0.7";
+                ((TextBox[])Get(f, "txtVals"))[0].Text = "abc";
+                Access.DemandDBTest.AnswerMessageBox(DialogResult.OK);
                 Click(f, "bOK");
+                // "is not a number." keeps the editor open with what was typed
+                WhenShown<StreamEditor>(delegate(StreamEditor g)
+                {
+                    ((TextBox[])Get(g, "txtVals"))[0].Text = "2.5";
+                    Click(g, "bOK");
+                });
             });
             DoubleClick(n);
             Assert.AreEqual("Acequia Madre", n.Data.name);
             Assert.AreEqual(StreamData.StreamTypes.LATERAL, n.Data.streamType);
             Assert.AreEqual(0.7f, n.Data.appEff);
+            Assert.AreEqual(2.5f, n.Data.length);
             Assert.AreEqual("stream_lateral", n.ImageFname);
 
             WhenShown<StreamEditor>(delegate(StreamEditor f)
@@ -211,9 +220,15 @@ namespace SWAP_NG
             WhenShown<TailNodeEditor>(delegate(TailNodeEditor f)
             {
                 ((TextBox)Get(f, "txtName")).Text = "Tail";
-                ((TextBox)Get(f, "txtRiparianET")).Text = "2.5";
+                ((TextBox)Get(f, "txtRiparianET")).Text = "abc";
                 Assert.IsTrue(f.ClientRectangle.Contains(((Button)Get(f, "bOK")).Bounds));
+                Access.DemandDBTest.AnswerMessageBox(DialogResult.OK);
                 Click(f, "bOK");
+                WhenShown<TailNodeEditor>(delegate(TailNodeEditor g)
+                {
+                    ((TextBox)Get(g, "txtRiparianET")).Text = "2.5";
+                    Click(g, "bOK");
+                });
             });
             DoubleClick(n);
             Assert.AreEqual("Tail", n.TNData.name);
