@@ -154,7 +154,7 @@ namespace SWAP_NG
 
         /// <summary>
         /// Runs job on the project's ET database; the database's bw is the worker while it runs,
-        /// and its cached periods and lists are cleared afterwards.
+        /// and its cached source, periods and lists are rebuilt afterwards.
         /// </summary>
         BackgroundWorker RunETJob(Action<ICIR, BackgroundWorker, DoWorkEventArgs> job)
         {
@@ -167,7 +167,7 @@ namespace SWAP_NG
             BackgroundWorker worker = RunJob(null, delegate(object sender, DoWorkEventArgs e)
             {
                 job(db, sender as BackgroundWorker, e);
-                db.ClearCache();
+                db.BuildCache(sender as BackgroundWorker);
             }, null);
             db.bw = worker;
             return worker;

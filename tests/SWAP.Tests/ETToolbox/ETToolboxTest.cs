@@ -111,9 +111,13 @@ namespace SWAP_NG
         public void LoadFromWebForReachYearAndAllReaches()
         {
             SWAP_Project.self = new SWAP_Project();
-            SWAP_Project.self.ET_DB = db;
             SWAPForm form = new SWAPForm();
+            db.sourceType = "";
+            form.UseETDatabase(db);
+            Wait(db.bw);
             Wait(form.LoadETToolboxFromWeb("1", 2007));
+            // the job rebuilds what choosing the (then empty) database cached: its source
+            Assert.IsTrue(db.LocationHasET("033x10"));
             CollectionAssert.AreEquivalent(new string[] { "033x10", "033x11" }, db.GetLocationsBySource("ET Toolbox"));
             // acre-feet over the column's acres, in inches
             Assert.AreEqual(7.21 / 350.5 * 12, ET("033x10", "Alfalfa", 2007, 5, 1), 1e-4);
