@@ -197,6 +197,35 @@ namespace IDS
 		}
 
 
+        // Loads the state of the object from the handle given
+        public bool LoadState(IDSXmlTextReader reader)
+        {
+            if (reader.HasData("TimeData"))
+            {
+                int sy = reader.GetElementValInt("StartYear");
+                int ey = reader.GetElementValInt("EndYear");
+                int agg = reader.GetElementValInt("AggType");
+                this.AggType = (YearlyData.ItemAggEnum)agg;
+
+                // The years are read in order, one YearlyData element for each year from sy to ey.
+                // The stored years are cleared even when the range is empty, so a saved empty
+                // series, written with -1 bounds, loads back as empty.
+                this.yearlyData.Clear();
+                if (sy > 0 && ey > 0)
+                {
+                    for (int year = sy; year <= ey; year++)
+                    {
+                        YearlyData yd = new YearlyData();
+                        yd.LoadState(reader);
+                        this.yearlyData.Add(yd);
+                    }
+                }
+                // This consumes the closing TimeData tag, so the reader ends up just after this
+                // element.
+                reader.ReadEndElement();
+            }
+            return true;
+        }
 
 		public bool LoadState(System.Xml.XmlElement top)
 		{

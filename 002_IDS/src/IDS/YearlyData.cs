@@ -560,6 +560,29 @@ namespace IDS
          writer.WriteEndElement();
       }
 
+      internal bool LoadState(IDSXmlTextReader reader)
+      {
+         reader.ReadStartElement("YearlyData");
+
+         year = reader.GetElementValInt("Year");
+         int temp = reader.GetElementValInt("AggType");
+         // Fields are set directly and not through the properties, so no time-mode conversion
+         // runs. The data count is whatever was stored.
+         aggType = (ItemAggEnum)temp;
+         int temp2 = reader.GetElementValInt("TimeMode");
+         timeMode = (TimeData.TimeEnum)temp2;
+         string sval = reader.GetElementVal("Data");
+         // An empty Data element gives an empty list.
+         string[] vals = sval.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+         Data.Clear();
+         foreach (string val in vals)
+            Data.Add(float.Parse(val));
+
+
+         reader.ReadEndElement();
+         return true;
+
+      }
 
       internal bool LoadState(IDSXmlNav nav)
       {

@@ -247,6 +247,15 @@ namespace SWAP_NG.Data
             writer.WriteEndElement();
         }
 
+        internal bool LoadState(IDSXmlTextReader reader)
+        {
+            // Expects the reader positioned at an IDSCU_DataItem element.
+            reader.ReadStartElement("IDSCU_DataItem");
+            pathname = reader.GetElementVal("pathname");
+            dataset_name = reader.GetElementVal("dataset_name");
+            reader.ReadEndElement(); 
+            return true;
+        }
 
         /// <summary>
         /// Reads the next IDSCU_DataItem child and returns null when none remain.
