@@ -58,10 +58,9 @@ namespace SWAP_NG
 
         void miSetPeriod_Click(object sender, EventArgs e)
         {
-            DemandsInputDlg dlg = new DemandsInputDlg("Set Period for Demands");
-            NumericUpDown start = dlg.AddYear("Start year", SWAP_Project.self.GetStartYear());
-            NumericUpDown end = dlg.AddYear("End year", SWAP_Project.self.GetEndYear());
-            if (!dlg.Ask(this))
+            NumericUpDown start = YearBox(SWAP_Project.self.GetStartYear());
+            NumericUpDown end = YearBox(SWAP_Project.self.GetEndYear());
+            if (!AskInputs("Set Period for Demands", new string[] { "Start year", "End year" }, new Control[] { start, end }))
                 return;
             SWAP_Project.self.SetPeriodForDemands((int)start.Value, (int)end.Value);
             SWAP_Project.self.UpdatePeriodOfRecordDependencies();
@@ -70,10 +69,9 @@ namespace SWAP_NG
 
         void miCopyAcreage_Click(object sender, EventArgs e)
         {
-            DemandsInputDlg dlg = new DemandsInputDlg("Copy Acreage to Year");
-            NumericUpDown source = dlg.AddYear("From year", SWAP_Project.self.GetEndYear());
-            NumericUpDown target = dlg.AddYear("To year", SWAP_Project.self.GetEndYear() + 1);
-            if (!dlg.Ask(this))
+            NumericUpDown source = YearBox(SWAP_Project.self.GetEndYear());
+            NumericUpDown target = YearBox(SWAP_Project.self.GetEndYear() + 1);
+            if (!AskInputs("Copy Acreage to Year", new string[] { "From year", "To year" }, new Control[] { source, target }))
                 return;
             SWAP_Project.self.AddAcreageData((int)source.Value, (int)target.Value);
             SWAP_Project.self.UpdatePeriodOfRecordDependencies();
@@ -82,9 +80,8 @@ namespace SWAP_NG
 
         void miFindEmptyDemands_Click(object sender, EventArgs e)
         {
-            DemandsInputDlg dlg = new DemandsInputDlg("Find Empty Demands");
-            NumericUpDown year = dlg.AddYear("Year", SWAP_Project.self.GetEndYear());
-            if (!dlg.Ask(this))
+            NumericUpDown year = YearBox(SWAP_Project.self.GetEndYear());
+            if (!AskInputs("Find Empty Demands", new string[] { "Year" }, new Control[] { year }))
                 return;
             List<string> messages = new List<string>();
             List<Node> nodes = new List<Node>();
@@ -121,10 +118,9 @@ namespace SWAP_NG
 
         void miAcreageReport_Click(object sender, EventArgs e)
         {
-            DemandsInputDlg dlg = new DemandsInputDlg("Acreage Report");
-            NumericUpDown start = dlg.AddYear("Start year", SWAP_Project.self.GetStartYear());
-            NumericUpDown end = dlg.AddYear("End year", SWAP_Project.self.GetEndYear());
-            if (dlg.Ask(this))
+            NumericUpDown start = YearBox(SWAP_Project.self.GetStartYear());
+            NumericUpDown end = YearBox(SWAP_Project.self.GetEndYear());
+            if (AskInputs("Acreage Report", new string[] { "Start year", "End year" }, new Control[] { start, end }))
                 WriteReport("Acreage Report", delegate(string f) { SWAP_Project.self.WriteAcreageReport(f, (int)start.Value, (int)end.Value); });
         }
 
@@ -135,21 +131,21 @@ namespace SWAP_NG
 
         void miCIRReport_Click(object sender, EventArgs e)
         {
-            DemandsInputDlg dlg = new DemandsInputDlg("CIR Report");
-            ComboBox mode = dlg.AddChoice("Report", Enum.GetNames(typeof(SWAP_Project.CIRMode)));
-            ComboBox units = dlg.AddChoice("Units", Enum.GetNames(typeof(DemandData.Units)));
+            ComboBox mode = Choice(Enum.GetNames(typeof(SWAP_Project.CIRMode)));
+            ComboBox units = Choice(Enum.GetNames(typeof(DemandData.Units)));
             List<string> crops = SWAP_Project.self.GetCropNamesInDemands();
             crops.Insert(0, "(all crops)");
-            ComboBox crop = dlg.AddChoice("Crop", crops.ToArray());
-            NumericUpDown start = dlg.AddYear("Start year", SWAP_Project.self.GetStartYear());
-            NumericUpDown end = dlg.AddYear("End year", SWAP_Project.self.GetEndYear());
-            ComboBox period = dlg.AddChoice("Values", "Monthly", "Yearly");
-            NumericUpDown startMon = dlg.Add("Start month", new NumericUpDown());
-            NumericUpDown endMon = dlg.Add("End month", new NumericUpDown());
+            ComboBox crop = Choice(crops.ToArray());
+            NumericUpDown start = YearBox(SWAP_Project.self.GetStartYear());
+            NumericUpDown end = YearBox(SWAP_Project.self.GetEndYear());
+            ComboBox period = Choice("Monthly", "Yearly");
+            NumericUpDown startMon = new NumericUpDown();
+            NumericUpDown endMon = new NumericUpDown();
             startMon.Minimum = endMon.Minimum = 1;
             startMon.Maximum = endMon.Maximum = 12;
             endMon.Value = 12;
-            if (!dlg.Ask(this))
+            if (!AskInputs("CIR Report", new string[] { "Report", "Units", "Crop", "Start year", "End year", "Values", "Start month", "End month" },
+                new Control[] { mode, units, crop, start, end, period, startMon, endMon }))
                 return;
             WriteReport("CIR Report", delegate(string f)
             {
@@ -177,76 +173,6 @@ namespace SWAP_NG
             catch (Win32Exception)
             {
                 MessageBox.Show(this, "The report is written to " + sfd.FileName + ". No program is installed here to open it.", title);
-            }
-        }
-
-        /// <summary>
-        /// A dialog of labelled inputs, one a row, with OK and Cancel.
-        /// </summary>
-        class DemandsInputDlg : Form
-        {
-            int top = 12;
-
-            public DemandsInputDlg(string title)
-            {
-                Text = title;
-                FormBorderStyle = FormBorderStyle.FixedDialog;
-                MaximizeBox = MinimizeBox = false;
-                ShowInTaskbar = false;
-                StartPosition = FormStartPosition.CenterParent;
-            }
-
-            public T Add<T>(string label, T c) where T : Control
-            {
-                Label l = new Label();
-                l.Text = label;
-                l.Location = new Point(12, top + 3);
-                l.AutoSize = true;
-                c.Location = new Point(120, top);
-                c.Width = 150;
-                Controls.Add(l);
-                Controls.Add(c);
-                top += 30;
-                return c;
-            }
-
-            /// <summary>
-            /// Without demands (year -1) this year is offered.
-            /// </summary>
-            public NumericUpDown AddYear(string label, int year)
-            {
-                NumericUpDown n = Add(label, new NumericUpDown());
-                n.Minimum = 1900;
-                n.Maximum = 2200;
-                n.Value = year > 0 ? year : DateTime.Today.Year;
-                return n;
-            }
-
-            public ComboBox AddChoice(string label, params string[] items)
-            {
-                ComboBox c = Add(label, new ComboBox());
-                c.DropDownStyle = ComboBoxStyle.DropDownList;
-                c.Items.AddRange(items);
-                c.SelectedIndex = 0;
-                return c;
-            }
-
-            public bool Ask(IWin32Window owner)
-            {
-                Button ok = new Button();
-                ok.Text = "OK";
-                ok.DialogResult = DialogResult.OK;
-                ok.Location = new Point(114, top + 8);
-                Button cancel = new Button();
-                cancel.Text = "Cancel";
-                cancel.DialogResult = DialogResult.Cancel;
-                cancel.Location = new Point(195, top + 8);
-                Controls.Add(ok);
-                Controls.Add(cancel);
-                AcceptButton = ok;
-                CancelButton = cancel;
-                ClientSize = new Size(282, top + 42);
-                return ShowDialog(owner) == DialogResult.OK;
             }
         }
     }

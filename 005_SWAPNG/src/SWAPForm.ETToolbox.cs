@@ -34,7 +34,7 @@ namespace SWAP_NG
         {
             ComboBox cmbReach = ReachCombo();
             NumericUpDown nudYear = YearBox(DateTime.Today.Year);
-            if (AskETT("Load ET Toolbox Data From Web", new string[] { "Reach", "Year (one reach)" }, new Control[] { cmbReach, nudYear }))
+            if (AskInputs("Load ET Toolbox Data From Web", new string[] { "Reach", "Year (one reach)" }, new Control[] { cmbReach, nudYear }))
             {
                 // All reaches: the projected-data files of every reach, whatever the year.
                 if (cmbReach.SelectedIndex == 0)
@@ -49,7 +49,7 @@ namespace SWAP_NG
             TextBox txtFolder = new TextBox();
             txtFolder.Tag = "folder";
             ComboBox cmbReach = ReachCombo();
-            if (AskETT("Load Historical ET Toolbox Files", new string[] { "Folder", "Reach" }, new Control[] { txtFolder, cmbReach }))
+            if (AskInputs("Load Historical ET Toolbox Files", new string[] { "Folder", "Reach" }, new Control[] { txtFolder, cmbReach }))
                 LoadETToolboxHistorical(txtFolder.Text, cmbReach.SelectedIndex == 0 ? "*" : cmbReach.Text);
         }
 
@@ -66,13 +66,10 @@ namespace SWAP_NG
                 if (cmbSource.SelectedIndex < 0 && cmbSource.Items.Count > 0)
                     cmbSource.SelectedIndex = 0;
             }
-            ComboBox cmbMode = new ComboBox();
-            cmbMode.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmbMode.Items.AddRange(projModeNames);
-            cmbMode.SelectedIndex = 0;
+            ComboBox cmbMode = Choice(projModeNames);
             TextBox txtYears = new TextBox();
             NumericUpDown nudStart = YearBox(DateTime.Today.Year);
-            if (AskETT("Build Projected ET", new string[] { "Source", "Mode", "Historical years (e.g. 2007, 2008)", "Projected start year" },
+            if (AskInputs("Build Projected ET", new string[] { "Source", "Mode", "Historical years (e.g. 2007, 2008)", "Projected start year" },
                 new Control[] { cmbSource, cmbMode, txtYears, nudStart }))
             {
                 List<int> years = new List<int>();
@@ -147,7 +144,7 @@ namespace SWAP_NG
                 lb.Height = 200;
                 foreach (KeyValuePair<string, string> kvp in codes)
                     lb.Items.Add(kvp.Key + " (" + kvp.Value + ")");
-                if (AskETT("Weather Stations", new string[] { "Station" }, new Control[] { lb }) && lb.SelectedIndex >= 0 && chosen != null)
+                if (AskInputs("Weather Stations", new string[] { "Station" }, new Control[] { lb }) && lb.SelectedIndex >= 0 && chosen != null)
                     chosen(new List<string>(codes.Values)[lb.SelectedIndex]);
             });
         }
@@ -184,20 +181,32 @@ namespace SWAP_NG
             return cmb;
         }
 
+        /// <summary>
+        /// Without demands (year -1) this year is offered.
+        /// </summary>
         static NumericUpDown YearBox(int year)
         {
             NumericUpDown nud = new NumericUpDown();
             nud.Minimum = 1900;
             nud.Maximum = 2200;
-            nud.Value = year;
+            nud.Value = year > 0 ? year : DateTime.Today.Year;
             return nud;
+        }
+
+        static ComboBox Choice(params string[] items)
+        {
+            ComboBox cmb = new ComboBox();
+            cmb.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmb.Items.AddRange(items);
+            cmb.SelectedIndex = 0;
+            return cmb;
         }
 
         /// <summary>
         /// An OK/Cancel dialog with one labelled row per input; a TextBox tagged "folder" gets a
         /// browse button.
         /// </summary>
-        bool AskETT(string title, string[] labels, Control[] inputs)
+        bool AskInputs(string title, string[] labels, Control[] inputs)
         {
             Form dlg = new Form();
             dlg.Text = title;

@@ -499,8 +499,7 @@ namespace SWAP_NG.Editors
             }
             else if (rbYearly.Checked)
             {
-                // The Yearly option aggregates by water year; TIME_CY is returned only when no
-                // option is checked.
+                // Yearly values, as when no option is checked.
                 return TimeData.TimeEnum.YEARLY;
             }
             else
