@@ -2086,14 +2086,15 @@ namespace SWAP_NG
             }
             else
             {
-                // Statistics have no dates, so every bar sits at January 1 of the run year. The
-                // column index also selects the unit description.
+                // Statistics have no dates, so every bar sits at January 1 of the run year. Grid
+                // column 0 holds row names, so column col is statistic col - 1, which also selects
+                // the unit description.
                 DateTime jan1 = new DateTime(StartDate.Year, 1, 1);
                 Range r = rr[0];
-                for (int col = r.Start.Column; col <= r.End.Column; col++)
+                for (int col = Math.Max(r.Start.Column, 1); col <= r.End.Column; col++)
                 {
                     string graphKey = (string)(grdRun[0, col].Value);
-                    string unitsStr = EnumUtils.GetDescription((StreamData.StreamStatisticsUnits)col);
+                    string unitsStr = EnumUtils.GetDescription((StreamData.StreamStatisticsUnits)(col - 1));
 
                     GraphData graphData = graphForm.AddGraph(graphKey, StartDate.Year.ToString(), unitsStr, GraphData.GraphType.Bar);
 

@@ -58,6 +58,8 @@ namespace SWAP_NG.Data
             AveFlow,
             [Description("Days")]
             CropStressDays,
+            [Description("%")]
+            CropStressPerc,
             [Description("Ac-Ft")]
             CIR,
             [Description("Ac-Ft")]

@@ -177,6 +177,14 @@ namespace SWAP_NG
             Assert.AreEqual(10f / 0.99f / 0.99f + 8, Value("Required Inflow in River", june19), 1e-3f);
             View(RunDlg.RunDataEnum.FLOW_TO_IRR);
             Assert.AreEqual(10f, Value("Main: Check B", june19), 1e-3f);
+
+            // Graph on Seasonal Totals: per statistic, a bar set for each selected row, in its unit
+            View(RunDlg.RunDataEnum.STATS);
+            Grid().Selection.SelectRange(new SourceGrid.Range(2, 0, 3, 8), true);
+            Ctl<Button>(dlg, "bGraph").PerformClick();
+            List<GraphData> graphs = Application.OpenForms.OfType<GraphForm>().Single().GraphDataList;
+            CollectionAssert.AreEqual(new[] { "Days", "Days", "CFS", "Days", "%", "Ac-Ft", "Ac-Ft", "Acreage" }, graphs.Select(g => g.ytitle));
+            Assert.AreEqual(Grid()[3, 8].Value, graphs[7].SetDataList[1].PPL[0].Y);
         }
 
         [Test]
