@@ -196,6 +196,7 @@ namespace SWAP_NG.Editors
         public void RecalcSoilData()
         {
             demandData.UpdateRAM(cropData);
+            ramData = demandData.GetTotalRAM(GetUnits(), cmbDemamdFieldSelector.SelectedIndex - 1);
         }
         
         /// <summary>
@@ -359,7 +360,7 @@ namespace SWAP_NG.Editors
             {
                 // The CIR series has negatives removed before drawing; the ET and Precip series
                 // are drawn as returned.
-                etData = demandData.GetTotalCIR(cropData, DemandData.Units.Inches, -1, false);
+                etData = demandData.GetTotalCIR(cropData, GetUnits(), -1, false);
                 etData.RemoveNegatives();
                 tdc.MakeGraph(etData, "Total CIR", "Crop Irrigation Requirement", "Date", cmbDemandUnits.Text);
 
@@ -368,20 +369,20 @@ namespace SWAP_NG.Editors
                 {
                     // Each call replaces etData, so after graphing, etData holds the last series
                     // drawn rather than what the table showed.
-                    etData = demandData.GetTotalCIR(cropData, DemandData.Units.Inches, i - 1, false); // i-1 because first item is all
+                    etData = demandData.GetTotalCIR(cropData, GetUnits(), i - 1, false); // i-1 because first item is all
                     etData.RemoveNegatives();
                     tdc.MakeGraph(etData, null, (string)cmbDemamdFieldSelector.Items[i], "Date", cmbDemandUnits.Text);
                 }
             }
             else if (cmbDemandMode.Text == "ET")
             {
-                etData = demandData.GetTotalCIR(cropData, DemandData.Units.Inches, -1, true);
+                etData = demandData.GetTotalCIR(cropData, GetUnits(), -1, true);
                 tdc.MakeGraph(etData, "Total ET", "Evapotranspiration", "Date", cmbDemandUnits.Text);
 
                 int numFields = cmbDemamdFieldSelector.Items.Count;
                 for (int i = 1; i < numFields; i++)
                 {
-                    etData = demandData.GetTotalCIR(cropData, DemandData.Units.Inches, i - 1, true); // i-1 because first item is all
+                    etData = demandData.GetTotalCIR(cropData, GetUnits(), i - 1, true); // i-1 because first item is all
                     tdc.MakeGraph(etData, null, (string)cmbDemamdFieldSelector.Items[i], "Date", cmbDemandUnits.Text);
                 }
             }
@@ -393,7 +394,7 @@ namespace SWAP_NG.Editors
                 int numFields = cmbDemamdFieldSelector.Items.Count;
                 for (int i = 1; i < numFields; i++)
                 {
-                    etData = demandData.GetPrecip(DemandData.Units.Inches, i - 1); // i-1 because first item is all
+                    etData = demandData.GetPrecip(GetUnits(), i - 1); // i-1 because first item is all
 
                     tdc.MakeGraph(etData, null, (string)cmbDemamdFieldSelector.Items[i], "Date", cmbDemandUnits.Text);
                 }

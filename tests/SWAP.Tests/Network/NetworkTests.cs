@@ -278,8 +278,19 @@ namespace SWAP_NG
         public void DemandEditorOkKeepsEditsCancelDropsThem()
         {
             DemandNode n = (DemandNode)Add("Demand");
+            ((DemandData)n.NodeData).SetPeriod(2007, 2007);
+            ((DemandData)n.NodeData).AddCrop("Alfalfa", 120, false).awc = new float[] { 2, 2, 2, 2, 2, 2 };
+            SWAP_Project.self.cropData.cropList.Add(new CropData.CropItem("Alfalfa", 1, 4, 60, 50));
             WhenShown<DemandEditor>(delegate(DemandEditor f)
             {
+                // RAM Capacity view, daily: 1 January is 2 in/ft x 1 ft / 12 x 120 acres x 50% = 10 Ac-Ft, 1 inch.
+                ((RadioButton)Get(f, "rbDaily")).Checked = true;
+                ((ComboBox)Get(f, "cmbDemandMode")).Text = "RAM Capacity";
+                IDSGrid grid = (IDSGrid)Get(f, "grdDemand");
+                Assert.AreEqual(10, grid[1, 1].Value);
+                ((ComboBox)Get(f, "cmbDemamdFieldSelector")).SelectedIndex = 1;
+                ((ComboBox)Get(f, "cmbDemandUnits")).Text = "Inches";
+                Assert.AreEqual(1, grid[1, 1].Value);
                 ((TextBox)Get(f, "txtName")).Text = "Farm 1";
                 ((TextBox)Get(f, "txtMaxFlowFromGW")).Text = "3.5";
                 Click(f, "bOK");
