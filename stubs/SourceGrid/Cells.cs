@@ -202,13 +202,11 @@ namespace SourceGrid.Cells.Editors
         public TextBox(Type valueType) : base(valueType, new System.Windows.Forms.TextBox()) { }
     }
 
-    /// <summary>A text box that takes only the characters of a number.</summary>
+    /// <summary>A text box for numbers; it takes any characters, and the text is checked when
+    /// the edit ends.</summary>
     public class TextBoxNumeric : TextBox
     {
-        public TextBoxNumeric(Type valueType) : base(valueType)
-        {
-            Control.KeyPress += (s, e) => e.Handled = !char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) && "+-.,eE".IndexOf(e.KeyChar) < 0;
-        }
+        public TextBoxNumeric(Type valueType) : base(valueType) { }
     }
 
     /// <summary>A text box for values that the TypeConverter reads and writes (dates).</summary>

@@ -299,7 +299,7 @@ namespace SourceGrid
         {
             base.OnMouseDown(e);
             if (!EndEdit(false)) return;
-            Select();
+            Focus();
             Position p = HitTest(e.Location);
             if (e.Button == MouseButtons.Left && !p.IsEmpty())
                 SelectTo(p, ModifierKeys == Keys.Shift, ModifierKeys == Keys.Control);
@@ -402,6 +402,7 @@ namespace SourceGrid
             ctl.Visible = true;
             Controls.Add(ctl);
             ctl.BringToFront();
+            TextPart(ctl).PreviewKeyDown += EditorPreviewKeyDown;
             TextPart(ctl).KeyDown += EditorKeyDown;
             ctl.Validated += EditorValidated;
             TextPart(ctl).Select();
@@ -412,6 +413,12 @@ namespace SourceGrid
         private static Control TextPart(Control ctl)
         {
             return ctl is DevAge.Windows.Forms.TextBoxUITypeEditor ui ? ui.TextBox : ctl;
+        }
+
+        /// <summary>Enter and Escape go to the editor, not to the form's OK or Cancel button.</summary>
+        private void EditorPreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            e.IsInputKey |= e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape;
         }
 
         private void EditorKeyDown(object sender, KeyEventArgs e)
@@ -440,10 +447,13 @@ namespace SourceGrid
                 Close();
             }
             else if (!ValidateChildren())
+            {
+                TextPart(editor.Control).Focus();
                 return false;
+            }
             else if (editor != null)
                 Commit();
-            Select();
+            Focus();
             return true;
         }
 
@@ -461,6 +471,7 @@ namespace SourceGrid
         {
             Control ctl = editor.Control;
             editor = null;
+            TextPart(ctl).PreviewKeyDown -= EditorPreviewKeyDown;
             TextPart(ctl).KeyDown -= EditorKeyDown;
             ctl.Validated -= EditorValidated;
             ctl.Visible = false;

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using NUnit.Framework;
 using SourceGrid;
 using ZedGraph;
@@ -65,6 +68,47 @@ namespace IDS
             Edit(grid, 2, 1, "Chile");
             Assert.AreEqual(12.5f, data.acres[0]);
             Assert.AreEqual("Chile", data.crops[1]);
+        }
+
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+        [DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>Select a cell and type, Enter, one cell after another, in a form with an OK
+        /// button. The keys go through Mono's message loop to the control that has the focus; the
+        /// form gets the X focus as a window manager would give it.</summary>
+        [Test]
+        public void TypedEditsOneAfterAnotherAreAllKept()
+        {
+            CropAcres data = new CropAcres();
+            IDSGrid grid = new IDSGrid { Dock = DockStyle.Fill };
+            Form form = new Form();
+            Button ok = new Button { Dock = DockStyle.Bottom };
+            int okClicks = 0;
+            ok.Click += delegate { okClicks++; };
+            form.Controls.Add(grid);
+            form.Controls.Add(ok);
+            form.AcceptButton = ok;
+            form.Show();
+            grid.DataSource = data;
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, form.Handle, 2, IntPtr.Zero);
+            XCloseDisplay(display);
+            Application.DoEvents();
+            grid.Select();
+            typeof(SourceGrid.Selection.SelectionBase).GetMethod("Focus", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid.Selection, new object[] { new Position(1, 2) });
+
+            foreach (string key in new[] { "1", "2", "{ENTER}", "{DOWN}", "7", "{ENTER}", "{LEFT}", "C", "o", "r", "n", "{ENTER}" })
+            {
+                SendKeys.SendWait(key);
+                Application.DoEvents();
+            }
+            form.Close();
+
+            Assert.AreEqual(0, okClicks);
+            Assert.AreEqual(new List<float> { 12, 7 }, data.acres);
+            Assert.AreEqual("Corn", data.crops[1]);
         }
 
         [Test]
