@@ -298,7 +298,8 @@ namespace SourceGrid
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            if (!EndEdit(false)) return;
+            // The click's focus change has run the editor's checks: an editor still open failed them.
+            if (editor != null) { EditAgain(); return; }
             Focus();
             Position p = HitTest(e.Location);
             if (e.Button == MouseButtons.Left && !p.IsEmpty())
@@ -448,13 +449,22 @@ namespace SourceGrid
             }
             else if (!ValidateChildren())
             {
-                TextPart(editor.Control).Focus();
+                EditAgain();
                 return false;
             }
             else if (editor != null)
                 Commit();
             Focus();
             return true;
+        }
+
+        /// <summary>After a failed check the editor keeps the focus, also as the form's active control
+        /// (until Close), so that the form's activation when the message closes does not check it
+        /// again.</summary>
+        private void EditAgain()
+        {
+            TextPart(editor.Control).Focus();
+            FindForm().ActiveControl = TextPart(editor.Control);
         }
 
         private void Commit()
@@ -474,6 +484,8 @@ namespace SourceGrid
             TextPart(ctl).PreviewKeyDown -= EditorPreviewKeyDown;
             TextPart(ctl).KeyDown -= EditorKeyDown;
             ctl.Validated -= EditorValidated;
+            if (FindForm() is Form form && form.ActiveControl == TextPart(ctl))
+                form.ActiveControl = this;
             ctl.Visible = false;
             Controls.Remove(ctl);
         }
