@@ -5,6 +5,7 @@ using SWAP_NG.Data;
 using ZedGraph;
 using IDS;
 using System.Data;
+using GLPK_wrapper;
 
 using Excel = Microsoft.Office.Interop.Excel;
 
