@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using SourceGrid.Cells;
 using System.Drawing;
+using SWAP_NG.Data;
 
 namespace IDS
 {
@@ -14,6 +15,7 @@ namespace IDS
 	public class DatatableGridData : IObjectGridData
 	{
 		protected DataTable dt;
+		protected IDB DB;
 		private Dictionary<string, string> units;
 		private Dictionary<string, Type> choices;
 		public DatatableGridData(DataTable dt, Dictionary<string,string> theunits, Dictionary<string,Type> thechoices)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using References;
 
 namespace SWAP_NG.Data
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.XPath;
 using System.Windows.Forms;
+using NG;
 using IDS;
 
 #pragma warning disable 219

@@ -8,6 +8,7 @@ using System.Data;
 using GLPK_wrapper;
 
 using Excel = Microsoft.Office.Interop.Excel;
+using WaitCursor;
 
 namespace SWAP_NG.Editors
 {
