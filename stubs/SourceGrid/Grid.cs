@@ -299,7 +299,8 @@ namespace SourceGrid
         {
             base.OnMouseDown(e);
             // The click's focus change has run the editor's checks: an editor still open failed them.
-            if (editor != null) { EditAgain(); return; }
+            // Mono's capture from this press outlives the message box, whose modal loop ate the release.
+            if (editor != null) { Capture = false; EditAgain(); return; }
             Focus();
             Position p = HitTest(e.Location);
             if (e.Button == MouseButtons.Left && !p.IsEmpty())
@@ -384,6 +385,7 @@ namespace SourceGrid
             Control box = TextPart(editor.Control);
             box.Text = e.KeyChar.ToString();
             if (box is TextBoxBase tb) tb.SelectionStart = 1;
+            else if (box is System.Windows.Forms.ComboBox cb) cb.SelectionStart = 1;
             e.Handled = true;
         }
         #endregion
