@@ -97,8 +97,7 @@ namespace IDS
                 for (int column = 0; column < col_count; column++)
                 {
                     Type data_type = DataSource.GetDataType(column);
-                    // GetEditor throws a NullReferenceException for types it does not handle
-                    // (anything other than numeric, string, DateTime, bool or enum).
+                    // Types other than numeric, string, DateTime, bool or enum get a text editor.
                     editors[column] = Utility.self.GetEditor(data_type);
 
                     // this sets the editor to a validating cell editor

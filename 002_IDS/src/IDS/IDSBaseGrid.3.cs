@@ -97,8 +97,12 @@ namespace IDS
                     combo.Control.DropDownHeight = 200;
                     edit = combo;
                 }
+                else
+                {
+                    edit = new SourceGrid.Cells.Editors.TextBoxUITypeEditor(unpacked);
+                }
 
-                // If no branch above matched, edit is still null and this line throws.
+                // Any other type gets a general text editor above, so edit is never null here.
                 edit.AllowNull = isnullable;
 
                 // attach the validator
