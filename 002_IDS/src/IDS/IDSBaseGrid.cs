@@ -144,9 +144,9 @@ namespace IDS
 
         public virtual void OnSelectAll(object sender, System.EventArgs e)
         {
-            // The end position is one past the last row and column, and position 0,0 takes in the
+            // The end position is the last row and column, and position 0,0 takes in the
             // header row and column.
-            this.Selection.SelectRange(new SourceGrid.Range(new SourceGrid.Position(0, 0), new SourceGrid.Position(this.Rows.Count, this.Columns.Count)), true);
+            this.Selection.SelectRange(new SourceGrid.Range(new SourceGrid.Position(0, 0), new SourceGrid.Position(this.Rows.Count - 1, this.Columns.Count - 1)), true);
         }
 
         public virtual void OnCopy(object sender, System.EventArgs e)
