@@ -184,7 +184,7 @@ namespace IDS
 
         public override void Add(int start_row, int new_row_count)
         {
-            int key = (int)this[start_row, 0].Value;
+            int key = (int)this[start_row, 0].Value - 1;
             DataSourceOTM.Add(key, new_row_count);
         }
 
