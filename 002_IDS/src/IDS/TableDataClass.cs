@@ -92,6 +92,9 @@ namespace IDS
             this.td_prev = _td_prev;
             this.timeMode = _timeMode;
             this.yearType = _yearType;
+            this.startYear = _startYear;
+            this.endYear = _endYear;
+            this.Precision = _prec;
 
             int numYears = endYear - startYear + 1;
 
@@ -313,14 +316,14 @@ namespace IDS
                     // encodes year offset and month: row 14 gives month 2 and offset 1.
                     day = (e.CellContext.Position.Column - 1) + 1; //User index is supposed to start at 0
                     month = ((e.CellContext.Position.Row - 1) % 12) + 1;
-                    year = ((e.CellContext.Position.Row - 1) / 12);
+                    year = startYear + ((e.CellContext.Position.Row - 1) / 12);
                     break;
                 case TimeData.TimeEnum.MONTHLY:
                     month = (e.CellContext.Position.Column - 1) + 1;
-                    year = e.CellContext.Position.Row - 1;
+                    year = startYear + e.CellContext.Position.Row - 1;
                     break;
                 case TimeData.TimeEnum.YEARLY:
-                    year = e.CellContext.Position.Row - 1;
+                    year = startYear + e.CellContext.Position.Row - 1;
                     break;
             }
             this.td.SetValueDate(this.yearType, Convert.ToSingle(e.NewValue), year, month, day);
