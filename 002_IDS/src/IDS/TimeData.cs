@@ -77,9 +77,10 @@ namespace IDS
 			get { return aggType; }
 			set 
 			{ 
-				// The new value is pushed to every stored year, but the aggType field and
-				// averageData keep their old value. Years added later by AddYear take the field,
-				// not the value set here.
+				// The new value is stored and pushed to every stored year and to averageData.
+				// Years added later by AddYear take the value set here.
+				this.aggType = value;
+				this.averageData.AggType = value;
 				foreach(YearlyData yyy in yearlyData)
 				{
 					yyy.AggType = value;
@@ -104,9 +105,9 @@ namespace IDS
             {
                 // A value of 1900 or more is taken as a calendar year and turned into an offset
                 // from StartYear. A smaller value is used directly as a 0-based index into the
-                // stored years. The conversion is skipped when StartYear is 1900 or less, so such
+                // stored years. The conversion is skipped when StartYear is below 1900, so such
                 // a series can only be indexed by offset.
-                if (year >= 1900 && this.StartYear>1900)
+                if (year >= 1900 && this.StartYear>=1900)
                     year -= this.StartYear;
 
                 if (year >= 0 && year < yearlyData.Count)
@@ -420,11 +421,11 @@ namespace IDS
                         float val = this[year][i + day_offset + 1];
 						if (val != YearlyData.NoData)
 						{
-							// The slot is i - day_offset rather than i, so after index 59 in a
-							// leap year the slot lags the loop index by one. For example, i = 60
-							// reads item 62 and adds it into sum[59].
-							sum[i - day_offset] += val;
-							num[i - day_offset]++;
+							// The slot is i, so after index 59 in a leap year the read item
+							// leads the slot by one. For example, i = 60 reads item 62 and adds
+							// it into sum[60].
+							sum[i] += val;
+							num[i]++;
 						}
 					}
                 }
@@ -659,7 +660,8 @@ namespace IDS
                                     day_idx = day;
 
                                 // Slots that no source filled, or any slot when the forecast mode
-                                // is none, are written with the value left in val.
+                                // is none, are written with NoData.
+                                val = YearlyData.NoData;
                                 if (forecast_mode != ForecastEnum.FORECAST_NONE && num[timeIdx] > 0)
                                 {
                                     val = forecastValue[timeIdx] / num[timeIdx];
@@ -1057,16 +1059,16 @@ namespace IDS
                     }
                     else
                     {
-                        // A year present in only one operand is placed by reference and not
-                        // copied, so the result shares that YearlyData with the operand.
-                        tsout[yr] = t1[yr];
+                        // A year present in only one operand is deep copied, so the result
+                        // does not share that YearlyData with the operand.
+                        tsout[yr] = (YearlyData)Copy.DeepCopy(t1[yr]);
                     }
                 }
                 else
                 {
                     if (t2.StartYear <= yr && yr <= t2.EndYear)
                     {
-                        tsout[yr] = t2[yr];
+                        tsout[yr] = (YearlyData)Copy.DeepCopy(t2[yr]);
                     }
                 }
             }
