@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Text;
+using System.Globalization;
 
 namespace IDS
 {
@@ -130,6 +131,12 @@ namespace IDS
                                                 for (int d = 1; d <= n; d++)
                                                     newList.Add(val / n);
                                             }
+                                            else
+                                            {
+                                                n = DateTime.DaysInMonth(Year, month);
+                                                for (int d = 1; d <= n; d++)
+                                                    newList.Add(NoData);
+                                            }
                                         }
                                         break;
                                     case TimeData.TimeEnum.YEARLY:
@@ -163,10 +170,10 @@ namespace IDS
                                         val = data[0];
                                         if (val != NoData)
                                         {
-                                            for (int month = 1; month < 12; month++)
+                                            for (int month = 1; month <= 12; month++)
                                             {
                                                 n = DateTime.DaysInMonth(Year, month);
-                                                newList[month-1] = (val / n);
+                                                newList.Add(val * n / (DateTime.IsLeapYear(Year) ? 366 : 365));
                                             }
                                         }
                                         break;
@@ -352,8 +359,8 @@ namespace IDS
             int endDay = endMonth; 
             if (Size > 12)
             {
-                startDay = new DateTime(year, startMonth + 1, 1).DayOfYear - 1;
-                endDay = new DateTime(year, endMonth + 1, DateTime.DaysInMonth(year, endMonth) - 1).DayOfYear - 1;
+                startDay = new DateTime(year, startMonth, 1).DayOfYear - 1;
+                endDay = new DateTime(year, endMonth, DateTime.DaysInMonth(year, endMonth)).DayOfYear;
             }
             if (!noDataValsOnly)
             for (int i = startDay; i < endDay; i++)
@@ -534,8 +541,8 @@ namespace IDS
             StringBuilder sb = new StringBuilder();
             // Every value is written with a leading comma, for example ",1.5,2". The loaders drop
             // the resulting empty entry with RemoveEmptyEntries. Values are written and parsed
-            // with the current culture, so both sides need the same number format.
-            data.ForEach(delegate(float val) { sb.Append(","); sb.Append(val); });
+            // with the invariant culture, so the number format does not depend on the machine.
+            data.ForEach(delegate(float val) { sb.Append(","); sb.Append(val.ToString(CultureInfo.InvariantCulture)); });
             writer.SetElementVal("Data", sb.ToString());
          }
          writer.WriteEndElement();
@@ -554,7 +561,7 @@ namespace IDS
             StringBuilder sb = new StringBuilder();
             // This uses the same comma format as the other SaveState, so either loader can read
             // it.
-            data.ForEach(delegate(float val) { sb.Append(","); sb.Append(val); });
+            data.ForEach(delegate(float val) { sb.Append(","); sb.Append(val.ToString(CultureInfo.InvariantCulture)); });
             writer.WriteElementString("Data", sb.ToString());
          }
          writer.WriteEndElement();
@@ -576,7 +583,7 @@ namespace IDS
          string[] vals = sval.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
          Data.Clear();
          foreach (string val in vals)
-            Data.Add(float.Parse(val));
+            Data.Add(float.Parse(val, CultureInfo.InvariantCulture));
 
 
          reader.ReadEndElement();
@@ -598,7 +605,7 @@ namespace IDS
             string[] vals = sval.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             Data.Clear();
             foreach (string val in vals)
-               Data.Add(float.Parse(val));
+               Data.Add(float.Parse(val, CultureInfo.InvariantCulture));
 
             // The loaded node is deleted, so the next MoveToChild call finds the following
             // YearlyData sibling.
@@ -631,7 +638,7 @@ namespace IDS
          string[] vals = sval.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
          Data.Clear();
          foreach (string val in vals)
-            Data.Add(float.Parse(val));
+            Data.Add(float.Parse(val, CultureInfo.InvariantCulture));
 
 
       }
