@@ -4,6 +4,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.XPath;
 using System.IO;
+using System.Globalization;
 
 namespace IDS
 {
@@ -183,7 +184,7 @@ namespace IDS
             float valf;
             // Unlike the other numeric readers, a missing or unparsable value yields -1 instead of
             // throwing.
-            if (float.TryParse(val, out valf))
+            if (float.TryParse(val, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out valf))
                 return valf;
             else
                 return -1;
@@ -191,7 +192,7 @@ namespace IDS
 
         public double GetElementValDouble(string elementname)
         {
-            return double.Parse(this.GetElementVal(elementname));
+            return double.Parse(this.GetElementVal(elementname), CultureInfo.InvariantCulture);
         }
 
         public DateTime GetElementValDateTime(string elementname)
