@@ -50,14 +50,13 @@ namespace IDS
             }
 
             StringBuilder str = new StringBuilder();
-            // For a List<object> each item is tagged with the first item's runtime type, so
-            // GetElementValArray<object> can convert it back. A list holding mixed types is tagged
-            // with that first type for every item.
+            // For a List<object> each item is tagged with its own runtime type, so
+            // GetElementValArray<object> can convert it back. A null item is tagged as object.
             if (typeof(T) == typeof(object) && list.Count > 0)
             {
-                Type crap = list[0].GetType();
                 list.ForEach(delegate(T val)
                 {
+                    Type crap = val == null ? typeof(object) : val.GetType();
                     // The separator goes before every item, so [1,2] becomes ",,,1,,,2" and an
                     // empty list becomes an empty string. The reader drops the leading empty
                     // entry.
