@@ -759,7 +759,7 @@ internal partial class Module1
         if ((nint)ilp((std.hz*)b) == (nint)b + 72)
         {
             int c = *(int*)((nint)b + 64);
-            ilv((std.hz*)b, *(int*)((nint)b + 60), c, c);
+            ilv((std.hz*)b, *(int*)((nint)b + 60), *(int*)((nint)b + 60), c);
         }
     }
 
