@@ -1054,12 +1054,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Adds one year only when the list is empty and the start year is 0, so an item with a set
-	/// start year and no years is not given one here.
+	/// Adds one year whenever the list is empty, so year 0 exists before it is written.
 	/// </summary>
 	internal unsafe static void ghi(ItemData* b, int loc, int nrecs)
 	{
-		if (*(int*)((long)b + 16L) == 0 && *(int*)((long)b + 48L) == 0)
+		if (*(int*)((long)b + 16L) == 0)
 		{
 			Module1.gjb((std.iv*)b, 1u);
 		}
