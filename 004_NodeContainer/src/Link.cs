@@ -250,7 +250,10 @@ namespace NodeContainer
         internal void DeleteSelectedVertex()
         {
             if (SelectedVertIndex >= 0)
+            {
                 vertexList.RemoveAt(SelectedVertIndex);
+                selectedVert = -1;
+            }
         }
         #endregion
         #region drag and drop
