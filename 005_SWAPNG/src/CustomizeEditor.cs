@@ -86,7 +86,7 @@ namespace SWAP_NG
 			{
 				// streams
 				this.bStreamColor.ForeColor = customizeData.streamColor;
-				// The width is shown with the current culture, and float.Parse on OK reads it back
+				// The width is shown with the current culture, and float.TryParse on OK reads it back
 				// with the same culture.
 				this.txtStreamWidth.Text = customizeData.streamWidth.ToString();
 				// If the stored dash style is not one of styles, no entry is selected.
@@ -112,28 +112,38 @@ namespace SWAP_NG
 			// OK button
 			private void bOK_Click(object sender, System.EventArgs e)
 			{
+				// All widths are read before any field is written. If one is empty or not a
+				// number, the dialog stays open and nothing is changed.
+				float streamWidth, demandWidth, inflowWidth, returnflowWidth;
+				if (!float.TryParse(this.txtStreamWidth.Text, out streamWidth)
+					|| !float.TryParse(this.txtDemandWidth.Text, out demandWidth)
+					|| !float.TryParse(this.txtInflowWidth.Text, out inflowWidth)
+					|| !float.TryParse(this.txtReturnflowWidth.Text, out returnflowWidth))
+				{
+					MessageBox.Show("Each width must be a number.");
+					this.DialogResult = DialogResult.None;
+					return;
+				}
 				// streams
                 customizeData.streamColor = bStreamColor.ForeColor;
-				// float.Parse throws on empty or non-numeric text. Fields are written one at a
-				// time, so a failure here leaves the earlier fields already changed.
-				customizeData.streamWidth = float.Parse(this.txtStreamWidth.Text);
+				customizeData.streamWidth = streamWidth;
 				// SelectedIndex is -1 when nothing is selected, and indexing styles with -1
 				// throws.
 				customizeData.streamDash = styles[this.cmbStreamStyle.SelectedIndex];
 				customizeData.streamUseCurves = this.cbStreamUseCurves.Checked;
 				// demands
 				customizeData.demandColor = bDemandColor.ForeColor;
-				customizeData.demandWidth = float.Parse(this.txtDemandWidth.Text);
+				customizeData.demandWidth = demandWidth;
 				customizeData.demandDash = styles[this.cmbDemandStyle.SelectedIndex];
 				customizeData.demandUseCurves = this.cbDemandUseCurves.Checked;
 				// inflows
 				customizeData.inflowColor = bInflowColor.ForeColor;
-				customizeData.inflowWidth = float.Parse(this.txtInflowWidth.Text);
+				customizeData.inflowWidth = inflowWidth;
 				customizeData.inflowDash = styles[this.cmbInflowStyle.SelectedIndex];
 				customizeData.inflowUseCurves = this.cbInflowUseCurves.Checked;
 				// return flows
 				customizeData.returnflowColor = bReturnflowColor.ForeColor;
-				customizeData.returnflowWidth = float.Parse(this.txtReturnflowWidth.Text);
+				customizeData.returnflowWidth = returnflowWidth;
 				customizeData.returnflowDash = styles[this.cmbReturnflowStyle.SelectedIndex];
 				customizeData.returnflowUseCurves = this.cbReturnflowUseCurves.Checked;
 			}
