@@ -389,7 +389,7 @@ namespace SWAP_NG.Data
                 _tmp = fd.RAM_max.Clone() as TimeData;
                 // Dividing by the MAD fraction turns readily available moisture into total
                 // available moisture. For example, MAD 50 doubles it.
-                _tmp.Transform(1.0f / (fd.MAD / 100));
+                if (fd.MAD > 0) _tmp.Transform(1.0f / (fd.MAD / 100));
 
                 total += _tmp;
             }
@@ -419,7 +419,7 @@ namespace SWAP_NG.Data
                 DateTime d2 = d.AddDays(-1.0);
                 // d2 starts one day back so that the first step checks day d itself. The loop
                 // stops at the year's end, so the count stays within the calendar year.
-                while (scheduled > 0 && d.Year == d2.Year)
+                while (scheduled > 0 && (d.Year == d2.Year || d2 < d))
                 {
 
                     d2 = d2.AddDays(1.0);
@@ -461,6 +461,7 @@ namespace SWAP_NG.Data
                     len = line.Length;
                     pos = line.LastIndexOf('=') + 2;
                     int nGroups = int.Parse(line.Substring(pos, len - pos));
+                    int fieldIdx = 0;
                     for (int g = 0; g < nGroups; g++)
                     {
                         line = lineList[0];
@@ -468,7 +469,6 @@ namespace SWAP_NG.Data
                         len = line.Length;
                         pos = line.LastIndexOf('=') + 2;
                         int nFields = int.Parse(line.Substring(pos, len - pos));
-                        bool haveFields = fieldList.Count > 0;
                         for (int f = 0; f < nFields; f++)
                         {
                             line = lineList[0];
@@ -476,10 +476,11 @@ namespace SWAP_NG.Data
                             parts = line.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
                             FieldData fd = new FieldData();
+                            bool haveFields = fieldIdx < fieldList.Count;
                             // When fields already exist, they are updated by position instead of
                             // added. Then crop type is kept and only name, efficiency, soil and
                             // acres change.
-                            if (haveFields) fd = fieldList[f];
+                            if (haveFields) fd = fieldList[fieldIdx];
                             fd.SetPeriod(StartYear, EndYear);
                             fd.name = parts[0];
                             if (!haveFields) fd.cropType = parts[0];
@@ -493,6 +494,7 @@ namespace SWAP_NG.Data
                                 fd.acres[y][1] = float.Parse(parts[y]);
 
                             if (!haveFields) fieldList.Add(fd);
+                            fieldIdx++;
                         }
                     }
                 }
@@ -616,6 +618,7 @@ namespace SWAP_NG.Data
                 // Calculate the max RAM.
                 // initdepth and maxdepth should be in FEET.
                 MAD = mad > 0 ? mad : 100;
+                mad = MAD;
 
                 // First figure out the AWC profile.
                 // Split by soil types, then by depth at 1.0 or 0.5 depth steps.
@@ -1472,10 +1475,11 @@ namespace SWAP_NG.Data
                 List<CropData.CropItem> cropList = cropData.cropList;
                 pred = delegate(CropData.CropItem c) { return c.name == fd.cropType; };
                 cropItem = cropList.Find(pred);
+                if (cropItem == null) continue;
                 cropDepths.Add(cropItem.maxdepth);
-                // Index [0][0] is read as the weight. A crop type not found in cropData gives a
-                // null cropItem.
-                cropFrac.Add(fd.acres[0][0]);
+                // The first year's acreage is read as the weight. A crop type not found in
+                // cropData is skipped.
+                cropFrac.Add(fd.acres[0][1]);
             }
 
             //total the weight total.
