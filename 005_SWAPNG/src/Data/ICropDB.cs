@@ -113,19 +113,15 @@ namespace SWAP_NG.Data
         {
             bool tablefound = false;
 
-            OleDbCommand com = DB.accessCon.CreateCommand();
-            com.CommandText = "show tables";
-
-            OleDbDataReader dr = com.ExecuteReader();
-            while (dr.Read())
+            DataTable tables = DB.accessCon.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
+            foreach (DataRow row in tables.Rows)
             {
-                string curTable = (string)dr.GetValue(0);
+                string curTable = (string)row["TABLE_NAME"];
                 if (curTable.ToLower() == "crop data")
                 {
                     tablefound = true;
                 }
             }
-            dr.Close();
 
             return (tablefound);
 
