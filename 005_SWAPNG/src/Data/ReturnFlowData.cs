@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using IDS;
 using System.Drawing;
+using System.Globalization;
 
 namespace SWAP_NG.Data
 {
@@ -23,11 +24,11 @@ namespace SWAP_NG.Data
             string s = "";
             if (rfDaily.Count > 0)
             {
-                // Values are written with the current culture and read back with float.Parse, so a
-                // locale whose decimal separator is a comma splits each value into pieces.
-                s = rfDaily[0].ToString();
+                // Values are written and read back with the invariant culture, so the decimal
+                // separator never collides with the comma between values.
+                s = rfDaily[0].ToString(CultureInfo.InvariantCulture);
                 for (int i = 1; i < rfDaily.Count; i++)
-                    s += ("," + rfDaily[i].ToString());
+                    s += ("," + rfDaily[i].ToString(CultureInfo.InvariantCulture));
             }
             writer.SetElementVal("RFDaily", s);
             writer.WriteEndElement();
@@ -36,18 +37,20 @@ namespace SWAP_NG.Data
         {
             // Cleared first so that a failed or partial load never keeps values from an earlier
             // load.
+            bool ok = false;
             rfDaily.Clear();
             if (nav.MoveToChild("ReturnFlowData"))
             {
                 if (base.LoadState(nav))
                 {
+                    ok = true;
                     string s = nav.GetElementVal("RFDaily");
                     if (!string.IsNullOrEmpty(s))
                     {
                         string[] ss = s.Split(new char[] { ',' });
                         foreach (string s1 in ss)
                         {
-                            float val = float.Parse(s1);
+                            float val = float.Parse(s1, CultureInfo.InvariantCulture);
                             rfDaily.Add(val);
                         }
                         
@@ -58,8 +61,8 @@ namespace SWAP_NG.Data
                 
             }
 
-            // Always returns false, even after a successful read.
-            return false;
+            // Returns true when the element and its base data were read.
+            return ok;
         }
      
         public override bool Import(List<string> lineList)
