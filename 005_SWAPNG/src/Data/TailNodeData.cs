@@ -60,10 +60,12 @@ namespace SWAP_NG.Data
                     if (nav.Version >= 1.07f)
                         riparianET = nav.GetElementValFloat("RiparianET");
                     nav.MoveToParent();
+                    return true;
                 }
-                // True is returned when the element exists even if the base load failed; the
-                // navigator is then left inside TailNodeData.
-                return true;
+                // False is returned when the base load failed; the navigator is first moved back
+                // out of TailNodeData.
+                nav.MoveToParent();
+                return false;
             }
             return false;
         }
