@@ -47,7 +47,7 @@ namespace SWAP_NG.Editors
                     l.Add(s);
                 }
             }
-            cropChangeData = new CropNameChange(SWAP_Project.self.GetCropNamesInDemands (), proj.cropData.GetCropNames());
+            cropChangeData = new CropNameChange(SWAP_Project.self.GetCropNamesInDemands (), l);
             grdCropNameChange.DataSource = cropChangeData;
         }
 
