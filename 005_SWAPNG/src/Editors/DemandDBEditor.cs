@@ -583,11 +583,37 @@ namespace SWAP_NG.Editors
             grdDemandKeys.BuildGrid();
         }
         /// <summary>
-        /// Edits are already written into demandConfig by the other handlers, so Save only hides
-        /// the window.
+        /// Save copies any typed paths into demandConfig, then hides the window.
         /// </summary>
         private void bClose_Click(object sender, EventArgs e)
         {
+            var cir = demandConfig.demandComponents[(int)DemandDBConfig.Components.Location];
+            if ((cir.database ?? "") != txtLocationDB.Text)
+            {
+                cir.SetDB(txtLocationDB.Text);
+                grdLocation.BuildColumns();
+                grdLocation.BuildGrid();
+            }
+            var soil = demandConfig.demandComponents[(int)DemandDBConfig.Components.Soil];
+            if ((soil.database ?? "") != txtSoilDB.Text)
+            {
+                soil.SetDB(txtSoilDB.Text);
+                grdSoil.BuildColumns();
+                grdSoil.BuildGrid();
+            }
+            var irr = demandConfig.demandComponents[(int)DemandDBConfig.Components.IrrigatedAcres];
+            if ((irr.database ?? "") != txtIrrAcresDB.Text)
+            {
+                SWAP_Project.self.CheckCreateIrrAcresTables(txtIrrAcresDB.Text);
+                irr.SetDB(txtIrrAcresDB.Text);
+                grdIrrAcres.BuildColumns();
+                grdIrrAcres.BuildGrid();
+            }
+            if ((demandConfig.soilNRCSDir ?? "") != txtSoilNRCSDir.Text)
+            {
+                demandConfig.soilNRCSDir = txtSoilNRCSDir.Text;
+            }
+            UpdateUI();
             this.Hide();
         }
 
