@@ -69,8 +69,10 @@ namespace SWAP_NG.Editors
                 else
                     return false;
             }
-            else
+            else if (rval != null)
                 m_fld_data.fieldList[fieldIndex].acres[icol - 1][1] = rval.Value;
+            else
+                return false;
 
             return true;
         }
