@@ -405,7 +405,7 @@ namespace SWAP_NG
             }
             DateTime lastD = GetCurrentConditionsLastDay(startDate.Year);
             // process spin-up that overlaps
-            for (DateTime d = startDate; d <= lastD; d = d.AddDays(1))
+            for (DateTime d = startDate; d <= lastD && lastD > startDate; d = d.AddDays(1))
             {
                 worker.ReportProgress(d.DayOfYear * 100 / endDate.DayOfYear, d.ToShortDateString());
                 ProcessDemands(d, false);
@@ -1013,7 +1013,7 @@ namespace SWAP_NG
                             {
                                 float rf = r.Data.rfDaily[i];
                                 rf = rf / 100;
-                                r.Data.tdArray[0][tomorrow] += appliedToHooks * rf * (RFperc / 100f);
+                                r.Data.tdArray[0][tomorrow.AddDays(i)] += appliedToHooks * rf * (RFperc / 100f);
                             }
                         }
                     }
@@ -1580,7 +1580,10 @@ namespace SWAP_NG
                 }
             }
             // check if each node that can be scheduled has no capacity for flow to irrigation
-            DateTime testday = new DateTime(GetEndYear(), 7, 1);
+            int testYear = GetEndYear();
+            if (testYear < 0)
+                return true;
+            DateTime testday = new DateTime(testYear, 7, 1);
             foreach (StreamNode n in StreamNodes)
             {
                 if (n.Data.flowToIrrigation == 0 && n.Data.daysToIrrig == 0 && n.Data.GetRAM_Capacity(testday) > 0)
@@ -2247,6 +2250,11 @@ namespace SWAP_NG
                             MessageBox.Show("Can't instantiate " + typeStr);
                     }
                 }
+                if (retNode == null)
+                {
+                    nav.Nav.DeleteSelf();
+                    return MakeNode(nav);
+                }
                 bool worked = retNode.LoadState(nav);
                 if (worked)
                     retNode.NodeData.LoadState(nav);
@@ -2642,11 +2650,17 @@ namespace SWAP_NG
             {
                 float version = float.Parse(nav.GetAttribute("version"));
                 nav.Version = version;
-                LoadState(nav);
+                if (!LoadState(nav))
+                {
+                    fs.Close();
+                    return false;
+                }
             }
             else
             {
                 MessageBox.Show(String.Format("Failed to load {0}", fname));
+                fs.Close();
+                return false;
             }
             fs.Close();
             currentFileName = fname;
