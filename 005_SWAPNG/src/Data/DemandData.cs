@@ -883,7 +883,8 @@ namespace SWAP_NG.Data
             if (icol == 0)
                 if (val != null) fieldList[ifield].cropType = (string)val;
                 else return false;
-            else fieldList[ifield].acres[icol - 1][1] = (float)v;
+            else if (v != null) fieldList[ifield].acres[icol - 1][1] = (float)v;
+            else return false;
 
             return true;
         }
