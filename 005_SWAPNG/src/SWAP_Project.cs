@@ -2648,7 +2648,7 @@ namespace SWAP_NG
             }
             if (nav.MoveToChild("SWAP"))
             {
-                float version = float.Parse(nav.GetAttribute("version"));
+                float version = float.Parse(nav.GetAttribute("version"), System.Globalization.CultureInfo.InvariantCulture);
                 nav.Version = version;
                 if (!LoadState(nav))
                 {
