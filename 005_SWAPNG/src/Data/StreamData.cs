@@ -390,13 +390,19 @@ namespace SWAP_NG.Data
                 {
                     TimeData t = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
                     if (!t.LoadState(nav))
+                    {
+                        nav.MoveToParent();
                         return false;
+                    }
                 }
 
                 for (int i = 0; i < (int)StreamInputDataEnum.Count; i++)
                 {
                     if (!yd_input[i].LoadState(nav))
+                    {
+                        nav.MoveToParent();
                         return false;
+                    }
                 }
 
                 streamType = (StreamTypes)nav.GetElementValInt("StreamType");
