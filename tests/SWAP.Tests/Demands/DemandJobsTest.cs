@@ -129,6 +129,11 @@ namespace SWAP_NG
             Assert.AreEqual(2f / 12 * 96 * 0.5f, Field(d1).RAM_max[new DateTime(2007, 1, 1)], 1e-4);
             Assert.AreEqual(8f / 12 * 96 * 0.5f, Field(d1).RAM_max[new DateTime(2007, 7, 1)], 1e-4);
             Assert.AreEqual(4f / 12 * 96 * 0.5f, Field(d2).RAM_max[new DateTime(2008, 7, 1)], 1e-4);
+
+            // a crop without a MAD takes 100 %
+            proj.cropData.cropList[1].mad = 0;
+            proj.RecalculateDemandRAM();
+            Assert.AreEqual(4f / 12 * 96, Field(d2).RAM_max[new DateTime(2008, 7, 1)], 1e-4);
         }
 
         [Test]

@@ -170,6 +170,13 @@ namespace SWAP_NG
             View(RunDlg.RunDataEnum.NIR);
             Assert.AreEqual(120 * 0.25f / 12, Value("Lat A: Lat A", new DateTime(2010, 7, 1)), 1e-4f);
 
+            // Lat A's application loss returns through Drain over the next two days, 60 % then 40 %
+            DateTime first = start;
+            while (net.latA.Data.GetParam(StreamData.StreamDataEnum.AppLossFlow, first) == 0)
+                first = first.AddDays(1);
+            float loss = net.latA.Data.GetParam(StreamData.StreamDataEnum.AppLossFlow, first) * net.proj.RFperc / 100;
+            Assert.AreEqual(0.6f * loss, net.drain.Data.tdArray[0][first.AddDays(1)], 1e-4f);
+
             // planning ignores the gage: both canals are served on 6/19
             Run("Planning");
             View(RunDlg.RunDataEnum.FLOW);
