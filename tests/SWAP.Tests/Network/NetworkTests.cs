@@ -460,8 +460,8 @@ namespace SWAP_NG
             File.WriteAllLines(fname, new string[] {
                 "StreamNode", "name = Acequia Madre", "1 3.5 0 10 0.01 0.7 1 50 20 1 3", "1 1 1 1 1 0 0",
                 "",
-                "DemandNode", "name = Farm 1", "periods = 1", "period 1 = 2005 2006", "groups = 1", "group 1 fields = 1",
-                "Alfalfa 0.6 loam", "40 45",
+                "DemandNode", "name = Farm 1", "periods = 1", "period 1 = 2005 2006", "groups = 2", "group 1 fields = 1",
+                "Alfalfa 0.6 loam", "40 45", "group 2 fields = 1", "Chile 0.5 sand", "20 25",
                 "InflowNode", "name = Embudo gage",
                 "ReturnFlowNode", "name = Drain 1", "60 30 10",
                 "LabelNode", "North", "", "system", "<end label>" });
@@ -479,6 +479,7 @@ namespace SWAP_NG
             Assert.AreEqual("Farm 1", d.name);
             Assert.AreEqual("Alfalfa", d.fieldList[0].cropType);
             Assert.AreEqual(45f, d.fieldList[0].acres[1][1]);
+            Assert.AreEqual("Chile", d.fieldList[1].cropType, "each group adds its own fields");
             Assert.AreEqual("Embudo gage", nodes[2].NodeData.name);
             Assert.AreEqual(new List<float> { 60, 30, 10 }, ((ReturnFlowNode)nodes[3]).Data.rfDaily);
             Assert.AreEqual("North\nsystem", ((LabelNode)nodes[4]).Label);
