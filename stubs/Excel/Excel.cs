@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.Office.Interop.Excel, the COM interop assembly that automates Microsoft
 // Excel. Excel is a Windows host program that can't run here, and no package registry serves the
-// interop assembly. Written from the calls in 005_SWAPNG (Editors/InflowEditor.cs, RunDlg.cs)
+// interop assembly. Written from the calls in SWAP_NG (Editors/InflowEditor.cs, RunDlg.cs)
 // only; it is not the original library.
 // Workbooks are cells kept in memory. Workbooks.Open reads .xls, .xlsx and .csv files through the
 // ExcelDataReader package. A visible Application shows its workbooks the plain way: every sheet's

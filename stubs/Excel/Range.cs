@@ -1,5 +1,5 @@
 // Part of the Microsoft.Office.Interop.Excel stand-in (see Excel.cs): cell ranges, their
-// formatting and the enums that 005_SWAPNG passes.
+// formatting and the enums that SWAP_NG passes.
 using System;
 
 namespace Microsoft.Office.Interop.Excel {

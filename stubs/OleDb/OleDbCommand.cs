@@ -1,5 +1,5 @@
 // Stand-in for System.Data.OleDb's command and parameters on the Access engine (see
-// OleDbConnection.cs): runs 005_SWAPNG's Access SQL on SQLite through Mono.Data.Sqlite.
+// OleDbConnection.cs): runs SWAP_NG's Access SQL on SQLite through Mono.Data.Sqlite.
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,6 +1,6 @@
 // Stand-in for the Microsoft Access engine behind System.Data.OleDb (provider
 // Microsoft.ACE.OLEDB.12.0), which does not exist off Windows. Written from the calls in
-// 005_SWAPNG only; it is not the original library. It is compiled into SWAP_NG, where these
+// SWAP_NG only; it is not the original library. It is compiled into SWAP_NG, where these
 // types take the place of the framework's System.Data.OleDb ones (warning CS0436).
 // Each database is an SQLite file at the connection string's Data Source (Provider and Mode are
 // ignored), so an *.mdb picked in the program is an SQLite file; Mono.Data.Sqlite does the work.

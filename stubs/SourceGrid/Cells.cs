@@ -1,5 +1,5 @@
 // Stand-in for the SourceGrid 4 / DevAge grid library, which no package registry serves.
-// Written from the calls in 002_IDS and 005_SWAPNG only; it is not the original library.
+// Written from the calls in IDS and SWAP_NG only; it is not the original library.
 // This file: cells, their views, controllers and editors.
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
 // Stand-in for the DevAge library that ships with SourceGrid 4 (no registry serves it).
-// Written from the calls in 002_IDS only; it is not the original library.
+// Written from the calls in IDS only; it is not the original library.
 using System;
 using System.ComponentModel;
 using System.Globalization;

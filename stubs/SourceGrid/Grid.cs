@@ -1,5 +1,5 @@
 // Stand-in for the SourceGrid 4 / DevAge grid library, which no package registry serves.
-// Written from the calls in 002_IDS and 005_SWAPNG only; it is not the original library.
+// Written from the calls in IDS and SWAP_NG only; it is not the original library.
 // This file: the grid control. It lays out and paints the cells (fixed rows and columns stay
 // in place while the rest scrolls), keeps the selection, edits cells with their editors and
 // calls the cells' controllers on clicks, keys and value changes.

@@ -15,7 +15,7 @@ namespace SWAP_NG
 {
     /// <summary>
     /// The MySQL ET database jobs against the local MariaDB that .ci/run sets up
-    /// (005_SWAPNG/db/setup.sql; server and reader password from SWAP_NG's App.config). Each test
+    /// (SWAP_NG/db/setup.sql; server and reader password from SWAP_NG's App.config). Each test
     /// stores under two locations of its own, source "ET Toolbox", and deletes them afterwards.
     /// Needs a display (xvfb-run).
     /// </summary>

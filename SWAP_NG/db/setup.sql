@@ -1,5 +1,5 @@
 -- The SWAP_NG ET database (Data/IMYSQLDB.cs): reader reads, editor builds and fills the tables
--- (the program creates them itself). Run as root: mariadb < 005_SWAPNG/db/setup.sql
+-- (the program creates them itself). Run as root: mariadb < SWAP_NG/db/setup.sql
 CREATE DATABASE IF NOT EXISTS et_toolbox;
 
 CREATE USER IF NOT EXISTS 'reader'@'localhost' IDENTIFIED BY 'reader-pw';
