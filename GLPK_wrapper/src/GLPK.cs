@@ -25,11 +25,11 @@ namespace GLPK_wrapper
             Module1._glp_lpx_delete_prob(lp);
 
         }
-        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool s)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
 
-            // Frees only on explicit disposal; with s false nothing is deleted.
-            if (s && lp != null)
+            // Frees only on explicit disposal; with disposing false nothing is deleted.
+            if (disposing && lp != null)
             {
                 Module1._glp_lpx_delete_prob(lp); // free memory
                 // Nulling lp makes repeated Dispose calls skip the delete, so native memory is

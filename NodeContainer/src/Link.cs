@@ -336,11 +336,11 @@ namespace NodeContainer
         public static float CalcDistance(PointF line_start, PointF line_end, PointF point)
         {
             // The length of a line.
-            float LineLength = Magnitude(line_end, line_start);
+            float lineLength = Magnitude(line_end, line_start);
             // Projection parameter t along the segment: 0 at start, 1 at end. From (0,0) to
             // (10,0), point (4,3) gives t 0.4 and distance 3.
             float pctOfPointOnLine = ((point.X - line_start.X) * (line_end.X - line_start.X) +
-                (point.Y - line_start.Y) * (line_end.Y - line_start.Y)) / (LineLength * LineLength);
+                (point.Y - line_start.Y) * (line_end.Y - line_start.Y)) / (lineLength * lineLength);
             // -1 means the projection falls outside the segment; callers check dist >= 0.
             if (pctOfPointOnLine < 0.0 || pctOfPointOnLine > 1) return -1;
             float onLineX = line_start.X + pctOfPointOnLine * (line_end.X - line_start.X);

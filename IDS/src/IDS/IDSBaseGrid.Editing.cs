@@ -147,9 +147,9 @@ namespace IDS
             }
             else if (sender is DevAgeComboBox)
             {
-                DevAgeComboBox ga = sender as DevAgeComboBox;
-                valcheck = ga.Text;
-                val = ga.Text;
+                DevAgeComboBox combo = sender as DevAgeComboBox;
+                valcheck = combo.Text;
+                val = combo.Text;
             }
 
             // optionally convert the value to null

@@ -106,12 +106,12 @@ namespace IDS
                 edit.AllowNull = isnullable;
 
                 // attach the validator
-                edit.EditException += new ExceptionEventHandler(retedit_EditException);
+                edit.EditException += new ExceptionEventHandler(editor_EditException);
 
                 return edit;
             }
 
-            private void retedit_EditException(object sender, ExceptionEventArgs e)
+            private void editor_EditException(object sender, ExceptionEventArgs e)
             {
                 MessageBox.Show(e.Exception.Message);
             }

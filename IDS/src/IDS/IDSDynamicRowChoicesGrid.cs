@@ -30,13 +30,13 @@ namespace IDS
             IDynamicRowChoiceGrid grid = this.DataSource as IDynamicRowChoiceGrid;
             if (this.DataChoicesBasedOnRow)
             {
-                System.Array azzoks = grid.GetDataChoices(e.NewFocusPosition.Row - 1, e.NewFocusPosition.Column - 1);
-                if (azzoks != null)
+                System.Array choices = grid.GetDataChoices(e.NewFocusPosition.Row - 1, e.NewFocusPosition.Column - 1);
+                if (choices != null)
                 {
-                    SourceGrid.Cells.Editors.ComboBox al = new SourceGrid.Cells.Editors.ComboBox(DataSource.GetDataType(e.NewFocusPosition.Column-1), azzoks, false);
-                    ((System.Windows.Forms.ComboBox)al.Control).DropDownStyle = ComboBoxStyle.DropDown;
-                    ((System.Windows.Forms.ComboBox)al.Control).DropDownHeight = 300;
-                    this[e.NewFocusPosition.Row, e.NewFocusPosition.Column].Editor = al;
+                    SourceGrid.Cells.Editors.ComboBox comboEditor = new SourceGrid.Cells.Editors.ComboBox(DataSource.GetDataType(e.NewFocusPosition.Column-1), choices, false);
+                    comboEditor.Control.DropDownStyle = ComboBoxStyle.DropDown;
+                    comboEditor.Control.DropDownHeight = 300;
+                    this[e.NewFocusPosition.Row, e.NewFocusPosition.Column].Editor = comboEditor;
                 }
             }
         }

@@ -169,26 +169,26 @@ namespace IDS
                         {
                             if (type == typeof(double) || type == typeof(float))
                             {
-                                float pp = 0.0f;
+                                float cellValue = 0.0f;
                                 if (val is double)
                                 {
-                                    pp = (float)(double)val;
+                                    cellValue = (float)(double)val;
                                 }
                                 if (val is float)
                                 {
-                                    pp = (float)val;
+                                    cellValue = (float)val;
                                 }
 
-                                pp += previous;
+                                cellValue += previous;
                                 if (this.Precision >= 0)
                                 {
-                                    pp = (float)Math.Round(pp, this.Precision);
+                                    cellValue = (float)Math.Round(cellValue, this.Precision);
                                 }
                                 if (AddTotalColumn)
                                 {
-                                    total += pp;
+                                    total += cellValue;
                                 }
-                                val = pp;
+                                val = cellValue;
                             }
                         }
                         else
@@ -307,15 +307,15 @@ namespace IDS
 
             try
             {
-                int RowI = (int)this[row, 0].Tag;
-                 if (DataSourceO.SetValue(RowI, col - FixedColumns, newval))
+                int dataRow = (int)this[row, 0].Tag;
+                 if (DataSourceO.SetValue(dataRow, col - FixedColumns, newval))
                 {
                     if (IDSGridValueChanged != null)
-                        IDSGridValueChanged(this, new IDSGridValueChangedEventArgs(new Position(RowI, col - FixedColumns)));
+                        IDSGridValueChanged(this, new IDSGridValueChangedEventArgs(new Position(dataRow, col - FixedColumns)));
                 }
                 else
                 {
-                    this[row, col].Value = DataSourceO.GetValue(RowI, col - FixedColumns);
+                    this[row, col].Value = DataSourceO.GetValue(dataRow, col - FixedColumns);
                 }
 
                 if (colsThatAffectOtherCols.IndexOf(col-FixedColumns) >= 0)

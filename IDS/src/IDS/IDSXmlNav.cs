@@ -306,8 +306,8 @@ namespace IDS
                     {
                         // Type.GetType finds only types in mscorlib or the calling assembly by
                         // full name; otherwise it returns null.
-                        Type cool = Type.GetType(match.Groups[2].Value);
-                        ret[i] = (T)Convert.ChangeType(match.Groups[1].Value, cool);
+                        Type targetType = Type.GetType(match.Groups[2].Value);
+                        ret[i] = (T)Convert.ChangeType(match.Groups[1].Value, targetType);
                     }
                     else
                     {

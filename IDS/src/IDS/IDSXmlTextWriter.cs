@@ -56,12 +56,12 @@ namespace IDS
             {
                 list.ForEach(delegate(T val)
                 {
-                    Type crap = val == null ? typeof(object) : val.GetType();
+                    Type itemType = val == null ? typeof(object) : val.GetType();
                     // The separator goes before every item, so [1,2] becomes ",,,1,,,2" and an
                     // empty list becomes an empty string. The reader drops the leading empty
                     // entry.
                     str.Append(",,,");
-                    str.Append(val + "[Type:" + crap.FullName + "]");
+                    str.Append(val + "[Type:" + itemType.FullName + "]");
                 });
 
             }

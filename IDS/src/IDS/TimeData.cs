@@ -81,9 +81,9 @@ namespace IDS
 				// Years added later by AddYear take the value set here.
 				this.aggType = value;
 				this.averageData.AggType = value;
-				foreach(YearlyData yyy in yearlyData)
+				foreach(YearlyData yd in yearlyData)
 				{
-					yyy.AggType = value;
+					yd.AggType = value;
 				}
 			}
 		}
