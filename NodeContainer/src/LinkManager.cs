@@ -198,8 +198,8 @@ namespace NodeContainer
                     }
 
                     // draw line from mouse down (point) to mousemove
-                    PointF searchp = SelectedLink.SelectedVert;
-                    PointF moveto = new PointF(searchp.X + offset.X, SelectedLink.SelectedVert.Y + offset.Y);
+                    PointF vert = SelectedLink.SelectedVert;
+                    PointF moveto = new PointF(vert.X + offset.X, vert.Y + offset.Y);
                     Point moveToPt = new Point((int)(moveto.X + 0.5), (int)(moveto.Y + 0.5));
                     Point moveToScreen = nodeContainer.GetDA().PointToScreen(moveToPt);
                     if (!commit && SelectedLink.SelectedVertIndex >= fixedLast &&

@@ -276,16 +276,16 @@ namespace IDS
                 {
                     try
                     {
-                        // Column 0 is skipped as the row header; positions past the grid edge, as
-                        // in a select-all range, are ignored.
+                        // Column 0 is skipped as the row header; positions past the grid edge are
+                        // ignored.
                         if (rc.Column > 0 && rc.Row < this.RowsCount && rc.Column < this.ColumnsCount)
                         {
-                            object cell = this[rc.Row, rc.Column].Value;
-                            if (cell != null)
+                            object cellValue = this[rc.Row, rc.Column].Value;
+                            if (cellValue != null)
                             {
                                 // Only exact double, float and int values count; for example,
                                 // decimal and short are left out.
-                                if (typeof(double) == cell.GetType() || typeof(float) == cell.GetType() || typeof(int) == cell.GetType())
+                                if (typeof(double) == cellValue.GetType() || typeof(float) == cellValue.GetType() || typeof(int) == cellValue.GetType())
                                 {
                                     float cellval = Convert.ToSingle(this[rc.Row, rc.Column].Value);
                                     sum += cellval;
@@ -304,10 +304,10 @@ namespace IDS
                     {
                         if (rc.Column > 0 && rc.Row < this.RowsCount && rc.Column < this.ColumnsCount)
                         {
-                            object cell = this[rc.Row, rc.Column].Value;
-                            if (cell != null)
+                            object cellValue = this[rc.Row, rc.Column].Value;
+                            if (cellValue != null)
                             {
-                                if (typeof(double) == cell.GetType() || typeof(float) == cell.GetType() || typeof(int) == cell.GetType())
+                                if (typeof(double) == cellValue.GetType() || typeof(float) == cellValue.GetType() || typeof(int) == cellValue.GetType())
                                 {
                                     // Example: selected cells holding 2, 3 and 4 each show sum: 9
                                     // and average: 3.

@@ -107,22 +107,22 @@ namespace IDS
 			FixedColumns = 1;
 			FixedRows = 1;
 			
-			SourceGrid.Cells.ColumnHeader unCheckedColumnHeader = new IDSColumnHeader(DataSource.GetHeaderRowName());
+			SourceGrid.Cells.ColumnHeader header = new IDSColumnHeader(DataSource.GetHeaderRowName());
 
-			this[0, 0] = unCheckedColumnHeader;
+			this[0, 0] = header;
 			for (int j = 0; j < nColumns; j++)
 			{
-				unCheckedColumnHeader = new SourceGrid.Cells.ColumnHeader(DataSource.GetColumnName(j));
-				unCheckedColumnHeader.AddController(new HeaderSelector(HeaderSelector.SelectionMode.Column));
+				header = new SourceGrid.Cells.ColumnHeader(DataSource.GetColumnName(j));
+				header.AddController(new HeaderSelector(HeaderSelector.SelectionMode.Column));
 
-				this[0, j + 1] = unCheckedColumnHeader;
+				this[0, j + 1] = header;
 			}
 
 			if (AddTotalColumn)
 			{
-				unCheckedColumnHeader = new SourceGrid.Cells.ColumnHeader("Total");
-				unCheckedColumnHeader.AddController(new HeaderSelector(HeaderSelector.SelectionMode.Column));
-				this[0, nColumns + 1] = unCheckedColumnHeader;
+				header = new SourceGrid.Cells.ColumnHeader("Total");
+				header.AddController(new HeaderSelector(HeaderSelector.SelectionMode.Column));
+				this[0, nColumns + 1] = header;
 			}
 
 			for (int i = 0; i < nRows + RowsExtra; i++)

@@ -79,14 +79,14 @@ namespace IDS
 			FixedColumns = 1;
 			FixedRows = 1;
 			
-			SourceGrid.Cells.ColumnHeader unCheckedColumnHeader = new SourceGrid.Cells.ColumnHeader(DataSource.GetHeaderRowName());
+			SourceGrid.Cells.ColumnHeader header = new SourceGrid.Cells.ColumnHeader(DataSource.GetHeaderRowName());
 
-			this[0, 0] = unCheckedColumnHeader;
+			this[0, 0] = header;
 			for (int j = 0; j < nColumns; j++)
 			{
-				unCheckedColumnHeader = new SourceGrid.Cells.ColumnHeader(DataSource.GetColumnName(j));
+				header = new SourceGrid.Cells.ColumnHeader(DataSource.GetColumnName(j));
 
-				this[0, j + 1] = unCheckedColumnHeader;
+				this[0, j + 1] = header;
 			}
 
             int row = 0;

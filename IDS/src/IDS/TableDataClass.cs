@@ -464,10 +464,10 @@ namespace IDS
                         // Row 13, col 4 is 5 February of startYear + 1.
                         int yr = irow / 12;
                         int mo = irow % 12;
-                        int vMonth = startYear + yr;
-                        int vDay = mo + 1;
-                        int vCol = icol + 1;
-                        result = td.GetValueDate(yearType, vMonth, vDay, vCol);
+                        int year = startYear + yr;
+                        int monthOfYear = mo + 1;
+                        int day = icol + 1;
+                        result = td.GetValueDate(yearType, year, monthOfYear, day);
                         break;
                 }
             }
@@ -507,10 +507,10 @@ namespace IDS
                 case TimeData.TimeEnum.DAILY:
                     int yr = irow / 12;
                     int mo = irow % 12;
-                    int vMonth = startYear + yr;
-                    int vDay = mo + 1;
-                    int vCol = icol + 1;
-                    td.SetValueDate(yearType, Convert.ToSingle(val), vMonth, vDay, vCol);
+                    int year = startYear + yr;
+                    int monthOfYear = mo + 1;
+                    int day = icol + 1;
+                    td.SetValueDate(yearType, Convert.ToSingle(val), year, monthOfYear, day);
                     break;
             }
             return true;
@@ -523,10 +523,10 @@ namespace IDS
                 // shown.
                 if (endYear <= 0 && startYear <= 0)
                     return 0;
-                int numYears = NYears;
+                int rowCount = NYears;
                 if (timeMode == TimeData.TimeEnum.DAILY)
-                    numYears = NYears * 12;
-                return numYears;
+                    rowCount = NYears * 12;
+                return rowCount;
             }
         }
         public virtual int ColumnCount

@@ -160,10 +160,10 @@ namespace IDS
                 }
                 else
                 {
-                    int numYears = this.NYears;
+                    int rowCount = this.NYears;
                     if (this.timeMode == TimeData.TimeEnum.MONTHLY)
                     {
-                        numYears = this.NYears * 12;
+                        rowCount = this.NYears * 12;
                     }
                     else if (this.timeMode == TimeData.TimeEnum.DAILY)
                     {
@@ -171,23 +171,21 @@ namespace IDS
                         if (this.DisplayStart < this.DisplayEnd)
                         {
                             TimeSpan diff = this.DisplayEnd - this.DisplayStart;
-                            // The inclusive count is kept in numYears even though it counts days
-                            // here.
-                            numYears = diff.Days + 1;
+                            rowCount = diff.Days + 1;
                         }
                         else
                         {
-                            numYears = 0;
+                            rowCount = 0;
                             for (int i = this.startYear; i <= this.endYear; i++)
                             {
                                 // Without a window, counts every day of the inclusive year range,
                                 // allowing for leap years.
-                                numYears += DateTime.IsLeapYear(i) ? 366 : 365;
+                                rowCount += DateTime.IsLeapYear(i) ? 366 : 365;
                             }
 
                         }
                     }
-                    retVal = numYears;
+                    retVal = rowCount;
                 }
                 return retVal;
             }

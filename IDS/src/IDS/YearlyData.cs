@@ -487,7 +487,7 @@ namespace IDS
             if (y1.timeMode != y2.timeMode)
                 throw new Exception("Time modes are not the same.");
             // The result starts filled with NoData, the same as the sum.
-            YearlyData sum = new YearlyData(y1.Year, y1.TimeMode, y1.AggType);
+            YearlyData diff = new YearlyData(y1.Year, y1.TimeMode, y1.AggType);
             // Loop through all days of the year
             for (int i = 1; i <= y1.Size; i++)
             {
@@ -496,14 +496,14 @@ namespace IDS
                 if (val1 == NoData)
                 {
                     if (val2 != NoData)
-                        sum[i] = val2;
+                        diff[i] = val2;
                 }
                 else if (val2 == NoData)
-                    sum[i] = val1;
+                    diff[i] = val1;
                 else
-                    sum[i] = val1 - val2;
+                    diff[i] = val1 - val2;
             }
-            return sum;
+            return diff;
         }
         public void Transform(float mult)
         {
