@@ -144,7 +144,7 @@ namespace NodeContainer
             writer.SetElementVal("Color", color.ToArgb());
             writer.SetElementVal("DashStyle", (int)dashStyle);
             writer.SetElementVal("UseCurves", useCurves);
-            writer.SetElementVal("Width", (int)width);
+            writer.SetElementVal("Width", width);
             writer.SetElementVal("OverrideDefaults", override_defaults);
             writer.WriteEndElement();
         }
@@ -345,8 +345,7 @@ namespace NodeContainer
             if (pctOfPointOnLine < 0.0 || pctOfPointOnLine > 1) return -1;
             float onLineX = line_start.X + pctOfPointOnLine * (line_end.X - line_start.X);
             float onLineY = line_start.Y + pctOfPointOnLine * (line_end.Y - line_start.Y);
-            double dist = Magnitude(point, new PointF(onLineX, onLineY));
-            return (float)dist;
+            return Magnitude(point, new PointF(onLineX, onLineY));
         }
 
         public static float Magnitude(PointF Point1, PointF Point2)

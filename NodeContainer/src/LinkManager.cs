@@ -190,7 +190,7 @@ namespace NodeContainer
                         PointF p = SelectedLink.vertexList[SelectedLink.SelectedVertIndex];
                         // Adding 0.5 before truncating rounds non-negative coordinates to the
                         // nearest pixel.
-                        Point downp = new Point((int)(p.X + 0.5), (int)(SelectedLink.vertexList[SelectedLink.SelectedVertIndex].Y + .5));
+                        Point downp = new Point((int)(p.X + 0.5), (int)(p.Y + 0.5));
                         Point downScreen = nodeContainer.GetDA().PointToScreen(downp);
                         // The reversible line is XOR-drawn, so drawing the previous line again
                         // erases it.
@@ -206,7 +206,7 @@ namespace NodeContainer
                         SelectedLink.SelectedVertIndex < SelectedLink.vertexList.Count - fixedLast)
                     {
                         PointF p = SelectedLink.vertexList[SelectedLink.SelectedVertIndex];
-                        Point downp = new Point((int)(p.X + 0.5), (int)(SelectedLink.vertexList[SelectedLink.SelectedVertIndex].Y + .5));
+                        Point downp = new Point((int)(p.X + 0.5), (int)(p.Y + 0.5));
                         Point downScreen = nodeContainer.GetDA().PointToScreen(downp);
                         ControlPaint.DrawReversibleLine(downScreen, moveToScreen, Color.Black);
                     }

@@ -182,15 +182,15 @@ namespace NodeContainer
                     int center_width = ((this.NodeRect.Right + this.NodeRect.Left) / 2) + 2;
                     int center_height = ((this.NodeRect.Top + this.NodeRect.Bottom) / 2) + 2;
                     int size = 5;
-                    this.resizeRects[0] = new Rectangle(this.NodeRect.Left, this.NodeRect.Top, size, size);
-                    this.resizeRects[1] = new Rectangle(center_width - size, this.NodeRect.Top, size, size);
-                    this.resizeRects[2] = new Rectangle(this.NodeRect.Right - size, this.NodeRect.Top, size, size);
-                    this.resizeRects[3] = new Rectangle(this.NodeRect.Right - size, center_height - size, size, size);
-                    this.resizeRects[4] = new Rectangle(this.NodeRect.Right - size, this.NodeRect.Bottom - size, size, size);
-                    this.resizeRects[5] = new Rectangle(center_width - size, this.NodeRect.Bottom - size, size, size);
-                    this.resizeRects[6] = new Rectangle(this.NodeRect.Left, this.NodeRect.Bottom - size, size, size);
-                    this.resizeRects[7] = new Rectangle(this.NodeRect.Left, center_height - size, size, size);
-                    this.resizeRects[8] = NodeRect;
+                    this.resizeRects[(int)RectCorners.NW] = new Rectangle(this.NodeRect.Left, this.NodeRect.Top, size, size);
+                    this.resizeRects[(int)RectCorners.N] = new Rectangle(center_width - size, this.NodeRect.Top, size, size);
+                    this.resizeRects[(int)RectCorners.NE] = new Rectangle(this.NodeRect.Right - size, this.NodeRect.Top, size, size);
+                    this.resizeRects[(int)RectCorners.E] = new Rectangle(this.NodeRect.Right - size, center_height - size, size, size);
+                    this.resizeRects[(int)RectCorners.SE] = new Rectangle(this.NodeRect.Right - size, this.NodeRect.Bottom - size, size, size);
+                    this.resizeRects[(int)RectCorners.S] = new Rectangle(center_width - size, this.NodeRect.Bottom - size, size, size);
+                    this.resizeRects[(int)RectCorners.SW] = new Rectangle(this.NodeRect.Left, this.NodeRect.Bottom - size, size, size);
+                    this.resizeRects[(int)RectCorners.W] = new Rectangle(this.NodeRect.Left, center_height - size, size, size);
+                    this.resizeRects[(int)RectCorners.OTHER] = NodeRect;
 
                     this.Dirty = true;
                 }
@@ -304,9 +304,7 @@ namespace NodeContainer
         /// <returns>point representing the center of the node</returns>
         public PointF GetMidPoint()
         {
-            Rectangle r = NodeRect;
-            Point p2 = r.Location;
-            return new PointF((float)p2.X + ((float)NodeRect.Size.Width) / 2.0f,
+            return new PointF((float)NodeRect.Location.X + ((float)NodeRect.Size.Width) / 2.0f,
                               (float)NodeRect.Location.Y + ((float)NodeRect.Size.Height) / 2.0f);
         }
 

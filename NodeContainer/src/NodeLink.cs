@@ -214,9 +214,8 @@ namespace NodeContainer
       // selection rectangle.
       for (int i = 1; i < vertexList.Count - 1; i++)
       { // start and end are outside the node, which we don't need to test
-        Point pt;
         PointF vertexPt = vertexList[i];
-        pt = new Point((int)vertexPt.X, (int)vertexList[i].Y);
+        Point pt = new Point((int)vertexPt.X, (int)vertexPt.Y);
         if (rc.Contains(pt))
         {
           return true;

@@ -287,8 +287,7 @@ namespace IDS
                                 // decimal and short are left out.
                                 if (typeof(double) == cellValue.GetType() || typeof(float) == cellValue.GetType() || typeof(int) == cellValue.GetType())
                                 {
-                                    float cellval = Convert.ToSingle(this[rc.Row, rc.Column].Value);
-                                    sum += cellval;
+                                    sum += Convert.ToSingle(this[rc.Row, rc.Column].Value);
                                     n += 1;
                                 }
                             }

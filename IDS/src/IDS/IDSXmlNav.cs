@@ -335,9 +335,7 @@ namespace IDS
         {
             // Uses the current culture, so text written under one culture may parse differently
             // under another.
-            T val = (T)Convert.ChangeType(s, typeof(T));
-
-            return val;
+            return (T)Convert.ChangeType(s, typeof(T));
         }
 
         public string GetAttribute(string val)

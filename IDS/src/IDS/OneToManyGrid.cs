@@ -167,8 +167,7 @@ namespace IDS
         {
             for (int row = rc[0].End.Row; row >= rc[0].Start.Row; row--)
             {
-                object b = this[row, 0].Value;
-                int key = (int)b - 1;
+                int key = (int)this[row, 0].Value - 1;
                 int index = keyRowDict[row];
                 for (int col = rc[0].End.Column; col >= rc[0].Start.Column; col--)
                 {
@@ -190,8 +189,7 @@ namespace IDS
 
         public override bool ValueChanged(int row, int col, object newval)
         {
-            object key = this[row, 0].Value;
-            int ikey = ((int)key) - 1;
+            int ikey = (int)this[row, 0].Value - 1;
             int index = keyRowDict[row];
             try
             {

@@ -593,13 +593,11 @@ namespace IDS
         {
             if (timeMode == TimeData.TimeEnum.YEARLY)
             {
-                int Year = r + this.startYear;
-                return Year;
+                return r + this.startYear;
             }
             else if (timeMode == TimeData.TimeEnum.MONTHLY)
             {
-                int iYear = r + this.startYear;
-                return iYear;
+                return r + this.startYear;
             }
             else if (this.timeMode == TimeData.TimeEnum.DAILY)
             {

@@ -1019,9 +1019,7 @@ namespace IDS
                 offset = 9;
             // The offset turns a water-year month into a calendar month, but the year is not
             // shifted. For example, irrigation month 0 of 2004 is counted as November 2004.
-            int days = DateTime.DaysInMonth(year, (m + offset) % 12 + 1);
-
-            return days;
+            return DateTime.DaysInMonth(year, (m + offset) % 12 + 1);
         }
 
         // Allows us to merge value sets together

@@ -376,13 +376,13 @@ namespace IDS
         // fill some months with this val
         public void FillMonth(int year, float initVal, int startMonth, int endMonth, bool noDataValsOnly)
         {
-            FillMonth(year, initVal, startMonth, endMonth, noDataValsOnly, -9999);
+            FillMonth(year, initVal, startMonth, endMonth, noDataValsOnly, NoData);
         }
 
         // fill some months with this val
         public void FillMonth(int year, float initVal, int startMonth, int endMonth)
         {
-            FillMonth(year, initVal, startMonth, endMonth, false, -9999);
+            FillMonth(year, initVal, startMonth, endMonth, false, NoData);
         }
         #endregion
 
@@ -572,12 +572,10 @@ namespace IDS
          reader.ReadStartElement("YearlyData");
 
          year = reader.GetElementValInt("Year");
-         int temp = reader.GetElementValInt("AggType");
          // Fields are set directly and not through the properties, so no time-mode conversion
          // runs. The data count is whatever was stored.
-         aggType = (ItemAggEnum)temp;
-         int temp2 = reader.GetElementValInt("TimeMode");
-         timeMode = (TimeData.TimeEnum)temp2;
+         aggType = (ItemAggEnum)reader.GetElementValInt("AggType");
+         timeMode = (TimeData.TimeEnum)reader.GetElementValInt("TimeMode");
          string sval = reader.GetElementVal("Data");
          // An empty Data element gives an empty list.
          string[] vals = sval.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -597,10 +595,8 @@ namespace IDS
          {
 
             year = nav.GetElementValInt("Year");
-            int temp = nav.GetElementValInt("AggType");
-            aggType = (ItemAggEnum)temp;
-            int temp2 = nav.GetElementValInt("TimeMode");
-            timeMode = (TimeData.TimeEnum)temp2;
+            aggType = (ItemAggEnum)nav.GetElementValInt("AggType");
+            timeMode = (TimeData.TimeEnum)nav.GetElementValInt("TimeMode");
             string sval = nav.GetElementVal("Data");
             string[] vals = sval.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             Data.Clear();
