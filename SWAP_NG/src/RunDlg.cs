@@ -816,7 +816,7 @@ namespace SWAP_NG
 
                                     TimeSpan diff = day - StartDate;
                                     // The grid column for this day is its offset from StartDate.
-                                    int resultRow = diff.Days;
+                                    int gridColumn = diff.Days;
 
                                     xlRange = xlWorkSheet.Cells[lastDisplayedRow, resultColumn] as Microsoft.Office.Interop.Excel.Range;
 
@@ -832,17 +832,17 @@ namespace SWAP_NG
                                     xlRange.Font.Bold = true;
                                     xlRange.Font.Size = 12;
 
-                                    Color fg = GetBGColor(rowNum, resultRow);
-                                    if (GetValue(rowNum, resultRow) is float)
+                                    Color bgColor = GetBGColor(rowNum, gridColumn);
+                                    if (GetValue(rowNum, gridColumn) is float)
                                     {
-                                        float val = (float)GetValue(rowNum, resultRow);
+                                        float val = (float)GetValue(rowNum, gridColumn);
                                         // Rounded to the precision typed in txtPrecision.
                                         val = (float)Math.Round(val, Convert.ToInt16(txtPrecision.Text));
                                         // Irrigating days, stressed or not, are shaded and always
                                         // show their value. Other days show a value only when it
                                         // is positive.
-                                        if (fg == color_irrigating || fg == color_irrigating_stress ||
-                                            fg == color_irrigating_trigger || fg == color_irrigating_trigger_stress)
+                                        if (bgColor == color_irrigating || bgColor == color_irrigating_stress ||
+                                            bgColor == color_irrigating_trigger || bgColor == color_irrigating_trigger_stress)
                                         {
                                             xlRange.Interior.ColorIndex = 4;
 
@@ -850,7 +850,7 @@ namespace SWAP_NG
                                         }
                                         else
                                         {
-                                            if ((float)GetValue(rowNum, resultRow) > 0)
+                                            if ((float)GetValue(rowNum, gridColumn) > 0)
                                                 xlRange.Value2 = xlRange.Value2 + val.ToString() + " cfs";
                                         }
                                     }
@@ -1143,15 +1143,15 @@ namespace SWAP_NG
                     }
 
                     // Get return flow data
-                    FlowTypeEnum returnInt = (FlowTypeEnum)(proj.runMode == SWAP_Project.RunMode.Operational ? (irow % stringCount) : 1);
+                    FlowTypeEnum rowFlowType = (FlowTypeEnum)(proj.runMode == SWAP_Project.RunMode.Operational ? (irow % stringCount) : 1);
 
                     // In Operations the row's position within its node picks Available, Demand or
                     // Excess. In Planning inflow rows read as Demand, and rows from InflowCnt *
                     // stringCount onward read available inflow.
                     if (irow >= (proj.InflowCnt * stringCount) && proj.runMode == SWAP_Project.RunMode.Planning)
-                        returnInt = FlowTypeEnum.Flow_Available;
+                        rowFlowType = FlowTypeEnum.Flow_Available;
 
-                    switch (returnInt)
+                    switch (rowFlowType)
                     {
                         case FlowTypeEnum.Flow_Available:
                             {

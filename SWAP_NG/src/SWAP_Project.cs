@@ -1145,8 +1145,8 @@ namespace SWAP_NG
                     StreamNode sn = n as StreamNode;
                     if (sn != null)
                     {
-                        float sumShort = sn.Data.GetParam(StreamData.StreamDataEnum.ComputedInflow, OutputDay);
-                        if (sumShort > 0)
+                        float computedInflow = sn.Data.GetParam(StreamData.StreamDataEnum.ComputedInflow, OutputDay);
+                        if (computedInflow > 0)
                         {
                             float irriFlow = sn.Data.GetParam(StreamData.StreamDataEnum.FlowToIrrigation, OutputDay);
                             if (irriFlow < StreamData.flowEpsilon * 10)
@@ -1159,7 +1159,7 @@ namespace SWAP_NG
                                 g.DrawString(write, drawFont, drawBrushRed, upperRight, drawFormat);
                             }
                         }
-                        if (sumShort > 0)
+                        if (computedInflow > 0)
                         {
                             // draw conveyance loss values here
                             foreach (int downNodeId in sn.Data.downstreamNodes)
@@ -1182,7 +1182,7 @@ namespace SWAP_NG
                             // draw farm delivery
                             RectangleF lowerRight = new RectangleF(sn.NodeRect.Left + sn.NodeRect.Width, sn.NodeRect.Top + 10, 1000, 1000);
                             {
-                                double val = Math.Round(sumShort, 2);
+                                double val = Math.Round(computedInflow, 2);
                                 write = val.ToString();
                                 sz = g.MeasureString(write, drawFont, int.MaxValue, drawFormat);
                                 g.FillRectangle(drawBrushWhite, lowerRight.Left, lowerRight.Top, sz.Width, sz.Height);
@@ -1391,9 +1391,9 @@ namespace SWAP_NG
 
         public void FindEmptyDemands(ref List<string> demandList, ref List<Node> demnodeList)
         {
-            int firstYear = GetEndYear();
-            int lastYear = GetStartYear();
-            for (int year = lastYear; year <= firstYear; year++)
+            int endYear = GetEndYear();
+            int startYear = GetStartYear();
+            for (int year = startYear; year <= endYear; year++)
             {
                 FindEmptyDemands(year, ref demandList, ref demnodeList);
             }

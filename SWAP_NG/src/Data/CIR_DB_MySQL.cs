@@ -32,8 +32,8 @@ namespace SWAP_NG.Data
         {
             // This returns false if this is an old DB with no
             // tables in it.
-            bool locTableOk = true;
-            bool evapTableOk = true;
+            bool locTableMissing = true;
+            bool evapTableMissing = true;
 
             MySql.Data.MySqlClient.MySqlCommand cmd = DB.mysqlCon.CreateCommand();
             cmd.CommandText = "show tables";
@@ -43,18 +43,18 @@ namespace SWAP_NG.Data
                 string tab = (string)reader.GetValue(0);
                 if (tab.ToLower() == "location")
                 {
-                    locTableOk = false;
+                    locTableMissing = false;
                 }
                 if (tab.ToLower() == "et")
                 {
-                    evapTableOk = false;
+                    evapTableMissing = false;
                 }
             }
             reader.Close();
 
             // The flags start true and are cleared when a table is found, so true only when both
             // the location and ET tables exist. Other tables are not checked here.
-            return (!locTableOk && !evapTableOk);
+            return (!locTableMissing && !evapTableMissing);
         }
 
         public override void ResetDB()
@@ -83,14 +83,14 @@ namespace SWAP_NG.Data
         /// </summary>
         public override void CreateTables()
         {
-            // Despite the names, each flag stays true while the table is missing and is cleared
-            // once it is found; true means create it.
-            bool locTableExists = true;
-            bool evapTableExists = true;
-            bool locInfoTableExists = true;
-            bool locWeatherTableExists = true;
-            bool precipTableExists = true;
-            bool projectedTableExists = true;
+            // Each flag stays true while its table is missing and is cleared once it is found;
+            // true means create it.
+            bool locTableMissing = true;
+            bool evapTableMissing = true;
+            bool locInfoTableMissing = true;
+            bool locWeatherTableMissing = true;
+            bool precipTableMissing = true;
+            bool projectedTableMissing = true;
             
             MySql.Data.MySqlClient.MySqlCommand cmd = DB.mysqlCon.CreateCommand();
 
@@ -102,29 +102,29 @@ namespace SWAP_NG.Data
                 string tab = (string)reader.GetValue(0);
                 if (tab.ToLower() == "location")
                 {
-                    locTableExists = false;
+                    locTableMissing = false;
                 }
                 if (tab.ToLower() == "et")
                 {
-                    evapTableExists = false;
+                    evapTableMissing = false;
                 }
                 // Table names with spaces come back from SHOW TABLES as written, so the compare
                 // uses the space, lowercased.
                 if (tab.ToLower() == "location info")
                 {
-                    locInfoTableExists = false;
+                    locInfoTableMissing = false;
                 }
                 if (tab.ToLower() == "location weather")
                 {
-                    locWeatherTableExists = false;
+                    locWeatherTableMissing = false;
                 }
                 if (tab.ToLower() == "precip")
                 {
-                    precipTableExists = false;
+                    precipTableMissing = false;
                 }
                 if (tab.ToLower() == "projected data")
                 {
-                    projectedTableExists = false;
+                    projectedTableMissing = false;
                 }
             }
             reader.Close();
@@ -132,7 +132,7 @@ namespace SWAP_NG.Data
 
 
 
-            if (locTableExists)
+            if (locTableMissing)
             {
                 // The unique key on (location, Source) lets the same location name exist once per
                 // source.
@@ -149,7 +149,7 @@ namespace SWAP_NG.Data
                 }
             }
 
-            if (evapTableExists)
+            if (evapTableMissing)
             {
                 // The unique key on (location id, theDate, Crop) is what makes the REPLACE INTO in
                 // AddET overwrite an existing day instead of adding a duplicate.
@@ -164,7 +164,7 @@ namespace SWAP_NG.Data
                 }
             }
 
-            if (precipTableExists)
+            if (precipTableMissing)
             {
                 // One row per location and day; StorePrecip's REPLACE INTO relies on uni_precip to
                 // overwrite existing days.
@@ -179,7 +179,7 @@ namespace SWAP_NG.Data
                 }
             }
 
-            if (locInfoTableExists)
+            if (locInfoTableMissing)
             {
                 cmd.CommandText = "Create Table `Location Info` (ID int(10) unsigned NOT NULL auto_increment, Crop varchar(30) default NULL, `Location id` int(10) unsigned default NULL, theDate datetime default NULL, Acres float default NULL, PRIMARY KEY (ID), CONSTRAINT `loc_info_id` FOREIGN KEY (`location id`) REFERENCES `location` (ID) ON DELETE CASCADE)";
                 try
@@ -192,7 +192,7 @@ namespace SWAP_NG.Data
                 }
             }
 
-            if (locWeatherTableExists)
+            if (locWeatherTableMissing)
             {
                 cmd.CommandText = "Create Table `Location Weather` (ID int(10) unsigned NOT NULL auto_increment, station_id varchar(4), station varchar(50) default NULL, `Location id` int(10) unsigned default NULL, theDate datetime default NULL, PRIMARY KEY (ID), CONSTRAINT `loc_weather_id` FOREIGN KEY (`location id`) REFERENCES `location` (ID) ON DELETE CASCADE)";
                 try
@@ -205,7 +205,7 @@ namespace SWAP_NG.Data
                 }
             }
 
-            if (projectedTableExists)
+            if (projectedTableMissing)
             {
                 // No key on Source, so SetProjectedPOR deletes the source's row before inserting
                 // to keep one row per source.

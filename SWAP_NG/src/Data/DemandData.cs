@@ -39,8 +39,8 @@ namespace SWAP_NG.Data
             {
                 if (base.LoadState(nav))
                 {
-                    int tmp = nav.GetElementValInt("StartYear");
-                    int tmp1 = nav.GetElementValInt("EndYear");
+                    int savedStartYear = nav.GetElementValInt("StartYear");
+                    int savedEndYear = nav.GetElementValInt("EndYear");
                     // GW_Max_Flow is optional so that files written without it still load.
                     if (nav.HasChild("GW_Max_Flow")) m_gwFlowRate = nav.GetElementValDouble("GW_Max_Flow");
                     FieldData fd;
@@ -325,26 +325,26 @@ namespace SWAP_NG.Data
 
         public TimeData GetTotalRAM(Units units, int whichField)
         {
-            TimeData tmp = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
-            tmp.SetPeriod(StartYear, EndYear);
+            TimeData totalRAM = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
+            totalRAM.SetPeriod(StartYear, EndYear);
             if (StartYear > 0)
             {
                 if (whichField >= 0)
                 {
-                    tmp += fieldList[whichField].RAM_max;
+                    totalRAM += fieldList[whichField].RAM_max;
                 }
                 else
                 {
                     foreach (FieldData fd in fieldList)
                     {
-                        tmp += fd.RAM_max;
+                        totalRAM += fd.RAM_max;
                     }
                 }
 
                 // Turn into inches per acre if necessary.
                 if (units != Units.AcFt)
                 {
-                    for (int y = tmp.StartYear; y <= tmp.EndYear; y++)
+                    for (int y = totalRAM.StartYear; y <= totalRAM.EndYear; y++)
                     { // Get total acreage to calculate inches.
                         float acres = 0f;
                         if (whichField >= 0)
@@ -362,15 +362,15 @@ namespace SWAP_NG.Data
                         if (acres > 0)
                         {
                             if (units == Units.Inches)
-                                tmp.Transform(y, 12f / acres);
+                                totalRAM.Transform(y, 12f / acres);
                             else if (units == Units.Millimeters)
-                                tmp.Transform(y, 304.8f / acres);
+                                totalRAM.Transform(y, 304.8f / acres);
                         }
                     }
                 }
             }
 
-            return tmp;
+            return totalRAM;
         }
 
         public TimeData GetTotalRAM(Units units)
@@ -385,13 +385,12 @@ namespace SWAP_NG.Data
 
             foreach (FieldData fd in fieldList)
             {
-                TimeData _tmp;
-                _tmp = fd.RAM_max.Clone() as TimeData;
+                TimeData fieldTAM = fd.RAM_max.Clone() as TimeData;
                 // Dividing by the MAD fraction turns readily available moisture into total
                 // available moisture. For example, MAD 50 doubles it.
-                if (fd.MAD > 0) _tmp.Transform(1.0f / (fd.MAD / 100));
+                if (fd.MAD > 0) fieldTAM.Transform(1.0f / (fd.MAD / 100));
 
-                total += _tmp;
+                total += fieldTAM;
             }
 
             return total;
@@ -520,10 +519,10 @@ namespace SWAP_NG.Data
                 writer.SetElementVal("CropType", cropType);
                 writer.SetElementVal("SoilType", soilType);
                 // Exactly 6 AWC values are written, comma-separated. LoadState expects at least 6.
-                string tmps = awc[0].ToString();
+                string awcText = awc[0].ToString();
                 for (int i = 1; i < 6; i++)
-                    tmps += "," + awc[i].ToString();
-                writer.SetElementVal("AWC", tmps);
+                    awcText += "," + awc[i].ToString();
+                writer.SetElementVal("AWC", awcText);
                 acres.SaveState(writer);
                 cir_data.SaveState(writer);
                 RAM_max.SaveState(writer);
@@ -538,10 +537,10 @@ namespace SWAP_NG.Data
                 {
                     name = nav.GetElementVal("Name"); appEff = nav.GetElementValFloat("AppEff"); cropType = nav.GetElementVal("CropType");
                     soilType = nav.GetElementVal("SoilType");
-                    string tmp = nav.GetElementVal("AWC");
-                    string[] tmp1 = tmp.Split(',');
+                    string awcText = nav.GetElementVal("AWC");
+                    string[] awcValues = awcText.Split(',');
                     for (int i = 0; i < 6; i++)
-                        awc[i] = float.Parse(tmp1[i]);
+                        awc[i] = float.Parse(awcValues[i]);
                     acres.LoadState(nav);
                     cir_data.LoadState(nav);
                     RAM_max.LoadState(nav);
@@ -1279,16 +1278,16 @@ namespace SWAP_NG.Data
             if (fieldList.Count > 0)
             {
                 float totalyearly = 0;
-                bool isEmpty = false;
+                bool hasAcreage = false;
                 for (int year = startyear; year <= endyear; year++)
                     foreach (FieldData fd in fieldList)
                     {
-                        // isEmpty is true when any field has acreage in the range. The result is
+                        // hasAcreage is true when any field has acreage in the range. The result is
                         // true only when there is acreage but almost no crop water demand.
-                        if (fd.acres[year][1] > 0) isEmpty = true;
+                        if (fd.acres[year][1] > 0) hasAcreage = true;
                         totalyearly += fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CALENDAR, year);
                     }
-                return (isEmpty && totalyearly <= 0.000001);
+                return (hasAcreage && totalyearly <= 0.000001);
             }
 
             return false;
@@ -1297,15 +1296,15 @@ namespace SWAP_NG.Data
         public bool HasNoRAM(int startyear, int endyear)
         {
             float totalyearly = 0;
-            bool isEmpty = false;
+            bool hasAcreage = false;
             for (int year = startyear; year <= endyear; year++)
                 foreach (FieldData fd in fieldList)
                 {
-                    if (fd.acres[year][1] > 0) isEmpty = true;
+                    if (fd.acres[year][1] > 0) hasAcreage = true;
                     totalyearly += fd.RAM_max.GetValueDate(TimeData.YearTypeEnum.CALENDAR, year);
                 }
 
-            return (isEmpty && totalyearly <= 0.000001);
+            return (hasAcreage && totalyearly <= 0.000001);
         }
 
         public bool HasNoConsumption()
@@ -1316,10 +1315,10 @@ namespace SWAP_NG.Data
                 {
                     if (fd.acres[year][1] > 0)
                     {
-                        float tmp = fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CALENDAR, year);
+                        float yearlyCIR = fd.cir_data.GetValueDate(TimeData.YearTypeEnum.CALENDAR, year);
                         // Any year with acreage and almost no crop water demand is enough to
                         // return true.
-                        if (tmp < 0.0001) return true;
+                        if (yearlyCIR < 0.0001) return true;
                     }
                 }
             }
@@ -1334,8 +1333,8 @@ namespace SWAP_NG.Data
                 {
                     if (fd.acres[year][1] > 0)
                     {
-                        float tmp = fd.RAM_max.GetValueDate(TimeData.YearTypeEnum.CALENDAR, year);
-                        if (tmp < 0.0001) return true;
+                        float yearlyRAM = fd.RAM_max.GetValueDate(TimeData.YearTypeEnum.CALENDAR, year);
+                        if (yearlyRAM < 0.0001) return true;
                     }
                 }
             }

@@ -31,8 +31,8 @@ namespace SWAP_NG.Data
 
         public override bool IsOK()
         {
-            bool etExists = true;
-            bool locExists = true;
+            bool etMissing = true;
+            bool locMissing = true;
             if (OLEDB.IsOpen())
             {
                 // The restriction array matches catalog, schema, name and type, so only user
@@ -42,15 +42,15 @@ namespace SWAP_NG.Data
                 {
                     string s = schema.Rows[i].ItemArray[2].ToString();
                     if (s.ToLower() == "location")
-                        locExists = false;
+                        locMissing = false;
                     if (s.ToLower() == "et")
-                        etExists = false;
+                        etMissing = false;
                 }
             }
             // The flags start true and are cleared when the table is found, so this is true only
             // when both Location and ET exist. A closed connection leaves both flags set and
             // returns false.
-            return !locExists && !etExists;
+            return !locMissing && !etMissing;
         }
 
         #region ICIR Members
@@ -673,32 +673,32 @@ namespace SWAP_NG.Data
                         cmd.CommandText += " AND year(theDate) <= " + endYear + " AND year(theDate) >= " + startYear;
                     cmd.CommandText += " ORDER BY theDate";
                     OleDbDataReader dr1 = cmd.ExecuteReader();
-                    IDS.TimeData etTD = null;
+                    IDS.TimeData precipTD = null;
                     if (dr1.HasRows)
                     {
-                        etTD = new IDS.TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
-                        etTD.SetPeriod(startYear, endYear);
+                        precipTD = new IDS.TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
+                        precipTD.SetPeriod(startYear, endYear);
                         while (dr1.Read())
                         {
                             object o = dr1["effective"];
-                            float fET;
+                            float effPrecip;
                             if (o is System.Single)
-                                fET = (System.Single)o;
+                                effPrecip = (System.Single)o;
                             else
-                                fET = (float)(double)o;
+                                effPrecip = (float)(double)o;
                             o = dr1["theDate"];
                             DateTime theDate = (DateTime)o;
-                            if (fET >= 0)
+                            if (effPrecip >= 0)
                             {
-                                etTD[theDate] = fET * weight;
+                                precipTD[theDate] = effPrecip * weight;
                                 yearsPresent[(theDate.Year) - startYear] = true;
                             }
                             else
-                                etTD[theDate] = fET;
+                                precipTD[theDate] = effPrecip;
                         }
                     }
                     dr1.Close();
-                    return etTD;
+                    return precipTD;
                 }
             }
             return null;

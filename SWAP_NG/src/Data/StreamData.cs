@@ -1056,21 +1056,21 @@ namespace SWAP_NG.Data
             for (int i = 0; i < FieldDataList.Count && irrig_vol > 0; i++)
             {
 
-                DemandData.FieldData drain = FieldDataList[i];
+                DemandData.FieldData urgentField = FieldDataList[i];
                 // The room left in the current most urgent field sets the cap on each fill step
                 // within this pass.
-                float drainLeft = drain.RAM_max[nt] - drain.RAM_scheduled[nt];
+                float urgentLeft = urgentField.RAM_max[nt] - urgentField.RAM_scheduled[nt];
                 for (int j = i; j < FieldDataList.Count && irrig_vol > 0; j++)
                 {
-                    DemandData.FieldData dremain = FieldDataList[j];
+                    DemandData.FieldData targetField = FieldDataList[j];
                     // Fields with no capacity on day d are skipped so no volume is spent on them.
-                    if (dremain.RAM_max[d] > 0)
+                    if (targetField.RAM_max[d] > 0)
                     {
 
-                        float dLeft = (float)dremain.RAM_max[nt] - dremain.RAM_scheduled[nt];
+                        float dLeft = targetField.RAM_max[nt] - targetField.RAM_scheduled[nt];
 
-                        float dif = drainLeft;
-                        if (dLeft < drainLeft)
+                        float dif = urgentLeft;
+                        if (dLeft < urgentLeft)
                         {
                             dif = dLeft;
                         }
@@ -1078,7 +1078,7 @@ namespace SWAP_NG.Data
                         {
                             dif = irrig_vol;
                         }
-                        dremain.RAM_scheduled[nt] += dif;
+                        targetField.RAM_scheduled[nt] += dif;
 
 
                         irrig_vol = irrig_vol - dif;
@@ -1186,8 +1186,8 @@ namespace SWAP_NG.Data
                     }
                     else if (stat == StreamStatistics.CropStressDays)
                     {
-                        float diff = GetRAM_Scheduled(d);
-                        if (diff < 0)
+                        float ramScheduled = GetRAM_Scheduled(d);
+                        if (ramScheduled < 0)
                         {
                             retVal += 1;
                         }
@@ -1212,8 +1212,8 @@ namespace SWAP_NG.Data
                             }
                             thisRotCount = 0;
                         }
-                        float diff = GetRAM_Scheduled(d);
-                        if (diff < 0)
+                        float ramScheduled = GetRAM_Scheduled(d);
+                        if (ramScheduled < 0)
                         {
                             thisRotCount += 1;
                         }

@@ -41,13 +41,13 @@ namespace SWAP_NG.Editors
         public void UpdateData () {
             grdCrops.DataSource = proj.cropData;
             grdCrops.BuildGrid();
-            List<string> l = new List<string>();
+            List<string> dbCropNames = new List<string>();
             if (proj.CropData_DB != null && proj.ET_DB != null) {
                 foreach (string s in proj.ET_DB.GetCrops()) {
-                    l.Add(s);
+                    dbCropNames.Add(s);
                 }
             }
-            cropChangeData = new CropNameChange(SWAP_Project.self.GetCropNamesInDemands (), l);
+            cropChangeData = new CropNameChange(SWAP_Project.self.GetCropNamesInDemands (), dbCropNames);
             grdCropNameChange.DataSource = cropChangeData;
         }
 

@@ -154,7 +154,7 @@ namespace SWAP_NG.Editors
             // Selector index 0 is "All Fields", and the rest follow fieldList order. For example,
             // index 3 gives field 2, and index 0 gives -1, meaning all fields.
             int whichField = cmbDemamdFieldSelector.SelectedIndex - 1; // minus one because first index is all
-            bool overrideRAM = cmbDemandMode.Text == "ET";
+            bool addPrecip = cmbDemandMode.Text == "ET";
 
             // Precipitation needs neither a set period nor an ET database, so it returns before
             // those checks.
@@ -168,7 +168,7 @@ namespace SWAP_NG.Editors
             // database, etData keeps its previous series.
             if (demandData.StartYear > 0 && et_db != null)
             {
-                etData = demandData.GetTotalCIR(cropData, GetUnits(), whichField, overrideRAM);
+                etData = demandData.GetTotalCIR(cropData, GetUnits(), whichField, addPrecip);
             }
         }
 

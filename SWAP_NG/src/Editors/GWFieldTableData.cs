@@ -79,15 +79,15 @@ namespace SWAP_NG.Editors
 
         public int RowCount {
             get { 
-                int jcols = 0;
+                int gwFieldCount = 0;
                 // Counts every field with hasGW, so it must match the mapping done by
                 // GetFieldFromGW.
                 m_fld_data.fieldList.ForEach(fd =>
                     {
                         if (fd.hasGW)
-                            jcols++;
+                            gwFieldCount++;
                     });
-                return jcols; 
+                return gwFieldCount; 
             }
         }
         public int ColumnCount {

@@ -109,7 +109,7 @@ namespace SWAP_NG.Editors {
             // B through M gives 12 columns, one per month, and the 31 rows give one per day. So c
             // is the month and row is the day.
             r = ws.get_Range("B" + startRow.ToString(), "M" + (startRow + 30).ToString());
-            int hr = 0;
+            int valueIndex = 0;
             for (int c = 1; c <= r.Columns.Count; c++) {
               for (int row = 1; row <= r.Rows.Count; row++) {
                 Excel.Range cell = r[row, c] as Excel.Range;
@@ -119,9 +119,9 @@ namespace SWAP_NG.Editors {
                     try {
                       // Throw an exception if the year/month/day combination is not a valid date (like June 31).
                       DateTime td = new DateTime(yr, c, row);
-                      // hr counts stored values in month-then-day order. With all 31 January cells
+                      // valueIndex counts stored values in month-then-day order. With all 31 January cells
                       // filled, Feb 1 gets 32.
-                      inflowData[InflowData.InflowDataEnum.Gage].SetValue(yr, ++hr, v);
+                      inflowData[InflowData.InflowDataEnum.Gage].SetValue(yr, ++valueIndex, v);
                     } catch (DataError) {
                       // skip invalid date
                     } catch (ArgumentOutOfRangeException) {
@@ -141,11 +141,11 @@ namespace SWAP_NG.Editors {
         }
       } else {
         // read in text file
-        System.IO.StreamReader sw = new System.IO.StreamReader(txtSS.Text);
-        string ln = sw.ReadLine();
+        System.IO.StreamReader reader = new System.IO.StreamReader(txtSS.Text);
+        string ln = reader.ReadLine();
         // The first line is skipped. The second must read "Year" plus exactly one number, e.g.
         // "Year 1998".
-        ln = sw.ReadLine();
+        ln = reader.ReadLine();
         int startYr = -1;
         if (ln.IndexOf("Year") >= 0) {
           string[] st = ln.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -161,7 +161,7 @@ namespace SWAP_NG.Editors {
           return;
         } else {
           // Data rows start after the first line containing "---".
-          while (ln != null && ln.IndexOf("---") < 0) { ln = sw.ReadLine(); }
+          while (ln != null && ln.IndexOf("---") < 0) { ln = reader.ReadLine(); }
           if (ln == null) {
             MessageBox.Show("Unable to parse gage data.", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
@@ -183,7 +183,7 @@ namespace SWAP_NG.Editors {
             int lastMo = -1;
             float monthlyCFS = 0f;
             int counterCFS = 0;
-            ln = sw.ReadLine();
+            ln = reader.ReadLine();
             // One pass more than there are rows (ln null) writes the last month too.
             while (true) {
               string[] st = ln == null ? null : ln.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -210,7 +210,7 @@ namespace SWAP_NG.Editors {
               } catch (FormatException) {
                 // do nothing
               }
-              ln = sw.ReadLine();
+              ln = reader.ReadLine();
             }
           }
         }
