@@ -254,13 +254,13 @@ namespace SWAP_NG.Data
 
                         List<float> weights = new List<float>();
 
-                        List<float>[] monthly_awc;
+                        List<float>[] awcPerGroup;
                         // There are six groups, matching the 72-slot array split into twelves
                         // below.
-                        monthly_awc = new List<float>[6];
+                        awcPerGroup = new List<float>[6];
                         for (int i = 0; i < 6; i++)
                         {
-                            monthly_awc[i] = new List<float>();
+                            awcPerGroup[i] = new List<float>();
                         }
 
                         // Query tables for location weights
@@ -319,7 +319,7 @@ namespace SWAP_NG.Data
                                             // slot it shares with an earlier row. A depth past 71
                                             // throws, and the catch keeps the slots already
                                             // filled.
-                                            float[] monthly_sum_awc = new float[12 * 6];
+                                            float[] awcPerSlot = new float[12 * 6];
 
                                             while (reader2.Read())
                                             {
@@ -331,7 +331,7 @@ namespace SWAP_NG.Data
 
                                                     for (int i = dept; i <= depb; i++)
                                                     {
-                                                        monthly_sum_awc[i] = awc;
+                                                        awcPerSlot[i] = awc;
                                                     }
                                                 }
                                                 catch (Exception)
@@ -346,22 +346,22 @@ namespace SWAP_NG.Data
                                             for(int i = 0; i < 6; i++)
                                             {
                                                 float sum = 0;
-                                                int valid_months = 0;
+                                                int validSlots = 0;
                                                 for (int j = 0; j < 12; j++)
                                                 {
-                                                    if (monthly_sum_awc[i * 12 + j] > 0)
+                                                    if (awcPerSlot[i * 12 + j] > 0)
                                                     {
-                                                        sum += monthly_sum_awc[i * 12 + j];
-                                                        valid_months++;
+                                                        sum += awcPerSlot[i * 12 + j];
+                                                        validSlots++;
                                                     }
                                                 }
-                                                if (valid_months > 0)
+                                                if (validSlots > 0)
                                                 {
-                                                    monthly_awc[i].Add((float)(sum / valid_months));
+                                                    awcPerGroup[i].Add(sum / validSlots);
                                                 }
                                                 else
                                                 {
-                                                    monthly_awc[i].Add(0);
+                                                    awcPerGroup[i].Add(0);
                                                 }
                                             }
                                         }
@@ -381,7 +381,7 @@ namespace SWAP_NG.Data
                             float include_sum = 0;
                             for (int j = 0; j < 6; j++)
                             {
-                                include_sum += monthly_awc[j][i];
+                                include_sum += awcPerGroup[j][i];
                             }
                             include[i] = (include_sum > 0);
                             if (include_sum > 0)
@@ -398,7 +398,7 @@ namespace SWAP_NG.Data
                                 {
                                     // Each term is the unit's group average times its share of the
                                     // included area, so the loop yields an area-weighted average.
-                                    sumAwc[j] += monthly_awc[j][i] * weights[i] / weightSum;
+                                    sumAwc[j] += awcPerGroup[j][i] * weights[i] / weightSum;
                                 }
                             }
                             // Multiplying by 12 turns the per-slot average into the total over the
