@@ -205,7 +205,7 @@ namespace SWAP_NG
 
             // Index 1 is Planning.
             cmbMode.SelectedIndex = 1;
-            cmbUnits.SelectedIndex = 0;
+            cmbUnits.SelectedIndex = (int)RunDataUnitsEnum.Ac_Ft;
             txtPrecision.Text = "0";
 
             bw.WorkerReportsProgress = true;
@@ -597,7 +597,7 @@ namespace SWAP_NG
         {
             // Enabled only when the view's native unit is Acre-Feet or CFS, the two units
             // ApplyUnitsConversion converts between.
-            cmbUnits.Enabled = cmbViewMode.SelectedIndex < paramUnits.GetLength(0) && ((int)paramUnits[cmbViewMode.SelectedIndex] == (int)RunDataUnitsEnum.Ac_Ft ||
+            cmbUnits.Enabled = cmbViewMode.SelectedIndex < paramUnits.GetLength(0) && (paramUnits[cmbViewMode.SelectedIndex] == RunDataUnitsEnum.Ac_Ft ||
                                                            paramUnits[cmbViewMode.SelectedIndex] == RunDataUnitsEnum.CFS);
         }
 
@@ -1097,7 +1097,7 @@ namespace SWAP_NG
             // Conditions.
             if (d < StartDate || d > EndDate)
             {
-                if (cmbViewMode.SelectedIndex > 0 && cmbViewMode.SelectedIndex < (int)RunDataEnum.STATS)
+                if (cmbViewMode.SelectedIndex > (int)RunDataEnum.CURRENTCOND && cmbViewMode.SelectedIndex < (int)RunDataEnum.STATS)
                     return "";
             }
 
@@ -1501,7 +1501,7 @@ namespace SWAP_NG
         {
             get
             {
-                if (irrDate == null && cmbViewMode.SelectedIndex != 0)
+                if (irrDate == null && cmbViewMode.SelectedIndex != (int)RunDataEnum.CURRENTCOND)
                     return 0;
 
                 int baseCount = proj.StreamNodes.Count;
@@ -1959,11 +1959,11 @@ namespace SWAP_NG
         {
             if (cmbUnits.Enabled)
             {
-                if ((int)paramUnits[cmbViewMode.SelectedIndex] == (int)RunDataUnitsEnum.Ac_Ft && cmbUnits.SelectedIndex == 1)
+                if (paramUnits[cmbViewMode.SelectedIndex] == RunDataUnitsEnum.Ac_Ft && cmbUnits.SelectedIndex == (int)RunDataUnitsEnum.CFS)
                 {
                     return SWAP_Project.AcFtToFlow(val);
                 }
-                else if (paramUnits[cmbViewMode.SelectedIndex] == RunDataUnitsEnum.CFS && cmbUnits.SelectedIndex == 0)
+                else if (paramUnits[cmbViewMode.SelectedIndex] == RunDataUnitsEnum.CFS && cmbUnits.SelectedIndex == (int)RunDataUnitsEnum.Ac_Ft)
                 {
                     return SWAP_Project.FlowToAcFt(val);
                 }

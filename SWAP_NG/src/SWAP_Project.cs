@@ -811,7 +811,7 @@ namespace SWAP_NG
                 {
                     // I had a priority problem with tail flows.  This makes the rank way high (so priority is low) and gives it a massive range for negotiation.
                     range = (float)Math.Round(((majorDummyCapacity / (TailNodeData.TailNodeRank))), 0);
-                    (n as TailNode).TNData.yd[5][d] = (float)TailNodeData.TailNodeRank;
+                    (n as TailNode).TNData.yd[(int)StreamData.StreamDataEnum.Rank][d] = (float)TailNodeData.TailNodeRank;
                 }
 
                 string name = "dummy -> " + n.Data.name;
@@ -1013,7 +1013,7 @@ namespace SWAP_NG
                             {
                                 float rf = r.Data.rfDaily[i];
                                 rf = rf / 100;
-                                r.Data.tdArray[0][tomorrow.AddDays(i)] += appliedToHooks * rf * (RFperc / 100f);
+                                r.Data.tdArray[(int)InflowData.InflowDataEnum.Gage][tomorrow.AddDays(i)] += appliedToHooks * rf * (RFperc / 100f);
                             }
                         }
                     }
@@ -1027,7 +1027,7 @@ namespace SWAP_NG
                     float minFlowReq = Math.Min(irrWaterToConLoss, minFlow);
                     float returnFlow = gage1 - minFlowReq;
                     // tomorrow, since excess comes at the beginning of next day
-                    tn.TNData.returnFlowData.tdArray[0][tomorrow] = returnFlow;
+                    tn.TNData.returnFlowData.tdArray[(int)InflowData.InflowDataEnum.Gage][tomorrow] = returnFlow;
                     n.Data.AddIrrigationFlow(minFlowReq, d);
                 }
             }
@@ -1357,7 +1357,7 @@ namespace SWAP_NG
                         maxYear = Math.Min(dd.EndYear, maxYear);
                     }
                 }
-                sn.Data.yd_input[0].SetPeriod(minYear, maxYear);
+                sn.Data.yd_input[(int)StreamData.StreamInputDataEnum.CurrentCond].SetPeriod(minYear, maxYear);
             }            
         }
 
@@ -1371,7 +1371,7 @@ namespace SWAP_NG
                 // set up dependencies
                 foreach (StreamNode sn in StreamNodes)
                 {
-                    sn.Data.yd_input[0].SetPeriod(firstYear, lastYear);
+                    sn.Data.yd_input[(int)StreamData.StreamInputDataEnum.CurrentCond].SetPeriod(firstYear, lastYear);
                 }
             }
         }

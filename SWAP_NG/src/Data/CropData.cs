@@ -102,7 +102,7 @@ namespace SWAP_NG.Data
 
         public object[] GetDataChoices(int c)
         {
-            if (c == 0 && cropNamesInProject != null)
+            if (c == (int)CropItem.fields.name && cropNamesInProject != null)
                 return cropNamesInProject.ToArray();
             return null;
         }

@@ -84,7 +84,7 @@ namespace SWAP_NG.Data
                 // a 3-row list adds rows 3, 4 and 5.
                 while (irow >= locationList.Count) { Add(); }
 
-                if (icol == 0)
+                if (icol == (int)LocationItem.fields.name)
                 {
                     string locationname = (string)val;
                     // Names are unique within the list, compared case-insensitively: "Area1" is
@@ -126,7 +126,7 @@ namespace SWAP_NG.Data
         /// <returns>A list of choices or null if the column is not a choice.</returns>
         public object[] GetDataChoices(int c)
         {
-            if (c == 0)
+            if (c == (int)LocationItem.fields.name)
             {
                 // Only the name column offers choices, and only once the shared list of available
                 // locations has been filled.
@@ -225,7 +225,7 @@ namespace SWAP_NG.Data
         /// <returns>The color for the result.</returns>
         public Color GetFGColor(int r, int c)
         {
-            if (c == 0)
+            if (c == (int)LocationItem.fields.name)
             {
                 string val = (string)GetValue(r, c);
                 // Leading zeros are stripped before the lookup, so "007" is checked as "7". A name

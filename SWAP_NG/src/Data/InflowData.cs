@@ -25,7 +25,7 @@ namespace SWAP_NG.Data
         /// <summary>
         /// Index 0 is the gage inflow and index 1 the computed outflow, matching InflowDataEnum.
         /// </summary>
-        public TimeData[] tdArray = new TimeData[2];
+        public TimeData[] tdArray = new TimeData[(int)InflowDataEnum.NumInflowDataEnum];
         public int startYear = 0;
         public int endYear = -1;
 
@@ -42,8 +42,8 @@ namespace SWAP_NG.Data
 
         public InflowData()
         {
-            tdArray[0] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
-            tdArray[1] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
+            tdArray[(int)InflowDataEnum.Gage] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
+            tdArray[(int)InflowDataEnum.Outflow] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
         }
 
         public override void SaveState(IDSXmlTextWriter writer)
@@ -56,7 +56,7 @@ namespace SWAP_NG.Data
             writer.SetElementVal("InflowWorksheet", inflowWorksheet == null ? "" : inflowWorksheet);
 
             // Only the gage series is saved; the outflow series is rebuilt by SetPeriodOfRecord.
-            tdArray[0].SaveState(writer);
+            tdArray[(int)InflowDataEnum.Gage].SaveState(writer);
             writer.WriteEndElement();
         }
         public override bool LoadState(IDSXmlNav nav)
@@ -70,7 +70,7 @@ namespace SWAP_NG.Data
                     inflowSpreadsheet = nav.GetElementVal("InflowSpreadsheet");
                     inflowWorksheet = nav.GetElementVal("InflowWorksheet");
 
-                    tdArray[0].LoadState(nav);
+                    tdArray[(int)InflowDataEnum.Gage].LoadState(nav);
                     nav.MoveToParent();
                     return true;
                 }
@@ -92,9 +92,9 @@ namespace SWAP_NG.Data
         public virtual void SetPeriodOfRecord(int startYear, int endYear)
         {
             // for InflowData, only update the Outflow array. The Inflow array is set when the SWAP file is read
-            tdArray[1] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
-            tdArray[1].SetPeriod(startYear, endYear);
-            tdArray[1].Fill(0, startYear, endYear);
+            tdArray[(int)InflowDataEnum.Outflow] = new TimeData(TimeData.TimeEnum.DAILY, YearlyData.ItemAggEnum.TOTAL);
+            tdArray[(int)InflowDataEnum.Outflow].SetPeriod(startYear, endYear);
+            tdArray[(int)InflowDataEnum.Outflow].Fill(0, startYear, endYear);
         }
 
         public float GetInflow(DateTime d)

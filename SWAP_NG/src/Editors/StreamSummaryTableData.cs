@@ -19,9 +19,9 @@ namespace SWAP_NG.Editors
             // Column index is cast to the fields enum, and its name selects the property read from
             // the stream data. Enum order therefore defines the column order.
             object value = Eval.GetVal(streamNodes[irow].Data, ((Data.StreamData.fields)icol).ToString());
-            // Column 3 shows empty for areas without demand entries, even though the value was
-            // read.
-            if (icol == 3 && streamNodes[irow].Data.DemandDataList.Count == 0)
+            // The feasible-flow column shows empty for areas without demand entries, even though
+            // the value was read.
+            if (icol == (int)Data.StreamData.fields.feasibleFlowToIrrigation && streamNodes[irow].Data.DemandDataList.Count == 0)
             {
                 return null;
             }
@@ -164,8 +164,8 @@ namespace SWAP_NG.Editors
 
         public Color GetBGColor(int r, int c)
         {
-            // Column 3 gets a grey background to set it apart from the other columns.
-            if (c == 3) return Color.LightGray;
+            // The feasible-flow column gets a grey background to set it apart from the others.
+            if (c == (int)Data.StreamData.fields.feasibleFlowToIrrigation) return Color.LightGray;
             return Color.WhiteSmoke;
         }
 
