@@ -1878,8 +1878,7 @@ namespace SWAP_NG
 
             if (rowOffset >= 0)
             {
-                NodeContainer.Node currNode = proj.StreamNodes[rowOffset];
-                StreamNode currStreamNode = currNode as StreamNode;
+                StreamNode currStreamNode = proj.StreamNodes[rowOffset];
 
                 if (displayedStreamIDs.Count > 0)
                 {

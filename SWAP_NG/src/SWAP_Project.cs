@@ -692,7 +692,7 @@ namespace SWAP_NG
                 if (runMode == RunMode.Planning && !(n is ReturnFlowNode))
                     val = 1e30f;
                 if (val <= 0)
-                    val = (float)StreamData.flowEpsilon;
+                    val = StreamData.flowEpsilon;
                 ds.Rows.AddRowsRow(problemRow, n.NodeData.name, row++, "LPX_DB", 0F, val, -1F);
             }
 
@@ -709,7 +709,7 @@ namespace SWAP_NG
                         {
                             float val = t.TNData.returnFlowData.GetInflow(d);
                             if (val <= 0f)
-                                val = (float)StreamData.flowEpsilon;
+                                val = StreamData.flowEpsilon;
                             ds.Rows.AddRowsRow(problemRow, t.NodeData.name + " inflow", row++, "LPX_DB", 0F, val, -1F);
                             break;
                         }
@@ -803,7 +803,7 @@ namespace SWAP_NG
                     val = ((n as TailNode).TNData.GetMinFlow(d));
 
                 if (val <= 0)
-                    val = (float)StreamData.flowEpsilon;
+                    val = StreamData.flowEpsilon;
 
                 float range = (float)Math.Round(((majorDummyCapacity / (n.Data.Rank + 1))), 0);
 
@@ -1454,7 +1454,7 @@ namespace SWAP_NG
             bottomNodes.Clear();
             foreach (InflowNode n in InflowNodes)
             {
-                ((InflowNode)n).Data.ExcessFlowNode = null;
+                n.Data.ExcessFlowNode = null;
                 if (bottomNodes.IndexOf(n.Data.ExcessFlowNode) < 0)
                     bottomNodes.Add(n.Data.ExcessFlowNode);
             }
@@ -1889,7 +1889,7 @@ namespace SWAP_NG
                         {
                             foreach (DemandData.FieldData fd in dd.fieldList)
                             {
-                                idscuReader.AddCropToModelingArea(modelingAreaName, fd.cropType, soilTypeName, year, (float)fd.acres[year][1]);
+                                idscuReader.AddCropToModelingArea(modelingAreaName, fd.cropType, soilTypeName, year, fd.acres[year][1]);
                             }
                         }
                         else
@@ -1994,9 +1994,9 @@ namespace SWAP_NG
                         {
                             string stationNbr = matchdotd.Groups[1].Value.Trim();
                             if (stations.ContainsKey(stationNbr))
-                                stations[stationNbr] += (float)li.weight;
+                                stations[stationNbr] += li.weight;
                             else
-                                stations[stationNbr] = (float)li.weight;
+                                stations[stationNbr] = li.weight;
                         }
                         line = m.ReadLine();
                     }
@@ -2476,7 +2476,7 @@ namespace SWAP_NG
                 if (!(n is ReturnFlowNode))
                     val = 1e30f;
                 if (val <= 0)
-                    val = (float)StreamData.flowEpsilon;
+                    val = StreamData.flowEpsilon;
                 ds.Rows.AddRowsRow(problemRow, n.NodeData.name, row++, "LPX_DB", 0F, val, -1F);
             }
 
@@ -2491,7 +2491,7 @@ namespace SWAP_NG
                         StreamNode toStream = container.GetNodeFromID(toStreamID) as StreamNode;
                         if (toStream != null)
                         {
-                            float val = (float)StreamData.flowEpsilon;
+                            float val = StreamData.flowEpsilon;
                             ds.Rows.AddRowsRow(problemRow, t.NodeData.name + " inflow", row++, "LPX_DB", 0F, val, -1F);
                             break;
                         }
@@ -2574,7 +2574,7 @@ namespace SWAP_NG
             // minor dummy flows defined as columns with constraint because low on system cap matters
             foreach (StreamNode n in StreamNodes)
             {
-                float minVal = (float)StreamData.flowEpsilon;
+                float minVal = StreamData.flowEpsilon;
 
                 float range = (float)Math.Round(majorDummyCapacity, 0);
                 if (n == sn_test)

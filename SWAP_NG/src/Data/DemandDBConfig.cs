@@ -576,7 +576,7 @@ namespace SWAP_NG.Data
                                 {
                                     if (field.cropType == cropType)
                                     {
-                                        (field as DemandData.FieldData).acres[(year - min_year)][1] = val;
+                                        field.acres[(year - min_year)][1] = val;
                                         add_new = false;
                                     }
                                 }

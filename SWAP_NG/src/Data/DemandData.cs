@@ -1486,8 +1486,7 @@ namespace SWAP_NG.Data
             float cropFrac_total = 0;
             foreach (float frac in cropFrac)
             {
-                float temp = (float)frac;
-                cropFrac_total += temp;
+                cropFrac_total += frac;
             }
             //if it's not zero, then we can normalize the weights.
             if (cropFrac_total > 0)

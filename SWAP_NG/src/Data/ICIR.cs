@@ -706,7 +706,7 @@ namespace SWAP_NG.Data
                             eff_td.SetPeriod(year, year);
                         }
                         eff_td[datetime] = refet;
-                        td[datetime] = (refet > 1 ? (float)1.0 : (float)refet);
+                        td[datetime] = (refet > 1 ? 1f : refet);
                         if ((split[0] != "F") && (split[0] != "E"))
                         {
                             // Skip rainfall and irrigation
@@ -730,7 +730,7 @@ namespace SWAP_NG.Data
                                 cropList.Add(ettData.cropMap[ettColumns[i]]);
                                 if (ettArea[i] > 0)
                                 {
-                                    etList.Add((float)(et / ettArea[i] * 12));
+                                    etList.Add(et / ettArea[i] * 12);
                                 }
                                 else
                                 {

@@ -208,9 +208,9 @@ namespace SWAP_NG.Data
                     // parameters must be cleared before the new ones are added.
                     clearCom.Parameters.Clear();
                     clearCom.Parameters.AddWithValue("@name", ci.name ?? "");
-                    clearCom.Parameters.AddWithValue("@initdepth", (float)ci.initdepth);
-                    clearCom.Parameters.AddWithValue("@maxdepth", (float)ci.maxdepth);
-                    clearCom.Parameters.AddWithValue("@mad", (float)ci.mad);
+                    clearCom.Parameters.AddWithValue("@initdepth", ci.initdepth);
+                    clearCom.Parameters.AddWithValue("@maxdepth", ci.maxdepth);
+                    clearCom.Parameters.AddWithValue("@mad", ci.mad);
                     clearCom.Parameters.AddWithValue("@fullcover", (Int16)ci.fullcover);
 
                     clearCom.ExecuteNonQuery();
@@ -378,9 +378,9 @@ namespace SWAP_NG.Data
                     // all rows go into one statement, and MySQL parameters are bound by name.
                     clearCom.CommandText += "(@name" + i + ", @initdepth" + i + ", @maxdepth" + i + ", @mad" + i + ", @fullcover" + i + "),";
                     clearCom.Parameters.AddWithValue("@name" + i, ci.name ?? "");
-                    clearCom.Parameters.AddWithValue("@initdepth" + i, (float)ci.initdepth);
-                    clearCom.Parameters.AddWithValue("@maxdepth" + i, (float)ci.maxdepth);
-                    clearCom.Parameters.AddWithValue("@mad" + i, (float)ci.mad);
+                    clearCom.Parameters.AddWithValue("@initdepth" + i, ci.initdepth);
+                    clearCom.Parameters.AddWithValue("@maxdepth" + i, ci.maxdepth);
+                    clearCom.Parameters.AddWithValue("@mad" + i, ci.mad);
                     clearCom.Parameters.AddWithValue("@fullcover" + i, (Int16)ci.fullcover);
                     i++;
                 }

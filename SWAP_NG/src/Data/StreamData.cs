@@ -210,7 +210,7 @@ namespace SWAP_NG.Data
                         if (topID > 0)
                         {
                             SWAP_NG.Nodes.StreamNode topStream = Node.nodeContainer.GetNodeFromID(topID) as SWAP_NG.Nodes.StreamNode;
-                            if (((TimeData)topStream.Data.yd[(int)StreamDataEnum.FlowToIrrigation])[prevDay] > 0)
+                            if (topStream.Data.yd[(int)StreamDataEnum.FlowToIrrigation][prevDay] > 0)
                             {
                                 Rank -= 50;
                             }
@@ -221,7 +221,7 @@ namespace SWAP_NG.Data
                     {
                         if (needsIrr)
                         {
-                            float cropStress = (float)yd[(int)StreamDataEnum.FlowToIrrigation][d];
+                            float cropStress = yd[(int)StreamDataEnum.FlowToIrrigation][d];
                             // This reads today's FlowToIrrigation as a stress flag. Above 0.5 the
                             // base is 500, otherwise 1000.
                             if (cropStress > 0.5)
@@ -547,7 +547,7 @@ namespace SWAP_NG.Data
             float len = length;
             if (length > 0)
             {
-                return (float)Math.Pow((double)(1.0 - cond), (double)len);
+                return (float)Math.Pow(1.0 - cond, len);
             }
             return 1;
         }
@@ -993,7 +993,7 @@ namespace SWAP_NG.Data
             if (nt.Year == d.Year)
             {
                 // RAM is capped at capacity. Water beyond the fields' room is not carried over.
-                float newRam = (float)Math.Min(cap, irrigVol + prevRam);
+                float newRam = Math.Min(cap, irrigVol + prevRam);
                 SetParam(StreamDataEnum.RAM, newRam, nt);
 
                 // TAM drops by the RAM deficit and is held at zero or above.

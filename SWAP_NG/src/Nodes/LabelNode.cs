@@ -86,7 +86,7 @@ namespace SWAP_NG.Nodes
                 Label = nav.GetElementVal("LabelText");
 
                 int labelColor = nav.GetElementValInt("LabelColor");
-                LabelColor = Color.FromArgb((int)labelColor);
+                LabelColor = Color.FromArgb(labelColor);
                 nav.MoveToParent();
                 return true;
             }

@@ -241,7 +241,7 @@ namespace SWAP_NG.Nodes
 		public override bool EditNode()
 		{
 			// On OK the editor's TND object becomes the node data as it is, without a copy.
-			TailNodeEditor tne = new TailNodeEditor(TNData as TailNodeData);
+			TailNodeEditor tne = new TailNodeEditor(TNData);
 			if (tne.ShowDialog() == DialogResult.OK)
 			{
 				NodeData = tne.TND;
