@@ -1199,9 +1199,7 @@ namespace SWAP_NG
                         sn = proj.container.GetNodeFromID(displayedStreamIDs[irow - rfOffset]) as StreamNode;
                     }
 
-                    float val = sn.Data[StreamData.StreamDataEnum.ComputedInflow, d];
-
-                    f = val;
+                    f = sn.Data[StreamData.StreamDataEnum.ComputedInflow, d];
                 }
             }
             else

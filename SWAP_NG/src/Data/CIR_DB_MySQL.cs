@@ -269,8 +269,7 @@ namespace SWAP_NG.Data
             }
 
             // Callers get a deep copy so they cannot alter the cached list.
-            List<string> retVal = (List<string>)IDS.Copy.DeepCopy(locList);
-            return retVal;
+            return (List<string>)IDS.Copy.DeepCopy(locList);
         }
 
         public override List<string> Sources
@@ -358,8 +357,7 @@ namespace SWAP_NG.Data
                 }
             }
             
-            List<string> retVal = (List<string>)IDS.Copy.DeepCopy(cropList);
-            return retVal;
+            return (List<string>)IDS.Copy.DeepCopy(cropList);
         }
 
 

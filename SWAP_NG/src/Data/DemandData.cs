@@ -726,9 +726,7 @@ namespace SWAP_NG.Data
                     if (ram_av < ram_max)
                         curtailment = (ram_max - ram_av) / ((1 - (MAD / 100)) * ram_max);
 
-                    float convert = curtailment * demand;
-
-                    demand = convert;
+                    demand = curtailment * demand;
                 }
 
                 DateTime next = d.AddDays(1.0);

@@ -57,8 +57,7 @@ namespace SWAP_NG.Data
             int ncols = FieldNames.GetLength(0);
             if (irow < locationList.Count)
             {
-                object retval = Eval.GetVal(locationList[irow], FieldNames[icol]);
-                return retval;
+                return Eval.GetVal(locationList[irow], FieldNames[icol]);
             }
             // Rows past the end of the list show the defaults of a fresh LocationItem, so the
             // grid's blank new-entry row displays "new source" and "<unset>" without adding

@@ -135,8 +135,7 @@ namespace SWAP_NG.Data
         public string GetColumnName(int c)
         {
             // Columns are numbered from one for display, so column 0 becomes "Day 1".
-            int i = c + 1;
-            return "Day " + i;
+            return "Day " + (c + 1);
         }
 
         public object GetRowName(int r)

@@ -1220,8 +1220,7 @@ namespace SWAP_NG.Data
                     }
                     else if (stat == StreamStatistics.CIR)
                     {
-                        float cir = ETData[d];
-                        retVal += cir;
+                        retVal += ETData[d];
 
                     }
                     else if (stat == StreamStatistics.DiversionDemand)

@@ -27,9 +27,7 @@ namespace SWAP_NG.Nodes
 
         public override bool LoadState(IDSXmlNav nav)
         {
-            bool fieldOK = base.LoadState(nav);
-
-            return fieldOK;
+            return base.LoadState(nav);
         }
 
         /// <summary>
