@@ -132,11 +132,12 @@ namespace SWAP_NG
         /// </summary>
         static List<string> NewCsvFiles(Action export)
         {
-            DateTime t0 = DateTime.Now.AddSeconds(-1);
+            string folder = Path.Combine(Path.GetTempPath(), "SWAP_Excel");
+            Directory.CreateDirectory(folder);
+            Dictionary<string, DateTime> before = Directory.GetFiles(folder, "Book*.csv").ToDictionary(f => f, File.GetLastWriteTime);
             export();
             Thread.Sleep(1500);
-            string folder = Path.Combine(Path.GetTempPath(), "SWAP_Excel");
-            return Directory.GetFiles(folder, "Book*.csv").Where(f => File.GetLastWriteTime(f) > t0).ToList();
+            return Directory.GetFiles(folder, "Book*.csv").Where(f => !before.ContainsKey(f) || File.GetLastWriteTime(f) != before[f]).ToList();
         }
 
         [Test]
