@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Drawing;
+using System.Globalization;
 using IDS;
 using NodeContainer;
 
@@ -519,9 +520,9 @@ namespace SWAP_NG.Data
                 writer.SetElementVal("CropType", cropType);
                 writer.SetElementVal("SoilType", soilType);
                 // Exactly 6 AWC values are written, comma-separated. LoadState expects at least 6.
-                string awcText = awc[0].ToString();
+                string awcText = awc[0].ToString(CultureInfo.InvariantCulture);
                 for (int i = 1; i < 6; i++)
-                    awcText += "," + awc[i].ToString();
+                    awcText += "," + awc[i].ToString(CultureInfo.InvariantCulture);
                 writer.SetElementVal("AWC", awcText);
                 acres.SaveState(writer);
                 cir_data.SaveState(writer);
@@ -540,7 +541,7 @@ namespace SWAP_NG.Data
                     string awcText = nav.GetElementVal("AWC");
                     string[] awcValues = awcText.Split(',');
                     for (int i = 0; i < 6; i++)
-                        awc[i] = float.Parse(awcValues[i]);
+                        awc[i] = float.Parse(awcValues[i], CultureInfo.InvariantCulture);
                     acres.LoadState(nav);
                     cir_data.LoadState(nav);
                     RAM_max.LoadState(nav);
