@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace NodeContainer
 {
     /// <summary>
-    /// Runs a batch of commands as one undo step; Undo walks them in the same order as Execute, not
-    /// reversed.
+    /// Runs a batch of commands as one undo step; Undo walks them in reverse, so each step is undone
+    /// before the steps it rests on.
     /// </summary>
     public class GroupCommand
     {
@@ -26,9 +26,9 @@ namespace NodeContainer
         }
         public void Undo(IReceiver receiver)
         {
-            foreach (IUndoCommand c in commandStack)
+            for (int i = commandStack.Count - 1; i >= 0; i--)
             {
-                c.Undo(receiver);
+                commandStack[i].Undo(receiver);
             }
         }
     }

@@ -159,6 +159,19 @@ namespace SWAP_NG
             Assert.IsInstanceOf<StreamLinkData>(SWAP_Project.self.lm.GetLink(a, b));
             form.container.Redo();
             Assert.IsNull(SWAP_Project.self.lm.GetLink(a, b));
+
+            // a group that adds a node and connects it is undone last step first
+            CommandManager commands = new CommandManager(form.container);
+            StreamNode c = new StreamNode(form.container, new Rectangle(200, 200, 32, 32), "stream_lateral");
+            commands.StartGroup();
+            commands.AddToGroup(new AddNodeCommand(c));
+            commands.AddToGroup(new ConnectNodesCommand(a, c));
+            commands.EndAndExecuteGroup();
+            commands.Undo();
+            // the link to the removed node is gone, not kept in the trash for a's undelete
+            form.container.ExecuteCommand(new DeleteNodeCommand(a.ID));
+            form.container.Undo();
+            Assert.IsNull(SWAP_Project.self.lm.GetLink(a, c));
         }
 
         [Test]
