@@ -48,7 +48,7 @@ namespace NodeContainer
         public INodeContainerParent Network
         {
             get { return network; }
-            set { network = value; Node.nodeContainer = LinkManager.nodeContainer = this; }
+            set { network = value; Node.nodeContainer = this; }
         }
 
         LinkManager LM { get { return network.LM; } }

@@ -10,10 +10,10 @@ namespace NodeContainer
     public class LinkManager
     {
         /// <summary>
-        /// Static, so every LinkManager shares the most recently constructed container.
+        /// The container this manager's links are drawn in and act on.
         /// </summary>
         [NonSerialized]
-        public static INodeContainer nodeContainer;
+        public INodeContainer nodeContainer;
         public List<Link> links = new List<Link>();
         [NonSerialized]
         public List<Link> linksTrash = new List<Link>();   // for disconnectedNodes;

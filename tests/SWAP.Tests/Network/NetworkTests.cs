@@ -172,6 +172,14 @@ namespace SWAP_NG
             form.container.ExecuteCommand(new DeleteNodeCommand(a.ID));
             form.container.Undo();
             Assert.IsNull(SWAP_Project.self.lm.GetLink(a, c));
+
+            // a second network with its own canvas leaves this network's links to this one
+            ContainerDA other = new ContainerDA();
+            other.Network = new SWAP_Project();
+            ((SWAP_Project)other.Network).InitializeNodeLinkList(other);
+            form.container.ExecuteCommand(new ConnectNodesCommand(a, b));
+            form.container.ExecuteCommand(new DeleteNodeCommand(b.ID));
+            Assert.IsNull(SWAP_Project.self.lm.GetLink(a, b));
         }
 
         [Test]
