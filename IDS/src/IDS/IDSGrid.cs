@@ -263,7 +263,7 @@ namespace IDS
 		
 		public override void Delete(RangeRegion rc)
 		{
-			for (int row = rc[0].End.Row; row >= rc[0].Start.Row; row--)
+			for (int row = rc[0].End.Row; row >= Math.Max(rc[0].Start.Row, 1); row--)
 			{
                 if (row - 1 < DataSource.RowCount)
                 {

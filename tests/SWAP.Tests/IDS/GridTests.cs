@@ -25,7 +25,8 @@ namespace IDS
             public object GetRowName(int r) { return "Field " + (r + 1); }
             public string GetHeaderRowName() { return "Field"; }
             public object[] GetDataChoices(int c) { return null; }
-            public bool DeleteRow(int r) { return false; }
+            public List<int> deleted = new List<int>();
+            public bool DeleteRow(int r) { deleted.Add(r); return false; }
             public bool ChangesFGColor { get { return false; } }
             public Color GetFGColor(int r, int c) { return Color.Black; }
             public bool ChangesBGColor { get { return false; } }
@@ -68,6 +69,11 @@ namespace IDS
             Edit(grid, 2, 1, "Chile");
             Assert.AreEqual(12.5f, data.acres[0]);
             Assert.AreEqual("Chile", data.crops[1]);
+
+            // Delete after select-all (header row included) deletes the data rows only
+            grid.Selection.SelectRange(new Range(0, 0, grid.Rows.Count, grid.Columns.Count), true);
+            grid.Delete();
+            Assert.AreEqual(new List<int> { 1, 0 }, data.deleted);
         }
 
         [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
