@@ -88,10 +88,10 @@ namespace SWAP_NG.Editors {
             // Convert.ToString returns an empty string for an empty cell, so blank cells never
             // reach Substring.
             string st = Convert.ToString(cell.Value2);
-            if (st.Length >= 4) {
+            if (st.Length >= 3) {
               int y = 0;
               try {
-                y = Convert.ToInt32(st.Substring(0, 4));
+                if (st.Length >= 4) { y = Convert.ToInt32(st.Substring(0, 4)); }
               } catch (FormatException) {
                 // do nothing
               }

@@ -388,14 +388,14 @@ namespace SWAP_NG
 
         /// <summary>
         /// A workbook through the Excel stand-in (a .csv is one sheet named after the file): the
-        /// year above the "January" header, then one column per month and one row per day.
+        /// year above the "Jan" header, then one column per month and one row per day.
         /// </summary>
         [Test]
         public void InflowEditorImportsGageWorkbookAndKeepsItsSheet()
         {
             InflowNode n = (InflowNode)Add("Inflow");
             string book = Path.Combine(dir, "gage.xls.csv");
-            List<string> rows = new List<string> { "Day,2006 Embudo", ",January,February" };
+            List<string> rows = new List<string> { "Day,2006 Embudo", ",Jan,Feb" };
             for (int d = 1; d <= 31; d++)
                 rows.Add(d + "," + (100 + d) + "," + (d <= 28 ? (200 + d).ToString() : ""));
             File.WriteAllLines(book, rows.ToArray());
