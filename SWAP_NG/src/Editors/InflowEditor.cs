@@ -109,7 +109,6 @@ namespace SWAP_NG.Editors {
             // B through M gives 12 columns, one per month, and the 31 rows give one per day. So c
             // is the month and row is the day.
             r = ws.get_Range("B" + startRow.ToString(), "M" + (startRow + 30).ToString());
-            int valueIndex = 0;
             for (int c = 1; c <= r.Columns.Count; c++) {
               for (int row = 1; row <= r.Rows.Count; row++) {
                 Excel.Range cell = r[row, c] as Excel.Range;
@@ -119,9 +118,9 @@ namespace SWAP_NG.Editors {
                     try {
                       // Throw an exception if the year/month/day combination is not a valid date (like June 31).
                       DateTime td = new DateTime(yr, c, row);
-                      // valueIndex counts stored values in month-then-day order. With all 31 January cells
-                      // filled, Feb 1 gets 32.
-                      inflowData[InflowData.InflowDataEnum.Gage].SetValue(yr, ++valueIndex, v);
+                      // SetValue's index is the one-based day of the year, so Feb 1 is 32 whatever cells
+                      // are blank.
+                      inflowData[InflowData.InflowDataEnum.Gage].SetValue(yr, td.DayOfYear, v);
                     } catch (DataError) {
                       // skip invalid date
                     } catch (ArgumentOutOfRangeException) {

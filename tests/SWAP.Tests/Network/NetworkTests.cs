@@ -388,7 +388,8 @@ namespace SWAP_NG
 
         /// <summary>
         /// A workbook through the Excel stand-in (a .csv is one sheet named after the file): the
-        /// year above the "Jan" header, then one column per month and one row per day.
+        /// year above the "Jan" header, then one column per month and one row per day; a blank
+        /// day leaves the later days where they are.
         /// </summary>
         [Test]
         public void InflowEditorImportsGageWorkbookAndKeepsItsSheet()
@@ -397,7 +398,7 @@ namespace SWAP_NG
             string book = Path.Combine(dir, "gage.xls.csv");
             List<string> rows = new List<string> { "Day,2006 Embudo", ",Jan,Feb" };
             for (int d = 1; d <= 31; d++)
-                rows.Add(d + "," + (100 + d) + "," + (d <= 28 ? (200 + d).ToString() : ""));
+                rows.Add(d + "," + (d == 15 ? "" : (100 + d).ToString()) + "," + (d <= 28 ? (200 + d).ToString() : ""));
             File.WriteAllLines(book, rows.ToArray());
             n.Data.inflowSpreadsheet = book;
             WhenShown<InflowEditor>(delegate(InflowEditor f)
@@ -411,6 +412,7 @@ namespace SWAP_NG
             DoubleClick(n);
             Assert.AreEqual("gage.xls", n.Data.inflowWorksheet);
             Assert.AreEqual(101f, n.Data.GetInflow(new DateTime(2006, 1, 1)));
+            Assert.AreEqual(116f, n.Data.GetInflow(new DateTime(2006, 1, 16)));
             Assert.AreEqual(228f, n.Data.GetInflow(new DateTime(2006, 2, 28)));
         }
 
