@@ -133,15 +133,47 @@ namespace SWAP_NG
         /// <param name="bf"></param>
         internal static bool Deserialize(Stream a_stream, BinaryFormatter bf)
         {
+            SWAP_Project project;
             try
             {
-                SWAP_Project.self = bf.Deserialize(a_stream) as SWAP_Project;
+                bf.Binder = new ProjectBinder();
+                project = bf.Deserialize(a_stream) as SWAP_Project;
             }
             catch (SerializationException)
             {
                 return false;
             }
+            if (project == null)
+                return false;
+            SWAP_Project.self = project;
             return true;
+        }
+
+        /// <summary>
+        /// Binds only the program's own types and the framework's plain values, drawing structures
+        /// and generic collections, so a project stream cannot make any other type.
+        /// </summary>
+        class ProjectBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type t = Type.GetType(typeName + ", " + assemblyName);
+                if (t == null || !Allowed(t))
+                    throw new SerializationException("A project may not hold " + typeName + ".");
+                return t;
+            }
+
+            static bool Allowed(Type t)
+            {
+                if (t.IsArray)
+                    return Allowed(t.GetElementType());
+                if (t.IsGenericType && !t.IsGenericTypeDefinition)
+                    return Allowed(t.GetGenericTypeDefinition()) && Array.TrueForAll(t.GetGenericArguments(), Allowed);
+                string assembly = t.Assembly.GetName().Name;
+                return assembly == "SWAP_NG" || assembly == "NodeContainer" || assembly == "IDS" || assembly == "GLPKwrapper"
+                    || t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(DateTime) || t == typeof(decimal)
+                    || t.Namespace == "System.Collections.Generic" || t.Namespace == "System.Drawing";
+            }
         }
 
         [OnDeserialized()]

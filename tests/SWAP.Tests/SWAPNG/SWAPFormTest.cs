@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using NodeContainer;
 using NUnit.Framework;
@@ -125,6 +127,27 @@ namespace SWAP_NG
             Assert.AreSame(form.container.GetNodeFromID(a.ID), l.upStreamNode);
             Assert.AreSame(form.container.GetNodeFromID(b.ID), l.downStreamNode);
             Assert.AreEqual(new List<string> { "Alfalfa" }, SWAP_Project.self.cropData.GetCropNames());
+        }
+
+        [System.Serializable]
+        class Foreign { [OnDeserialized] void Made(StreamingContext c) { made = true; } }
+        static bool made;
+
+        /// <summary>A binary stream makes no type from outside the program, and one that holds
+        /// no project leaves the project as it was.</summary>
+        [Test]
+        public void DeserializeTakesOnlyAProject()
+        {
+            SWAP_Project project = SWAP_Project.self;
+            foreach (object o in new object[] { new Foreign(), new List<int>() })
+            {
+                MemoryStream ms = new MemoryStream();
+                new BinaryFormatter().Serialize(ms, o);
+                ms.Position = 0;
+                Assert.IsFalse(SWAP_Project.Deserialize(ms, new BinaryFormatter()));
+            }
+            Assert.IsFalse(made);
+            Assert.AreSame(project, SWAP_Project.self);
         }
         void Mouse(string handler, PointF p)
         {
