@@ -2065,17 +2065,24 @@ namespace SWAP_NG
                     {
                         ZedGraph.PointPairList pointList2 = graphData.AddSet("Zero RAM");
 
-                        // Grid row 1 is stream index 0, since row 0 is the header.
+                        // Grid row 1 is stream index 0, since row 0 is the header. With a system
+                        // filter active, the row indexes displayedStreamIDs instead of the full
+                        // stream list.
                         int i = row - 1;
+                        StreamNode sn = proj.StreamNodes[i];
+                        if (displayedStreamIDs.Count > 0)
+                        {
+                            sn = proj.container.GetNodeFromID(displayedStreamIDs[i]) as StreamNode;
+                        }
 
                         // Generate flat line for 0 RAM.
-                        proj.StreamNodes[i].Data.GetTAM_Capacity(StartDate);
-                        float currRAM = proj.StreamNodes[i].Data.GetRAM_Capacity(StartDate);
+                        sn.Data.GetTAM_Capacity(StartDate);
+                        float currRAM = sn.Data.GetRAM_Capacity(StartDate);
 
                         pointList2.Add(new ZedGraph.XDate(StartDate), currRAM);
 
-                        proj.StreamNodes[i].Data.GetTAM_Capacity(EndDate);
-                        currRAM = proj.StreamNodes[i].Data.GetRAM_Capacity(EndDate);
+                        sn.Data.GetTAM_Capacity(EndDate);
+                        currRAM = sn.Data.GetRAM_Capacity(EndDate);
 
                         pointList2.Add(new ZedGraph.XDate(EndDate), currRAM);
                     }

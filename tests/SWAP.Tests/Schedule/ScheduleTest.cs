@@ -238,6 +238,13 @@ namespace SWAP_NG
             CollectionAssert.AreEqual(new[] { "Show All", "Main", "Lat A" }, system.Items.Cast<string>().ToArray());
             system.SelectedItem = "Lat A";
             Assert.AreEqual(1, dlg.RowCount);
+            // the TAM graph's zero-RAM line is the shown row's, Lat A's, not the first stream's
+            View(RunDlg.RunDataEnum.TAM);
+            Grid().Selection.SelectRange(new SourceGrid.Range(1, 0, 1, 0), true);
+            Ctl<Button>(dlg, "bGraph").PerformClick();
+            GraphData tam = Application.OpenForms.OfType<GraphForm>().Single().GraphDataList[0];
+            Assert.AreEqual(net.latA.Data.GetRAM_Capacity(start), tam.SetDataList[1].PPL[0].Y, 1e-3);
+            View(RunDlg.RunDataEnum.FLOW);
             system.SelectedItem = "Main";
             Assert.AreEqual(3, dlg.RowCount);
 
