@@ -110,8 +110,6 @@ namespace SWAP_NG.Editors
             UpdateData();
 
             grdDemand.ToolTipOption = true;
-
-            overrideET = false;
         }
 
         /// <summary>
@@ -329,14 +327,8 @@ namespace SWAP_NG.Editors
         {
             demandData.name = txtName.Text;
 
-            // Update ET if overridden
-            if (overrideET)
-            {
-                // The edited series replaces the first field's data only. That is why
-                // grdDemand_IDSGridChanged rejects edits unless the demand has exactly one field.
-                demandData.fieldList[0].cir_data = etData;
-                demandData.fieldList[0].RAM_max = ramData;
-            }
+            // Edits made in the demand table are already in the working copy; see
+            // grdDemand_IDSGridChanged.
 
             // Update Max GW Flow
             demandData.m_gwFlowRate = double.Parse(txtMaxFlowFromGW.Text);
@@ -347,8 +339,6 @@ namespace SWAP_NG.Editors
         #region Demand & Graph Form
 
         private TableDataClass tdc;
-
-        public bool overrideET;
 
         private void bGraph_Click(object sender, EventArgs e)
         {
@@ -369,8 +359,8 @@ namespace SWAP_NG.Editors
                 int numFields = cmbDemamdFieldSelector.Items.Count;
                 for (int i = 1; i < numFields; i++)
                 {
-                    // Each call replaces etData, so after graphing, etData holds the last series
-                    // drawn rather than what the table showed.
+                    // Each call replaces etData; the table is shown again below, so it and
+                    // etData hold the same series afterwards.
                     etData = demandData.GetTotalCIR(cropData, GetUnits(), i - 1, false); // i-1 because first item is all
                     etData.RemoveNegatives();
                     tdc.MakeGraph(etData, null, (string)cmbDemamdFieldSelector.Items[i], "Date", cmbDemandUnits.Text);
@@ -409,6 +399,8 @@ namespace SWAP_NG.Editors
             {
                 MessageBox.Show("Error in Graph Click");
             }
+
+            UpdateDemandTable();
         }
 
         private void rbMonthly_CheckedChanged(object sender, EventArgs e)
@@ -514,24 +506,45 @@ namespace SWAP_NG.Editors
 
         private void grdDemand_IDSGridChanged(object sender, IDSGrid.IDSGridValueChangedEventArgs e)
         {
-            // SaveData writes an override into fieldList[0] only, so an edit to a multi-field
-            // demand would have nowhere to go.
+            // An edit is written into fieldList[0] only, so an edit to a multi-field demand would
+            // have nowhere to go.
             if (demandData.fieldList.Count != 1)
             {
                 MessageBox.Show("Edits are only saved if the demand contains a single field.", "Change Not Allowed" , MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
-            // Only CIR and RAM edits mark the data as overridden; edits in the ET or Precip views
-            // are not kept.
+            // Only CIR and RAM edits are kept; edits in the ET or Precip views are not. The edited
+            // series goes at once into the field's own data, in acre-feet, so the CIR recalculated
+            // for another tab, interval, unit or the graph shows it, and OK keeps it. The RAM view
+            // recalculates RAM from the soils each time it is shown, which replaces a RAM edit.
             if (cmbDemandMode.Text.IndexOf("CIR") >= 0)
             {
-                overrideET = true;
+                demandData.fieldList[0].cir_data = InAcreFeet(etData);
             }
             else if(cmbDemandMode.Text == "RAM Capacity")
             {
-                overrideET = true;
+                demandData.fieldList[0].RAM_max = InAcreFeet(ramData);
             }
+        }
+
+        /// <summary>
+        /// The demand table's series of the single field, taken back to acre-feet from the chosen
+        /// units the way GetTotalCIR and GetTotalRAM convert them; years without acreage stay.
+        /// </summary>
+        private TimeData InAcreFeet(TimeData shown)
+        {
+            TimeData acreFeet = shown.Clone() as TimeData;
+            if (GetUnits() != DemandData.Units.AcFt)
+            {
+                for (int y = acreFeet.StartYear; y <= acreFeet.EndYear; y++)
+                {
+                    float acres = demandData.fieldList[0].acres[y][1];
+                    if (acres > 0)
+                        acreFeet.Transform(y, acres / (GetUnits() == DemandData.Units.Inches ? 12f : 304.8f));
+                }
+            }
+            return acreFeet;
         }
 
         private void rbMonthly_Click(object sender, EventArgs e)

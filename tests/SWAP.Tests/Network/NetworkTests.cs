@@ -317,6 +317,10 @@ namespace SWAP_NG
             ((DemandData)n.NodeData).SetPeriod(2007, 2007);
             ((DemandData)n.NodeData).AddCrop("Alfalfa", 120, false).awc = new float[] { 2, 2, 2, 2, 2, 2 };
             SWAP_Project.self.cropData.cropList.Add(new CropData.CropItem("Alfalfa", 1, 4, 60, 50));
+            CIR_DB_OLEDB et = new CIR_DB_OLEDB();
+            et.db.DBName = Path.Combine(dir, "et.db");
+            et.CreateTables();
+            SWAP_Project.self.ET_DB = et;
             WhenShown<DemandEditor>(delegate(DemandEditor f)
             {
                 // RAM Capacity view, daily: 1 January is 2 in/ft x 1 ft / 12 x 120 acres x 50% = 10 Ac-Ft, 1 inch.
@@ -327,6 +331,11 @@ namespace SWAP_NG
                 ((ComboBox)Get(f, "cmbDemamdFieldSelector")).SelectedIndex = 1;
                 ((ComboBox)Get(f, "cmbDemandUnits")).Text = "Inches";
                 Assert.AreEqual(1, grid[1, 1].Value);
+                // a CIR edit of 0.2 in on 120 acres stays 2 Ac-Ft when the view is recalculated
+                ((ComboBox)Get(f, "cmbDemandMode")).SelectedIndex = 0;
+                Edit(grid, 1, 1, "0.2");
+                ((ComboBox)Get(f, "cmbDemandUnits")).Text = "Ac-Ft";
+                Assert.AreEqual(2, grid[1, 1].Value);
                 ((TextBox)Get(f, "txtName")).Text = "Farm 1";
                 ((TextBox)Get(f, "txtMaxFlowFromGW")).Text = "3.5";
                 Click(f, "bOK");
@@ -335,6 +344,8 @@ namespace SWAP_NG
             DemandData d = (DemandData)n.NodeData;
             Assert.AreEqual("Farm 1", d.name);
             Assert.AreEqual(3.5, d.m_gwFlowRate);
+            Assert.AreEqual(2, d.fieldList[0].cir_data[new DateTime(2007, 1, 1)], 1e-4);
+            Assert.AreEqual(10, d.fieldList[0].RAM_max[new DateTime(2007, 1, 1)], 1e-4);
 
             WhenShown<DemandEditor>(delegate(DemandEditor f)
             {
