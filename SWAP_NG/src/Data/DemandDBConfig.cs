@@ -529,7 +529,9 @@ namespace SWAP_NG.Data
                         int min_year = 0;
                         int max_year = 0;
                         OleDbDataReader dbReader = dbCommand.ExecuteReader();
-                        if (dbReader.Read())
+                        // Keys that match no rows give one row holding NULL, which leaves the
+                        // years at 0.
+                        if (dbReader.Read() && !(dbReader["min_year"] is DBNull))
                         {
                             min_year = (int)dbReader["min_year"];
                             max_year = (int)dbReader["max_year"];

@@ -158,7 +158,11 @@ namespace SWAP_NG.Access
             DemandData d3 = AddDemand("D3");
             config.SetValue(2, 0, 3, "D1");
             config.SetValue(2, 1, 3, "D2");
+            // a key with no acreage rows leaves its demand as it was
+            DemandData d4 = AddDemand("D4");
+            config.SetValue(3, 0, 3, "D9");
             SWAP_Project.self.AddAcreageData(config);
+            Assert.AreEqual(2007, d4.StartYear);
             Assert.AreEqual(2007, d3.StartYear);
             Assert.AreEqual(2008, d3.EndYear);
             Assert.AreEqual("Alfalfa", d3.fieldList[0].cropType);
