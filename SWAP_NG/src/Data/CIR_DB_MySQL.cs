@@ -239,6 +239,9 @@ namespace SWAP_NG.Data
             // when the database is closed and the source is unchanged is the cached list returned.
             if ((source != sourceType) || DB.IsOpen())
             {
+                // The cached crop list belongs to the previous source, so GetCrops reloads it.
+                if (source != sourceType)
+                    locationType = null;
                 sourceType = source;
                 locList.Clear();
                 MySql.Data.MySqlClient.MySqlCommand cmd = DB.mysqlCon.CreateCommand();
@@ -311,8 +314,8 @@ namespace SWAP_NG.Data
         {
             if (DB.IsOpen())
             {
-                // The crop list is reloaded only when source or location differ from the last
-                // call; this call also changes sourceType for later methods.
+                // The crop list is reloaded only when source or location differ from the ones it
+                // was loaded for; this call also changes sourceType for later methods.
                 if ((source != sourceType) || (location != locationType))
                 {
                     cropList.Clear();
@@ -744,10 +747,10 @@ namespace SWAP_NG.Data
                     sb.Append("(" + loc_id.ToString() + ", '" + theDate.ToString("yyyy-MM-dd") + "', ");
 
                     if (total_td != null)
-                        sb.Append(total_td[theDate].ToString() + ", ");
+                        sb.Append(total_td[theDate].ToString(System.Globalization.CultureInfo.InvariantCulture) + ", ");
 
                     // Each tuple ends with a comma; the last one is trimmed below.
-                    sb.Append(eff_td[theDate].ToString() + "),");
+                    sb.Append(eff_td[theDate].ToString(System.Globalization.CultureInfo.InvariantCulture) + "),");
                 }
             }
 
@@ -809,8 +812,8 @@ namespace SWAP_NG.Data
             // Manipulation commands are transacted.
             DB.transCmd.Parameters.Clear();
             DB.transCmd.Parameters.AddWithValue("@crop", crop);
-            // The ET value is concatenated with the current culture's float format.
-            DB.transCmd.CommandText = "REPLACE INTO `ET` (`location id`, crop, theDate, ET) VALUES (" + id + ", @crop, '" + dt.ToString("yyyy-MM-dd") + "', " + ET + ")";
+            // The ET value is written with the invariant culture's decimal point.
+            DB.transCmd.CommandText = "REPLACE INTO `ET` (`location id`, crop, theDate, ET) VALUES (" + id + ", @crop, '" + dt.ToString("yyyy-MM-dd") + "', " + ET.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")";
             DB.transCmd.ExecuteNonQuery();
         }
 
@@ -823,7 +826,7 @@ namespace SWAP_NG.Data
                 DB.transCmd.Parameters.Clear();
                 for (int i = 0; i < crop.GetLength(0); i++)
                 {
-                    sb.Append("(" + id + ", @crop" + i + ", '" + dt[i].ToString("yyyy-MM-dd") + "', " + ET[i] + "),");
+                    sb.Append("(" + id + ", @crop" + i + ", '" + dt[i].ToString("yyyy-MM-dd") + "', " + ET[i].ToString(System.Globalization.CultureInfo.InvariantCulture) + "),");
                     DB.transCmd.Parameters.AddWithValue("@crop" + i, crop[i]);
                 }
                 sb.Remove(sb.Length - 1, 1);
@@ -929,15 +932,15 @@ namespace SWAP_NG.Data
         {
             ET_dict = new Dictionary<DateTime, float>();
             MySql.Data.MySqlClient.MySqlCommand cmd = DB.mysqlCon.CreateCommand();
-            cmd.CommandText = "SELECT ET, theDate FROM `ET` WHERE `location id` = " + loc_id + " AND YEAR(theDate) >= " + startyear + " AND YEAR(theDate) <= " + endyear + " ORDER BY theDate";
+            cmd.Parameters.AddWithValue("@crop", crop);
+            cmd.CommandText = "SELECT ET, theDate FROM `ET` WHERE `location id` = " + loc_id + " AND crop=@crop AND YEAR(theDate) >= " + startyear + " AND YEAR(theDate) <= " + endyear + " ORDER BY theDate";
             MySql.Data.MySqlClient.MySqlDataReader reader = cmd.ExecuteReader();
             while (reader.Read())
             {
                 object obj = reader["theDate"];
                 DateTime dt = (DateTime)obj;
                 obj = reader["ET"];
-                // Unlike LoadTimeData, the value is unboxed only as float. All crops of the
-                // location are read, and for the same date the last row read wins.
+                // Unlike LoadTimeData, the value is unboxed only as float.
                 float val = (float)obj;
 
 

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using IDS;
 using MySql.Data.MySqlClient;
@@ -74,12 +76,25 @@ namespace SWAP_NG
         [Test]
         public void StoreAndLoadETAndPrecip()
         {
-            StoreJune2001();
+            // stored under a culture that writes decimals with a comma
+            CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                StoreJune2001();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
             // precipitation for a location the database doesn't know yet adds it
             TimeData precip = Daily(2001, 2001);
             precip[new DateTime(2001, 7, 4)] = 0.5f;
+            TimeData corn = Daily(2001, 2001);
+            corn[new DateTime(2001, 6, 15)] = 0.5f;
             editor.StartTransaction();
             editor.StorePrecip(locB, Source, null, precip);
+            editor.StoreTimeData(locA, Source, "Corn", corn);
             editor.EndTransaction();
 
             CIR_DB_MySQL reader = new CIR_DB_MySQL();
@@ -87,9 +102,15 @@ namespace SWAP_NG
             List<string> locs = reader.GetLocationsBySource(Source);
             Assert.Contains(locA, locs);
             Assert.Contains(locB, locs);
-            Assert.AreEqual(new List<string> { "Alfalfa" }, reader.GetCrops(Source, locA));
+            Assert.AreEqual(new List<string> { "Alfalfa", "Corn" }, reader.GetCrops(Source, locA));
+            // locA has no crops under another source
+            reader.GetLocationsBySource("Other");
+            Assert.IsEmpty(reader.GetCrops("Other", locA));
             TimeData et = reader.LoadTimeData(locA, Source, 1, "Alfalfa", 2001, 2001);
             Assert.AreEqual(0.3f, et[new DateTime(2001, 6, 15)], 1e-6);
+            object[] args = { reader.GetLocID(locA, Source), "Alfalfa", 2001, 2001, null };
+            typeof(CIR_DB_MySQL).GetMethod("GetET", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(reader, args);
+            Assert.AreEqual(0.3f, ((Dictionary<DateTime, float>)args[4])[new DateTime(2001, 6, 15)], 1e-6);
             Assert.AreEqual(0.1f, reader.LoadPrecip(locA, Source, 1, 2001, 2001)[new DateTime(2001, 6, 1)], 1e-6);
             Assert.AreEqual(0.5f, reader.LoadPrecip(locB, Source, 1, 2001, 2001)[new DateTime(2001, 7, 4)], 1e-6);
             reader.DB.mysqlCon.Close();
