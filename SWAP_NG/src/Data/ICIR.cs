@@ -4,6 +4,7 @@ using System.Text.RegularExpressions;
 using System.IO;
 using System.Windows.Forms;
 using System.ComponentModel;
+using System.Globalization;
 using IDS;
 
 namespace SWAP_NG.Data
@@ -327,7 +328,7 @@ namespace SWAP_NG.Data
                 Match m = re.Match(line);
                 if (m.Success)
                 {
-                    area = float.Parse(m.Groups[1].ToString());
+                    area = float.Parse(m.Groups[1].ToString(), CultureInfo.InvariantCulture);
                     crop = m.Groups[2].ToString();
                     if (cropConversion != null && cropConversion.ContainsKey(crop))
                         crop = cropConversion[crop];
@@ -371,10 +372,10 @@ namespace SWAP_NG.Data
                         try
                         {
                             int doy = int.Parse(s[(int)IDSCU_tokens.DOY]);
-                            float needed_et = float.Parse(s[(int)IDSCU_tokens.ET]);
-                            float effRainIDSCU = float.Parse(s[(int)IDSCU_tokens.Rain]);
+                            float needed_et = float.Parse(s[(int)IDSCU_tokens.ET], CultureInfo.InvariantCulture);
+                            float effRainIDSCU = float.Parse(s[(int)IDSCU_tokens.Rain], CultureInfo.InvariantCulture);
                             float.Parse(s[(int)IDSCU_tokens.RefET]);
-                            float precip = float.Parse(s[(int)IDSCU_tokens.DeepPerc]);
+                            float precip = float.Parse(s[(int)IDSCU_tokens.DeepPerc], CultureInfo.InvariantCulture);
                             DateTime dt = new DateTime(year, 1, 1).AddDays(doy - 1);
                             TimeSpan ts;
 
@@ -669,7 +670,7 @@ namespace SWAP_NG.Data
                 for (int i = 0; i < nVars; i++)
                 {
                     ettColumns[i] = int.Parse(split[2 + i * 2]);
-                    ettArea[i] = float.Parse(split[2 + i * 2 + 1]);
+                    ettArea[i] = float.Parse(split[2 + i * 2 + 1], CultureInfo.InvariantCulture);
                 }
                 List<String> cropList = new List<String>();
                 List<float> etList = new List<float>();
@@ -699,7 +700,7 @@ namespace SWAP_NG.Data
                     {
                         datetime = new DateTime(year, month, day);
                         // Forecast rows hold ET only, no precipitation.
-                        float refet = fe == 0 ? float.Parse(split[1]) : 0;
+                        float refet = fe == 0 ? float.Parse(split[1], CultureInfo.InvariantCulture) : 0;
                         if (td.StartYear < 0)
                         {
                             td.SetPeriod(year, year);
@@ -719,11 +720,11 @@ namespace SWAP_NG.Data
                             float et;
                             if ((split[0] != "F") && (split[0] != "E"))
                             {
-                                et = float.Parse(split[4 + i]);
+                                et = float.Parse(split[4 + i], CultureInfo.InvariantCulture);
                             }
                             else
                             {
-                                et = float.Parse(split[2 + i]);
+                                et = float.Parse(split[2 + i], CultureInfo.InvariantCulture);
                             }
                             if (ettData.cropMap.ContainsKey(ettColumns[i]))
                             {

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Data.OleDb;
+using System.Globalization;
 using IDS;
 namespace SWAP_NG.Data
 {
@@ -484,9 +485,7 @@ namespace SWAP_NG.Data
                     // arrays of the same length.
                     string crop = (crops.GetLength(0) == 1) ? crops[0] : crops[i];
                     cmd.CommandText = "INSERT INTO [ET] ([location id], crop, theDate, ET) VALUES ";
-                    // ET[i].ToString() uses the current culture, so a comma decimal separator
-                    // would produce invalid SQL.
-                    cmd.CommandText += "(" + loc.ToString() + ", '" + EscapeSql(crop) + "', '" + dt[i].ToString("yyyy-MM-dd") + "', " + ET[i].ToString() + ");";
+                    cmd.CommandText += "(" + loc.ToString() + ", '" + EscapeSql(crop) + "', '" + dt[i].ToString("yyyy-MM-dd") + "', " + ET[i].ToString(CultureInfo.InvariantCulture) + ");";
                     int numRows = cmd.ExecuteNonQuery();
                     if (numRows == 0)
                         throw new Exception("Failed to add record.");
@@ -733,8 +732,8 @@ namespace SWAP_NG.Data
                 cmd.CommandText = sInsert;
                 cmd.CommandText += "(" + loc_id.ToString() + ", #" + theDate.ToString("yyyy-MM-dd") + "#, ";
                 if (total_td != null)
-                    cmd.CommandText += total_td[theDate].ToString() + ", ";
-                cmd.CommandText += eff_td[theDate].ToString() + ");";
+                    cmd.CommandText += total_td[theDate].ToString(CultureInfo.InvariantCulture) + ", ";
+                cmd.CommandText += eff_td[theDate].ToString(CultureInfo.InvariantCulture) + ");";
                 int numRows = cmd.ExecuteNonQuery();
                 if (numRows == 0)
                     throw new Exception("Failed to add record.");

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -161,7 +162,17 @@ namespace SWAP_NG
         public void ReadHistoricalLoadsEveryFileOfTheReach()
         {
             string dir = HistoricalFolder();
-            db.ReadHistorical(dir, "1", Worker(), null, new ETT_Data());
+            // on a comma-decimal machine: the files' and the database's numbers keep their '.'
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                db.ReadHistorical(dir, "1", Worker(), null, new ETT_Data());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             Directory.Delete(dir, true);
             CollectionAssert.AreEquivalent(new string[] { "033x10", "033x11" }, db.GetLocationsBySource("ET Toolbox"));
             CollectionAssert.AreEqual(new string[] { "Alfalfa", "Chili", "Orchard" }, db.GetCrops("033x11"));

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Forms;
 using NodeContainer;
 using NUnit.Framework;
@@ -137,7 +139,17 @@ namespace SWAP_NG
             form.ReadIDSCUCropNames();
             Assert.AreEqual(new string[] { "ALFALFA", "CORN" }, new List<string>(proj.idscuCropConversion.idscuCropList.Keys).ToArray());
             proj.idscuCropConversion.SetValue(0, 0, "Alfalfa");
-            form.LoadIDSCUOutput();
+            // on a comma-decimal machine: the files' numbers keep their '.'
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                form.LoadIDSCUOutput();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
 
             DateTime jun2 = new DateTime(2007, 6, 2), jun3 = new DateTime(2007, 6, 3);
             Assert.AreEqual(new List<string> { "Alfalfa", "CORN" }, cir.GetCrops("IDSCU", "North"));
