@@ -593,6 +593,17 @@ namespace SWAP_NG.Data
             }
             else  // AVG ET
             {
+                if (startYear <= 0 || endYear <= 0)
+                {
+                    cmd.CommandText = "SELECT min(year(theDate)) as mindate, max(year(theDate)) as maxdate FROM [ET] WHERE crop='" + EscapeSql(crop) + "'";
+                    OleDbDataReader dr = cmd.ExecuteReader();
+                    if (dr.Read() && !(dr["mindate"] is System.DBNull))
+                    {
+                        startYear = (Int16)dr["mindate"];
+                        endYear = (Int16)dr["maxdate"];
+                    }
+                    dr.Close();
+                }
                 cmd.CommandText = "SELECT avg(ET) as ET, theDate FROM [ET] WHERE crop='" + EscapeSql(crop) + "'";
                 if (startYear > 0 && endYear > 0)
                     cmd.CommandText += " AND year(theDate) <= " + endYear + " AND year(theDate) >= " + startYear;
@@ -652,9 +663,7 @@ namespace SWAP_NG.Data
                     {
                         cmd.CommandText = "SELECT min(year(theDate)) as mindate, max(year(theDate)) as maxdate FROM [precip] WHERE [location id]=" + loc_id;
                         OleDbDataReader dr = cmd.ExecuteReader();
-                        // If there are no precip rows, min and max come back as DBNull and the
-                        // Int16 cast throws.
-                        if (dr.Read())
+                        if (dr.Read() && !(dr["mindate"] is System.DBNull))
                         {
                             startYear = (Int16)dr["mindate"];
                             endYear = (Int16)dr["maxdate"];

@@ -114,6 +114,9 @@ namespace SWAP_NG.Access
             TimeData left = cir.LoadTimeData("33x10", "ET Toolbox", 1, "Alfalfa", 0, 0);
             Assert.AreEqual(2007, left.StartYear);
             Assert.AreEqual(2007, left.EndYear);
+            // years 0 without a location (the crop's average), and for a location without precip
+            Assert.AreEqual(2007, cir.LoadTimeData(null, "ET Toolbox", 1, "Alfalfa", 0, 0).StartYear);
+            Assert.IsNull(cir.LoadPrecip("33x10", "ET Toolbox", 1, 0, 0));
         }
     }
 }
