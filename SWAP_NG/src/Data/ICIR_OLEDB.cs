@@ -750,14 +750,13 @@ namespace SWAP_NG.Data
         }
 
         /// <summary>
-        /// The crop argument is not used in the filter, so rows for every crop at the location are
-        /// merged into the result. A later date read overwrites an earlier one under the same key.
+        /// The crop's ET at the location for startyear through endyear, keyed by date.
         /// </summary>
         protected override void GetET(uint loc_id, string crop, int startyear, int endyear, out Dictionary<DateTime, float> ET_dict)
         {
             ET_dict = new Dictionary<DateTime, float>();
             OleDbCommand cmd = getDBCommand();
-            cmd.CommandText = "SELECT ET, theDate FROM [ET] WHERE [location id] = " + loc_id + " AND YEAR(theDate) >= " + startyear + " AND YEAR(theDate) <= " + endyear + " ORDER BY theDate";
+            cmd.CommandText = "SELECT ET, theDate FROM [ET] WHERE [location id] = " + loc_id + " AND crop='" + EscapeSql(crop) + "' AND YEAR(theDate) >= " + startyear + " AND YEAR(theDate) <= " + endyear + " ORDER BY theDate";
             OleDbDataReader dr = cmd.ExecuteReader();
             while (dr.Read())
             {
