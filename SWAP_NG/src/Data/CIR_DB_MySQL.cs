@@ -557,7 +557,8 @@ namespace SWAP_NG.Data
                     cmd.CommandText = "SELECT min(year(theDate)) as mindate, max(year(theDate)) as maxdate FROM `ET` WHERE `location id`=" + loc_id + " AND crop=@crop";
 
                     MySql.Data.MySqlClient.MySqlDataReader rdr = cmd.ExecuteReader();
-                    if (rdr.Read())
+                    // No rows give NULL years, which leave the range as asked.
+                    if (rdr.Read() && !(rdr["mindate"] is DBNull))
                     {
                         // year() yields a 64-bit integer in MySQL, hence the unboxing to Int64
                         // before narrowing to int.
@@ -653,7 +654,7 @@ namespace SWAP_NG.Data
                     cmd.CommandText = "SELECT min(year(theDate)) as mindate, max(year(theDate)) as maxdate FROM `precip` WHERE `location id`=" + loc_id;
 
                     reader = cmd.ExecuteReader();
-                    if (reader.Read())
+                    if (reader.Read() && !(reader["mindate"] is DBNull))
                     {
                         startYear = (int)(Int64)(reader["mindate"]);
                         endYear = (int)(Int64)(reader["maxdate"]);

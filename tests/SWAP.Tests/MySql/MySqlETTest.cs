@@ -108,6 +108,8 @@ namespace SWAP_NG
             Assert.IsEmpty(reader.GetCrops("Other", locA));
             TimeData et = reader.LoadTimeData(locA, Source, 1, "Alfalfa", 2001, 2001);
             Assert.AreEqual(0.3f, et[new DateTime(2001, 6, 15)], 1e-6);
+            // the full range (years 0) of a location with no ET is none
+            Assert.IsNull(reader.LoadTimeData(locB, Source, 1, "Alfalfa", 0, 0));
             object[] args = { reader.GetLocID(locA, Source), "Alfalfa", 2001, 2001, null };
             typeof(CIR_DB_MySQL).GetMethod("GetET", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(reader, args);
             Assert.AreEqual(0.3f, ((Dictionary<DateTime, float>)args[4])[new DateTime(2001, 6, 15)], 1e-6);
