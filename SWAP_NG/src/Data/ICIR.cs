@@ -105,6 +105,7 @@ namespace SWAP_NG.Data
         {
             sourceList = new List<string>();
             cropList = new List<string>();
+            locationType = null;
             startDate = DateTime.MinValue;
             endDate = DateTime.MinValue;
             startDateHist = DateTime.MinValue;
