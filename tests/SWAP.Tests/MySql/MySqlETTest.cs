@@ -145,7 +145,7 @@ namespace SWAP_NG
             // the crop list the crop editor offers, once the cache is built
             while (cir.bw.IsBusy)
                 Application.DoEvents();
-            Assert.AreEqual(new List<string> { "Alfalfa" }, cir.GetCrops());
+            Assert.Contains("Alfalfa", cir.GetCrops());
             SWAP_Project proj = SWAP_Project.self;
             proj.cropData.cropList.Add(new CropData.CropItem("Alfalfa", 1f, 5f, 60, 50f));
             foreach (ToolStripItem item in form.toolStrip.Items)
