@@ -514,12 +514,11 @@ namespace SWAP_NG.Data
         public override void DeleteProjectedET()
         {
             MySql.Data.MySqlClient.MySqlCommand cmd = DB.mysqlCon.CreateCommand();
-            cmd.CommandText = "SELECT `Projected Start` FROM `Projected Data`";
-            // Reads the first Projected Data row of any source, while the final delete is limited
-            // to the current source.
+            cmd.CommandText = "SELECT `Projected Start` FROM `Projected Data` WHERE source=@source";
+            cmd.Parameters.AddWithValue("@source", sourceType);
             object retval = cmd.ExecuteScalar();
-            // An empty table makes ExecuteScalar return null, so no ET is deleted, but the delete
-            // below still runs.
+            // No row for the source makes ExecuteScalar return null, so no ET is deleted, but the
+            // delete below still runs.
             if (retval != null)
             {
                 DateTime dt = (DateTime)retval;

@@ -392,11 +392,13 @@ namespace SWAP_NG.Data
             theStartDate = startDateHist;
             theEndDate = endDateHist;
 
-            cmd.CommandText = "SELECT [Projected Start] FROM [Projected Data]";
+            cmd.CommandText = "SELECT [Projected Start] FROM [Projected Data] WHERE source=?";
+            cmd.Parameters.AddWithValue("@source", sourceType);
             object o = cmd.ExecuteScalar();
-            // A projected period cuts the historical end to the day before it starts. For example,
-            // a Projected Start of 2021-01-01 gives a historical end of 2020-12-31. A DBNull value
-            // would fail the cast.
+            cmd.Parameters.Clear();
+            // The source's projected period cuts the historical end to the day before it starts. For
+            // example, a Projected Start of 2021-01-01 gives a historical end of 2020-12-31. A DBNull
+            // value would fail the cast.
             if (o != null)
             {
                 DateTime projStart = (DateTime)o;
@@ -411,8 +413,10 @@ namespace SWAP_NG.Data
             // Opens the connection itself, unlike the other readers, which assume it is open.
             OLEDB.Open();
             OleDbCommand cmd = getDBCommand();
-            cmd.CommandText = "SELECT [Projected Start] FROM [Projected Data]";
+            cmd.CommandText = "SELECT [Projected Start] FROM [Projected Data] WHERE source=?";
+            cmd.Parameters.AddWithValue("@source", sourceType);
             object o = cmd.ExecuteScalar();
+            cmd.Parameters.Clear();
             if (o != null)
             {
                 DateTime projStart = (DateTime)o;
@@ -521,13 +525,13 @@ namespace SWAP_NG.Data
         public override void DeleteProjectedET()
         {
             OleDbCommand cmd = getDBCommand();
-            cmd.CommandText = "SELECT [Projected Start] FROM [Projected Data]";
+            cmd.CommandText = "SELECT [Projected Start] FROM [Projected Data] WHERE source=?";
+            cmd.Parameters.AddWithValue("@source", sourceType);
             object o = cmd.ExecuteScalar();
+            cmd.Parameters.Clear();
             if (o != null)
             {
                 DateTime projStart = (DateTime)o;
-                // Deletes only for the locations of the current source, but the Projected Start
-                // read here is the first row of the table, whatever its source.
                 foreach (string loc_name in Locations)
                 {
                     // 2200-01-01 acts as an open end for the deletion range.

@@ -193,6 +193,10 @@ namespace SWAP_NG
             db.ReadHistorical(dir, "1", Worker(), null, new ETT_Data());
             Directory.Delete(dir, true);
             db.ClearCache();
+            // another source projected from 2008 on: its start is not this source's
+            db.sourceType = "IDSCU";
+            db.BuildProjectedET(mode, new List<int> { 2007 }, 2008, 1);
+            db.sourceType = "ET Toolbox";
             db.BuildProjectedET(mode, new List<int> { 2007, 2008 }, 2012, 2);
 
             float et2007 = ET("033x11", "Chili", 2007, 5, 3), et2008 = ET("033x11", "Chili", 2008, 5, 3);

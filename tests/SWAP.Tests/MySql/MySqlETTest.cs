@@ -135,6 +135,34 @@ namespace SWAP_NG
         }
 
         [Test]
+        public void BuildProjectedETKeepsAnotherSourcesStart()
+        {
+            TimeData et = Daily(2001, 2003);
+            for (int y = 2001; y <= 2003; y++)
+                et[new DateTime(y, 6, 1)] = 0.3f;
+            editor.StartTransaction();
+            editor.StoreTimeData(locA, Source, "Alfalfa", et);
+            editor.EndTransaction();
+            string other = "Other " + locA.Substring(7);
+            try
+            {
+                // another source projected from 2002 on, then this source from 2003 on
+                editor.sourceType = other;
+                editor.BuildProjectedET(TimeData.ForecastEnum.FORECAST_GIVEN_YEAR, new List<int> { 2001 }, 2002, 1);
+                editor.sourceType = Source;
+                editor.BuildProjectedET(TimeData.ForecastEnum.FORECAST_GIVEN_YEAR, new List<int> { 2001 }, 2003, 1);
+                Assert.AreEqual(0.3f, editor.LoadTimeData(locA, Source, 1, "Alfalfa", 2002, 2002)[new DateTime(2002, 6, 1)], 1e-6);
+            }
+            finally
+            {
+                editor.sourceType = other;
+                editor.DeleteProjectedET();
+                editor.sourceType = Source;
+                editor.DeleteProjectedET();
+            }
+        }
+
+        [Test]
         public void ChosenETDatabaseGivesDemandCIR()
         {
             StoreJune2001();
