@@ -530,7 +530,6 @@ namespace SWAP_NG.Data
                 }
             }
             cmd.CommandText = "DELETE FROM `Projected Data` WHERE source=@source";
-            cmd.Parameters.AddWithValue("@source", sourceType);
             cmd.ExecuteNonQuery();
 
         }
@@ -824,10 +823,11 @@ namespace SWAP_NG.Data
             if (crop.GetLength(0) > 0)
             {
                 DB.transCmd.Parameters.Clear();
-                for (int i = 0; i < crop.GetLength(0); i++)
+                // A single crop applies to every date.
+                for (int i = 0; i < dt.GetLength(0); i++)
                 {
                     sb.Append("(" + id + ", @crop" + i + ", '" + dt[i].ToString("yyyy-MM-dd") + "', " + ET[i].ToString(System.Globalization.CultureInfo.InvariantCulture) + "),");
-                    DB.transCmd.Parameters.AddWithValue("@crop" + i, crop[i]);
+                    DB.transCmd.Parameters.AddWithValue("@crop" + i, crop.GetLength(0) == 1 ? crop[0] : crop[i]);
                 }
                 sb.Remove(sb.Length - 1, 1);
                 DB.transCmd.CommandText = sb.ToString();

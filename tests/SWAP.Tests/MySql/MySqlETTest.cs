@@ -163,6 +163,27 @@ namespace SWAP_NG
         }
 
         [Test]
+        public void LoadIDSCUOutputKeepsEveryDay()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, new string[] {
+                "  Area (acres) =   100.00  ALFALFA    Year = 2001",
+                "  152   6   1  0.40  1.00  0.90  0.90  0.36  2.00  0.00  0.00  0.00",
+                "  153   6   2  0.40  1.00  0.90  0.90  0.30  2.00  0.12  0.00  0.00" });
+            try
+            {
+                using (StreamReader sr = new StreamReader(file))
+                    editor.LoadIDSCU(locA, sr, false);
+                Assert.AreEqual(0.30f, editor.LoadTimeData(locA, "IDSCU", 1, "ALFALFA", 2001, 2001)[new DateTime(2001, 6, 2)], 1e-6);
+            }
+            finally
+            {
+                editor.DeleteLocation("IDSCU", locA);
+                File.Delete(file);
+            }
+        }
+
+        [Test]
         public void ChosenETDatabaseGivesDemandCIR()
         {
             StoreJune2001();
