@@ -73,6 +73,19 @@ namespace SWAP_NG
             editor.EndTransaction();
         }
 
+        /// <summary>
+        /// Alfalfa ET of 0.3 on June 1 of 2001, 2002 and 2003 at locA.
+        /// </summary>
+        void StoreJune1Of2001To2003()
+        {
+            TimeData et = Daily(2001, 2003);
+            for (int y = 2001; y <= 2003; y++)
+                et[new DateTime(y, 6, 1)] = 0.3f;
+            editor.StartTransaction();
+            editor.StoreTimeData(locA, Source, "Alfalfa", et);
+            editor.EndTransaction();
+        }
+
         [Test]
         public void StoreAndLoadETAndPrecip()
         {
@@ -121,12 +134,7 @@ namespace SWAP_NG
         [Test]
         public void SetPeriodKeepsOnlyTheYears()
         {
-            TimeData et = Daily(2001, 2003);
-            for (int y = 2001; y <= 2003; y++)
-                et[new DateTime(y, 6, 1)] = 0.3f;
-            editor.StartTransaction();
-            editor.StoreTimeData(locA, Source, "Alfalfa", et);
-            editor.EndTransaction();
+            StoreJune1Of2001To2003();
 
             editor.SetPeriod(locA, 2002, 2002);
             bool[] present;
@@ -137,12 +145,7 @@ namespace SWAP_NG
         [Test]
         public void BuildProjectedETKeepsAnotherSourcesStart()
         {
-            TimeData et = Daily(2001, 2003);
-            for (int y = 2001; y <= 2003; y++)
-                et[new DateTime(y, 6, 1)] = 0.3f;
-            editor.StartTransaction();
-            editor.StoreTimeData(locA, Source, "Alfalfa", et);
-            editor.EndTransaction();
+            StoreJune1Of2001To2003();
             string other = "Other " + locA.Substring(7);
             try
             {
